@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+using System;
+using AnyThinkAds.Api;
+using DG.Tweening;
+
+/// <summary>
+/// Rewarded video that gives 150 gold on the first reward of a day and 50 on later ones.
+/// </summary>
+public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
+{
+
+    public string Ad_Id = "YOUR_PLACEMENT_ID";
+    public Button Yes_Button;
+    public Button No_Button;
+
+    public int NowGold = 10;
+
+    public Text Test_Mess;
+    public  Text text;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Dictionary<string, string> extraInfoDic = new Dictionary<string, string>();
+        ATRewardedVideo.Instance.loadVideoAd(Ad_Id, extraInfoDic);
+
+        Updata_Time();
+
+        Yes_Button.onClick.AddListener(() =>
+        {
+            // If no ad is ready, a load is started and the loading view is shown, but showAd is
+            // still called at once.
+            if (!ATRewardedVideo.Instance.hasAdReady(Ad_Id))
+            {
+                View_manger.Instace.Open_Loading();
+                Dictionary<string, string> extraInfoDic2 = new Dictionary<string, string>();
+                ATRewardedVideo.Instance.loadVideoAd(Ad_Id, extraInfoDic2);
+            }
+
+            ATRewardedVideo.Instance.setListener(this);
+            ATRewardedVideo.Instance.showAd(Ad_Id);
+
+
+        });
+        No_Button.onClick.AddListener(() =>
+        {
+            transform.DOScale(new Vector3(0, 0, 0), 0.3f);
+        });
+    }
+
+    public void Updata_Time()
+    {
+        // The saved day is compared with today's short date string in the device's local format,
+        // so a change of locale or date format also counts as a new day.
+        if (Save.Instance.load_Data_ADTime() != DateTime.Now.ToShortDateString().ToString())
+        {
+            NowGold = 150;
+            text.text = "本次可得   150金币     每日刷新";
+            return;
+        }
+        else
+        {
+
+            text.text = "本次可得   50金币     每日刷新";
+
+            NowGold = 50;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// The next ad is loaded, the day is saved, and then Updata_Time sets NowGold to 50, so the
+    /// gold actually paid on every reward is 50.
+    /// </summary>
+    public void onReward(string placementId, ATCallbackInfo callbackInfo)
+    {
+
+        Dictionary<string, string> extraInfoDic = new Dictionary<string, string>();
+        ATRewardedVideo.Instance.loadVideoAd(Ad_Id, extraInfoDic);
+
+        Save.Instance.Save_Data_AdDay();
+        Updata_Time();
+
+        Game_Manger.game_Manger.Add_Gold(NowGold);
+    }
+
+    public void onRewardedVideoAdLoaded(string placementId)
+    {
+      
+    }
+
+    public void onRewardedVideoAdLoadFail(string placementId, string code, string message)
+    {
+
+    }
+
+    public void onRewardedVideoAdPlayClicked(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+
+    public void onRewardedVideoAdPlayClosed(string placementId, bool isReward, ATCallbackInfo callbackInfo)
+    {
+    }
+
+    public void onRewardedVideoAdPlayEnd(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+
+    public void onRewardedVideoAdPlayFail(string placementId, string code, string message)
+    {
+        Test_Mess.text = message;
+
+    }
+
+    public void onRewardedVideoAdPlayStart(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; its Start and Update methods are empty.
+/// </summary>
+public class Ad_S : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class HTTPManger : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    
+   
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using DG.Tweening;
+
+
+public class Icon_Find : MonoBehaviour
+{
+
+    public GameObject target;
+    public bool Find_emeny; //是否查找到敌人
+    public GameObject Add_Boold; //添加血量
+
+
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag.Equals("Emeny"))
+        {
+            
+            collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount",1);
+            Find_emeny = true;
+            target = collision.gameObject;
+        }
+    }
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        if (collision.tag.Equals("Emeny"))
+        {
+            
+            collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 0);
+            Find_emeny = false;
+            target = null;
+        }
+    }
+
+    public void Injuer_This(int boold) { 
+        if(target!=null)
+        {
+            target.GetComponent<Enemy>().Injurd(boold,true);
+
+        } 
+    }
+
+    public void Anim_False() {
+        gameObject.SetActive(false);
+        
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!Find_emeny)
+        {
+            try
+            {
+                transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0,0);
+            }
+            catch {  
+                
+            }
+        }
+    }
+
+    public void Set_Parse() {
+        gameObject.transform.parent = target.transform;
+    }
+
+    public void Add_UI() {
+        Add_Boold.SetActive(true);
+    }
+}
