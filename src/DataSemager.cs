@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using cfg;
 using LitJson;
 using Random = UnityEngine.Random;
 

@@ -42,11 +42,11 @@ public class EnemyCtrl : MonoBehaviour
             // the base value.
             enemy.Attack = enemy.At;
             enemy.Heath = enemydata.Data.Heath;
-            enemy.speed = enemydata.Data.Speed;
+            enemy.speed = (float)enemydata.Data.Speed;
             enemy.DiePro = enemydata.DiePro;
             // The pathfinding mover has its own speed, so it has to be set as well or the enemy
             // moves at the prefab speed.
-            ailerp.speed = enemydata.Data.Speed;
+            ailerp.speed = (float)enemydata.Data.Speed;
             enemy.maoliangpro = enemydata.CanDrpMaoLiang;
             enemy.YinBiNum = enemydata.YinBiNum;
         }

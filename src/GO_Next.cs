@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Helpers;
 using System;
 using UnityEngine;
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MapRandomGenerator;
 using UnityEngine.SceneManagement;
 
 /// <summary>

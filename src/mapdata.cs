@@ -4,7 +4,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening.Plugins;
 using Mirror;
 
 public class Ctrl_Creat : MonoBehaviour

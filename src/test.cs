@@ -1,4 +1,3 @@
-using Script.Characters;
 using UnityEngine;
 
 /// <summary>

@@ -5,14 +5,14 @@ using UnityEngine;
 /// Dungeon spawner: while Can_time is on it spawns a random enemy at a random free point after each
 /// random delay.
 /// </summary>
-public class DiXiaShi_Creat_Map : MonoBehaviour
+public class Model_Craet_Map : MonoBehaviour
 {
 
 
     bool Can_DoIt;
 
     public List<GameObject> game_list = new List<GameObject>();
-    public static DiXiaShi_Creat_Map Instate;
+    public static Model_Craet_Map ctrl;
     public float end_Time = 3;
     public float Time_go;
 
@@ -42,7 +42,7 @@ public class DiXiaShi_Creat_Map : MonoBehaviour
 
     private void Awake()
     {
-        Instate = this;
+        ctrl = this;
     }
 
     // Start is called before the first frame update

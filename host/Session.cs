@@ -1,0 +1,133 @@
+// A running game and the typed commands a player gives it (DESIGN.md, "The start"):
+// click NAME, type NAME TEXT, move X Y SECONDS, key KEY [SECONDS], drag NAME X Y, wait SECONDS, show.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public class Session
+    {
+        readonly TextWriter output;
+        /// <summary>The stand-in server's default port (stubs/GameServer).</summary>
+        public const int DefaultServerPort = 8765;
+
+        /// <summary>Starts the game with its saves in dataFolder: registers the builders and loads scene 0.</summary>
+        public Session(string dataFolder, TextWriter output, TextWriter log = null)
+        {
+            this.output = output;
+            // The code names its server by fixed addresses; the proxy setting points them at the
+            // stand-in server on this machine (DESIGN.md, "Servers"), never at those addresses.
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("http_proxy")))
+                Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + DefaultServerPort);
+            EngineLoop.Reset();
+            EngineLoop.Echo = log;
+            Application.SetPersistentDataPath(dataFolder);
+            Scenes.Register();
+            EngineLoop.LoadSceneNow(0);
+            EngineLoop.RunFrames(1);
+        }
+
+        public int SceneIndex => EngineLoop.ActiveSceneIndex;
+
+        public void Run(string line)
+        {
+            var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return;
+            string rest = parts.Length > 1 ? parts[1] : "";
+            switch (parts[0])
+            {
+                case "click": Click(rest); break;
+                case "type": { var a = rest.Split(' ', 2); Type(a[0], a.Length > 1 ? a[1] : ""); break; }
+                case "move": { var a = Floats(rest); Move(a[0], a[1], a[2]); break; }
+                case "key": { var a = rest.Split(' '); Key(a[0], a.Length > 1 ? F(a[1]) : EngineLoop.Step); break; }
+                case "drag": { var a = rest.Split(' '); Drag(a[0], F(a[1]), F(a[2])); break; }
+                case "wait": Wait(F(rest)); break;
+                case "show": output.Write(Show()); break;
+                default: output.WriteLine($"unknown command: {parts[0]}"); break;
+            }
+        }
+        static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+        static float[] Floats(string s) => s.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(F).ToArray();
+
+        /// <summary>The active object of that name (or path) in the running scene.</summary>
+        public static GameObject Find(string name) => GameObject.Find(name);
+
+        public void Click(string name)
+        {
+            var button = EngineLoop.AllLive().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
+            if (button == null) { output.WriteLine($"no active button {name}"); return; }
+            if (!button.interactable || !button.enabled) { output.WriteLine($"{name} is not interactable"); return; }
+            button.OnPointerClick(new PointerEventData());
+            EngineLoop.RunFrames(1);
+        }
+
+        public void Type(string name, string text)
+        {
+            var go = Find(name);
+            InputField field = go?.GetComponent<InputField>();
+            Text label = go?.GetComponent<Text>();
+            if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
+            else if (label != null) label.text = text;
+            else { output.WriteLine($"no active text {name}"); return; }
+            EngineLoop.RunFrames(1);
+        }
+
+        public void Move(float x, float y, float seconds)
+        {
+            foreach (var j in UnityEngine.Object.FindObjectsOfType<Joystick>()) { j.Horizontal = x; j.Vertical = y; }
+            Input.SetAxes(x, y);
+            EngineLoop.RunSeconds(seconds);
+            foreach (var j in UnityEngine.Object.FindObjectsOfType<Joystick>()) { j.Horizontal = 0; j.Vertical = 0; }
+            Input.SetAxes(0, 0);
+            EngineLoop.RunFrames(1);
+        }
+
+        public void Key(string key, float seconds)
+        {
+            if (!Enum.TryParse(key, true, out KeyCode code)) { output.WriteLine($"unknown key {key}"); return; }
+            int frames = Math.Max(1, (int)Math.Ceiling(seconds / EngineLoop.Step - 1e-4));
+            Input.HoldKey(code, frames);
+            EngineLoop.RunFrames(frames + 1);
+        }
+
+        public void Drag(string name, float x, float y)
+        {
+            var go = Find(name);
+            if (go == null) { output.WriteLine($"no active object {name}"); return; }
+            var start = Camera.main != null ? (Vector2)go.transform.position : Vector2.zero;
+            var data = new PointerEventData { position = start, pressPosition = start, pointerDrag = go };
+            foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+            EngineLoop.RunFrames(1);
+            data.delta = new Vector2(x, y) - data.position;
+            data.position = new Vector2(x, y);
+            foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+            EngineLoop.RunFrames(1);
+            foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+            EngineLoop.RunFrames(1);
+        }
+
+        public void Wait(float seconds) => EngineLoop.RunSeconds(seconds);
+
+        /// <summary>The scene index and every active object that carries text: path and text.</summary>
+        public string Show()
+        {
+            var sb = new System.Text.StringBuilder();
+            sb.AppendLine($"scene {EngineLoop.ActiveSceneIndex}");
+            foreach (var go in EngineLoop.AllLive())
+            {
+                var t = go.GetComponent<Text>();
+                if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) sb.AppendLine($"{Path(go)}: {t.text}");
+            }
+            return sb.ToString();
+        }
+        static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
+
+        /// <summary>The text shown on the active object of that name, or null.</summary>
+        public static string TextOf(string name) => Find(name)?.GetComponent<Text>()?.text;
+    }
+}

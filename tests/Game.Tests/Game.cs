@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>A fresh data folder and the game started in it, as a new player would.</summary>
+    public sealed class Game : IDisposable
+    {
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+        public readonly StringWriter Output = new StringWriter();
+        public Session Session { get; private set; }
+
+        public Game Start()
+        {
+            Session = new Session(Data, Output);
+            return this;
+        }
+        public Game Do(params string[] commands)
+        {
+            foreach (var c in commands) Session.Run(c);
+            return this;
+        }
+        public void Dispose()
+        {
+            UnityEngine.EngineLoop.Reset();
+            try { Directory.Delete(Data, true); } catch (IOException) { }
+        }
+    }
+}
