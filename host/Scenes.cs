@@ -55,6 +55,7 @@ namespace Host
             var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
             cards.IsMainCtiy = true;
             cards.Card_type_list = new System.Collections.Generic.List<string>();
+            cards.Cards = new GameObject[0];
 
             // The name entry: hidden until Cards_Main_manger finds no saved name.
             var creat = Obj("Creat_Name", canvas);

@@ -29,7 +29,8 @@ namespace Host
             Application.SetPersistentDataPath(dataFolder);
             Scenes.Register();
             EngineLoop.LoadSceneNow(0);
-            EngineLoop.RunFrames(1);
+            // A few frames, so that what the scene's Start methods open is there to use.
+            EngineLoop.RunFrames(5);
         }
 
         public int SceneIndex => EngineLoop.ActiveSceneIndex;

@@ -277,7 +277,7 @@ namespace UnityEngine
         {
             string line = $"{e.GetType().Name} in {where}: {e.Message}";
             Errors.Add(line + "\n" + e.StackTrace);
-            Echo?.WriteLine("[error] " + line);
+            Echo?.WriteLine("[error] " + line + "\n" + e.StackTrace);
         }
         /// <summary>SendMessage semantics: calls a method with the value, or with no argument.</summary>
         internal static bool CallByName(MonoBehaviour mb, string name, object value)

@@ -25,7 +25,6 @@ namespace UnityEngine.Networking
     }
     public class UnityWebRequest : IDisposable
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly string url, method;
         readonly WWWForm form;
         public DownloadHandler downloadHandler = new DownloadHandler();
@@ -42,6 +41,11 @@ namespace UnityEngine.Networking
         {
             try
             {
+                // The proxy setting is read for each request, as it may change between runs.
+                string proxy = Environment.GetEnvironmentVariable("http_proxy");
+                var handler = new HttpClientHandler();
+                if (!string.IsNullOrEmpty(proxy)) { handler.Proxy = new System.Net.WebProxy(proxy); handler.UseProxy = true; }
+                using var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
                 HttpResponseMessage r = method == "GET" ? await client.GetAsync(url)
                     : await client.PostAsync(url, new FormUrlEncodedContent(form?.fields ?? new List<KeyValuePair<string, string>>()));
                 responseCode = (long)r.StatusCode;

@@ -14,6 +14,10 @@ namespace Game.Tests
         public readonly StringWriter Output = new StringWriter();
         public Session Session { get; private set; }
 
+        /// <summary>Points the code's server addresses at the stand-in server (or at a closed port).</summary>
+        public static void UseServer(int port) =>
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+
         public Game Start()
         {
             Session = new Session(Data, Output);
@@ -24,6 +28,10 @@ namespace Game.Tests
             foreach (var c in commands) Session.Run(c);
             return this;
         }
+        /// <summary>Ends this launch; the next Start is a second launch on the same data folder.</summary>
+        public void Quit() => UnityEngine.EngineLoop.Reset();
+        public string Text(string name) => Session.TextOf(name);
+
         public void Dispose()
         {
             UnityEngine.EngineLoop.Reset();
