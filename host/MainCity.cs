@@ -38,6 +38,10 @@ namespace Host
             foreach (var name in People) Trigger(name, PlaceOf(name), "MainCtiy");
             FindIn<Figure>("国王");
             FindIn<mushiNPC>("牧师神父");
+            var cabinet = FindIn<ZhanShiGui>("展示柜");
+            cabinet.duoluoQS = Obj("duoluoQS", cabinet.gameObject, typeof(SpriteRenderer));
+            cabinet.tiyinXC = Obj("tiyinXC", cabinet.gameObject, typeof(SpriteRenderer));
+            Trigger("宝箱", new Vector3(-4, 5, 0), "Untagged").AddComponent<Baoxiang>();
 
             MainCityViews(canvas);
 
@@ -126,6 +130,10 @@ namespace Host
             view.Joy_button = Btn("Joy_button", canvas);
             view.Joy_button.gameObject.AddComponent<Image>();
             view.Heath = Label("Heath", canvas);
+            view.Joy = gm.joystick.gameObject;
+            view.Fix_Joy = gm.Fix_joy.gameObject;
+            view.zt = Obj("zt", view.Music_button.gameObject);
+            view.zt.SetActive(false);
             return player;
         }
 
@@ -160,6 +168,44 @@ namespace Host
                 story.No_button = Btn("No", d, "否");
                 take.shoeTake_s[i] = d;
             }
+            take.Total_Panel = Obj("TotalPanel", views.Total);
+            var total = take.Total_Panel.AddComponent<TotalPanel>();
+            total.zero = Label("zero", total.gameObject); total.one = Label("one", total.gameObject);
+            total.two = Label("two", total.gameObject); total.three = Label("three", total.gameObject);
+            take.ltch = Btn("ltch", takePanel, "统计");
+            var jxjs = Obj("JinxingJiuShuPanel", views.Total);
+            jxjs.SetActive(false);
+            var heal = jxjs.AddComponent<JinxingJiuShuPanel>();
+            heal.yes = Btn("Yes", jxjs, "确定");
+            heal.tipText = Label("tipText", jxjs);
+            take.shoeTake_s[2].GetComponent<Take_Story>().jinxingJiuShuPanel = jxjs;
+            var paizu = Obj("Paizu_Ctrl", views.Card_mess);
+            paizu.SetActive(false);
+            take.shoeTake_s[1].GetComponent<Take_Story>().paiz_Ctrl = paizu.AddComponent<Paizu_Ctrl>();
+
+            view.Ranking_Panel = Obj("Ranking_Panel", views.Rank);
+            view.Ranking_Panel.AddComponent<RankingManger>().off = Btn("off", view.Ranking_Panel, "关闭");
+            var notices = Obj("GongGao", views.GG).AddComponent<GongGao>();
+            Btn("GG_Close", notices.gameObject, "关闭").onClick.AddListener(notices.GG_Close);
+            var codex = Obj("BossTujian", views.BossTujian).AddComponent<BossTujianManger>();
+            codex.nameText = Label("nameText", codex.gameObject);
+            codex.conText = Label("conText", codex.gameObject);
+            codex.nextYe = Btn("nextYe", codex.gameObject, "下一页");
+            codex.shangYe = Btn("shangYe", codex.gameObject, "上一页");
+            codex.Close = Btn("Close", codex.gameObject, "关闭");
+            Obj("BookGui", views.Book).AddComponent<BookGui>();
+            view.ChouJiang_Machine = Obj("ChouJiang_Machine", views.Luck);
+            view.kamiPanel = Obj("Kami", views.KM);
+            view.kamiPanel.AddComponent<Kami>();
+            view.Model_Panel = Obj("Model_Panel", canvas);
+            view.Model_Panel.SetActive(false);
+            view.DiXiaShi_Panel = Obj("DiXiaShi_Panel", canvas);
+            view.DiXiaShi_Panel.SetActive(false);
+            view.Change_Player_UI_Panel = Obj("Change_Player_UI_Panel", canvas);
+            view.Change_Player_UI_Panel.SetActive(false);
+
+            var menu = Obj("TakeBackUI", canvas, typeof(Image)).AddComponent<TakeBackUI>();
+            menu.uis = new[] { Obj("主菜单", canvas), Obj("平板适配", canvas), Obj("手柄切换", canvas) };
         }
     }
 }

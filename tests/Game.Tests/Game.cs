@@ -47,6 +47,27 @@ namespace Game.Tests
             foreach (var c in commands) Session.Run(c);
             return this;
         }
+        /// <summary>
+        /// Walks the hero with the joystick, one axis at a time, until it stands at the target.
+        /// The fixed stick ramps up to 1.2 units a second, so a hold of T seconds covers about
+        /// T*T/2 units up to 1.2 s and 1.2 units a second after.
+        /// </summary>
+        public Game WalkTo(UnityEngine.Vector3 target)
+        {
+            for (int i = 0; i < 12; i++)
+            {
+                var d = target - Player.Instace.transform.position;
+                bool alongX = Math.Abs(d.x) >= 0.15f;
+                float dist = alongX ? Math.Abs(d.x) : Math.Abs(d.y);
+                if (dist < 0.15f) break;
+                double t = dist <= 0.72 ? Math.Sqrt(2 * dist) : 1.2 + (dist - 0.72) / 1.2;
+                float sx = alongX ? Math.Sign(d.x) : 0, sy = alongX ? 0 : Math.Sign(d.y);
+                Do(FormattableString.Invariant($"move {sx} {sy} {t:F2}"));
+            }
+            return this;
+        }
+        public Game WalkTo(string place) => WalkTo(Host.Scenes.PlaceOf(place));
+
         /// <summary>Ends this launch; the next Start is a second launch on the same data folder.</summary>
         public void Quit() => UnityEngine.EngineLoop.Reset();
         public string Text(string name) => Session.TextOf(name);
