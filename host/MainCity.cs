@@ -32,19 +32,6 @@ namespace Host
             cards.Card_type_list = new System.Collections.Generic.List<string>();
             cards.Cards = new GameObject[0];
 
-            var hero = Hero(canvas, true);
-            hero.gameObject.AddComponent<Player_main_Ctiy>();
-            foreach (var name in Hotspots) Trigger(name, PlaceOf(name), "Untagged").AddComponent<ranking>();
-            foreach (var name in People) Trigger(name, PlaceOf(name), "MainCtiy");
-            FindIn<Figure>("国王");
-            FindIn<mushiNPC>("牧师神父");
-            var cabinet = FindIn<ZhanShiGui>("展示柜");
-            cabinet.duoluoQS = Obj("duoluoQS", cabinet.gameObject, typeof(SpriteRenderer));
-            cabinet.tiyinXC = Obj("tiyinXC", cabinet.gameObject, typeof(SpriteRenderer));
-            Trigger("宝箱", new Vector3(-4, 5, 0), "Untagged").AddComponent<Baoxiang>();
-
-            MainCityViews(canvas);
-
             // The name entry: hidden until Cards_Main_manger finds no saved name.
             var creat = Obj("Creat_Name", canvas);
             creat.SetActive(false);
@@ -58,6 +45,21 @@ namespace Host
 
             var main = Obj("Cards_Main_manger", canvas).AddComponent<Cards_Main_manger>();
             main.Creat_Name = creat;
+            // Cards_Main_manger loads the saved gold in its Start, which Game_Manger's Start writes back.
+
+            var hero = Hero(canvas, true);
+            hero.gameObject.AddComponent<Player_main_Ctiy>();
+            foreach (var name in Hotspots) Trigger(name, PlaceOf(name), "Untagged").AddComponent<ranking>();
+            foreach (var name in People) Trigger(name, PlaceOf(name), "MainCtiy");
+            FindIn<Figure>("国王");
+            FindIn<mushiNPC>("牧师神父");
+            var cabinet = FindIn<ZhanShiGui>("展示柜");
+            cabinet.duoluoQS = Obj("duoluoQS", cabinet.gameObject, typeof(SpriteRenderer));
+            cabinet.tiyinXC = Obj("tiyinXC", cabinet.gameObject, typeof(SpriteRenderer));
+            Trigger("宝箱", new Vector3(-4, 5, 0), "Untagged").AddComponent<Baoxiang>();
+
+            MainCityViews(canvas);
+
             MainCityRunPanels(canvas);
         }
 
@@ -176,7 +178,7 @@ namespace Host
             var jxjs = Obj("JinxingJiuShuPanel", views.Total);
             jxjs.SetActive(false);
             var heal = jxjs.AddComponent<JinxingJiuShuPanel>();
-            heal.yes = Btn("Yes", jxjs, "确定");
+            heal.yes = Btn("jxjs_yes", jxjs, "确定");
             heal.tipText = Label("tipText", jxjs);
             take.shoeTake_s[2].GetComponent<Take_Story>().jinxingJiuShuPanel = jxjs;
             var paizu = Obj("Paizu_Ctrl", views.Card_mess);

@@ -35,10 +35,11 @@ namespace Game.Tests
             return this;
         }
         /// <summary>A player who has named themselves before: the second launch opens the city.</summary>
-        public Game StartNamed(string name = "测试者")
+        public Game StartNamed(string name = "测试者", Action<Save> saved = null)
         {
             Start();
             Save.Instance.Save_Data_Name(name);
+            saved?.Invoke(Save.Instance);
             Quit();
             return Start();
         }

@@ -45,5 +45,37 @@ namespace Game.Tests
             game.Do("click Close").WalkTo("火堆").Do("click Att_button");
             Assert.True(Shown("Change_Player_UI_Panel"));
         }
+
+        [Fact]
+        public void The_king_tells_a_story_the_knight_shows_the_deck_the_priest_sells_health()
+        {
+            using var game = new Game().StartNamed(saved: s => s.Save_Data_Gold(600));
+            game.WalkTo("国王").Do("click Att_button", "wait 1");
+            Assert.NotEmpty(game.Text("Mess"));
+            game.Do("click ALL_Close", "wait 1").WalkTo("城堡骑士").Do("click Att_button", "wait 0.6");
+            Assert.Equal("Hi,有什么需要我帮助的", game.Text("tile_Text"));
+            game.Do("click Yes");
+            Assert.True(Shown("Paizu_Ctrl"));
+
+            game.Do("click ALL_Close", "wait 1").WalkTo("牧师神父").Do("click Att_button", "click Yes");
+            Assert.True(Shown("JinxingJiuShuPanel"));
+            Assert.Equal("需要花费555金币升级最高血量上限？", game.Text("tipText"));
+            game.Do("click jxjs_yes");
+            Assert.Equal("增加血量成功", game.Text("tipText"));
+            Assert.Equal("4", Save.Instance.load_maxHp());
+            Assert.Equal("45", Save.Instance.load_Data_Gold());
+            game.Do("click jxjs_yes", "click jxjs_yes");
+            Assert.Equal("你的金币不足", game.Text("tipText"));
+            Assert.Equal("4", Save.Instance.load_maxHp());
+        }
+
+        [Fact]
+        public void The_priest_refuses_at_the_health_cap()
+        {
+            using var game = new Game().StartNamed(saved: s => { s.Save_Data_Gold(5000); s.save_MaxHp(10); });
+            game.WalkTo("牧师神父").Do("click Att_button", "click Yes", "click jxjs_yes");
+            Assert.Equal("你已经达到最大血量上线", game.Text("tipText"));
+            Assert.Equal("5000", Save.Instance.load_Data_Gold());
+        }
     }
 }
