@@ -19,6 +19,7 @@ namespace Host
             EngineLoop.RegisterScene(Tutorial, "Teaching", BuildTutorial);
             EngineLoop.RegisterScene(Cellar, "Model_Type1", BuildCellar);
             EngineLoop.RegisterScene(Dungeon, "DiXiaShi", BuildDungeon);
+            EngineLoop.RegisterScene(Lobby, "Online", BuildLobby);
         }
 
         static void Camera() => Obj("Main Camera", null, typeof(UnityEngine.Camera)).tag = "MainCamera";

@@ -16,8 +16,9 @@ namespace Host
         /// <summary>The stand-in server's default port (stubs/GameServer).</summary>
         public const int DefaultServerPort = 8765;
 
-        /// <summary>Starts the game with its saves in dataFolder: registers the builders and loads scene 0.</summary>
-        public Session(string dataFolder, TextWriter output, TextWriter log = null)
+        /// <summary>Starts the game with its saves in dataFolder: registers the builders and loads scene 0,
+        /// then startScene when another is asked (scene 0 is where the game loads the saved name).</summary>
+        public Session(string dataFolder, TextWriter output, TextWriter log = null, int startScene = 0)
         {
             this.output = output;
             // The code names its server by fixed addresses; the proxy setting points them at the
@@ -31,6 +32,7 @@ namespace Host
             EngineLoop.LoadSceneNow(0);
             // A few frames, so that what the scene's Start methods open is there to use.
             EngineLoop.RunFrames(5);
+            if (startScene != 0) { EngineLoop.LoadSceneNow(startScene); EngineLoop.RunFrames(5); }
         }
 
         public int SceneIndex => EngineLoop.ActiveSceneIndex;

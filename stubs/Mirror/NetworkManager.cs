@@ -1,12 +1,25 @@
-// Stand-in for Mirror (Mirror.NetworkManager): the component the game starts as server or client.
-// Compile-level only for now: starting does nothing (no transport, no players spawned).
+// Stand-in for Mirror (Mirror.NetworkManager), in process: StartServer makes this process the
+// server; StartClient joins a client to that server (host mode): the connection spawns the player
+// prefab and calls OnStartLocalPlayer on it. No transport.
 using UnityEngine;
 
 namespace Mirror
 {
     public class NetworkManager : MonoBehaviour
     {
-        public virtual void StartServer() { }
-        public virtual void StartClient() { }
+        public GameObject playerPrefab;
+        static NetworkManager server;
+
+        public virtual void StartServer() => server = this;
+        public virtual void StartClient()
+        {
+            if (server == null) { Debug.LogError("Client could not connect: no server is running"); return; }
+            var player = Instantiate(server.playerPrefab);
+            foreach (var nb in player.GetComponentsInChildren<NetworkBehaviour>())
+            {
+                nb.isLocalPlayer = true;
+                nb.OnStartLocalPlayer();
+            }
+        }
     }
 }

@@ -180,6 +180,8 @@ namespace UnityEngine
             if (IsGameComponent(t))
             {
                 var found = EngineLoop.FindAll(t, true).FirstOrDefault();
+                // Networked objects (Mirror) are spawned at run time, not placed: a scene holds none.
+                if (found == null && t.IsSubclassOf(typeof(Mirror.NetworkBehaviour))) return null;
                 if (found != null || t.IsInterface || t.IsAbstract) return found;
                 var go = NewBlank(name, owner, added);
                 return go.AddComponent(t);

@@ -18,9 +18,9 @@ namespace Game.Tests
         public static void UseServer(int port) =>
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
 
-        public Game Start()
+        public Game Start(int scene = 0)
         {
-            Session = new Session(Data, Output);
+            Session = new Session(Data, Output, null, scene);
             return this;
         }
         public Game Do(params string[] commands)
