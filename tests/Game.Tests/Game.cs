@@ -28,10 +28,10 @@ namespace Game.Tests
         public static void UseServer(int port) =>
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
 
-        public Game Start()
+        public Game Start(int scene = 0)
         {
             foreach (var (field, value) in launchStatics) field.SetValue(null, value);
-            Session = new Session(Data, Output);
+            Session = new Session(Data, Output, null, scene);
             return this;
         }
         /// <summary>A player who has named themselves before: the second launch opens the city.</summary>
