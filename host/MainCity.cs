@@ -208,6 +208,7 @@ namespace Host
 
             var menu = Obj("TakeBackUI", canvas, typeof(Image)).AddComponent<TakeBackUI>();
             menu.uis = new[] { Obj("主菜单", canvas), Obj("平板适配", canvas), Obj("手柄切换", canvas) };
+            menu.gameObject.AddComponent<Button>().onClick.AddListener(menu.TakeBackUICz);
         }
     }
 }

@@ -77,5 +77,52 @@ namespace Game.Tests
             Assert.Equal("你已经达到最大血量上线", game.Text("tipText"));
             Assert.Equal("5000", Save.Instance.load_Data_Gold());
         }
+
+        [Fact]
+        public void Stats_and_trophies_show_what_was_saved()
+        {
+            using var game = new Game().StartNamed("阿明", s =>
+            {
+                s.save_MaxCeng(12);
+                s.save_JsEmenyCount(30);
+                s.Save_BeatBoos(new BeatBosses { duoluoQS = true, tiyinXC = true });
+            });
+            game.WalkTo("牧师神父").Do("click Att_button", "click ltch");
+            Assert.Equal("亲爱的[阿明]骑士", game.Text("zero"));
+            Assert.Equal("- 你最高挑战到：12层", game.Text("one"));
+            Assert.Equal("- 你已经英勇的击杀了30只怪物", game.Text("two"));
+            Assert.Equal("- 授予你[锋芒毕露]称号", game.Text("three"));
+
+            Assert.True(Shown("duoluoQS") && Shown("tiyinXC"));
+            game.Do("click ALL_Close", "wait 1").WalkTo("展示柜").Do("click Att_button");
+            Assert.Equal("堕落骑士", game.Text("nameText"));
+            game.Do("click nextYe");
+            Assert.Equal("提音小丑", game.Text("nameText"));
+            game.Do("click nextYe");
+            Assert.Equal("未解锁", game.Text("nameText"));
+        }
+
+        [Fact]
+        public void Settings_are_kept_across_launches()
+        {
+            using var game = new Game().StartNamed();
+            game.Do("click Music_button", "click Joy_button", "click TakeBackUI", "wait 1");
+            Assert.True(Music_Ctrl.music.Mute);
+            Assert.False(Game_Manger.FixJoy);
+            Assert.False(Shown("主菜单"));
+            game.Quit();
+            game.Start().Do("wait 1");
+            Assert.True(Music_Ctrl.music.Mute);
+            Assert.False(Game_Manger.FixJoy);
+            Assert.False(Shown("主菜单"));
+            game.Do("click Music_button", "click TakeBackUI", "click Joy_button");
+            Assert.False(Music_Ctrl.music.Mute);
+            Assert.True(Shown("主菜单"));
+            Assert.True(Game_Manger.FixJoy);
+
+            game.WalkTo(new Vector3(-4, 5, 0)).Do("click Music_button");
+            Assert.True(Shown("Kami"));
+            Assert.False(Music_Ctrl.music.Mute);
+        }
     }
 }
