@@ -58,7 +58,10 @@ namespace Host
             cabinet.tiyinXC = Obj("tiyinXC", cabinet.gameObject, typeof(SpriteRenderer));
             Trigger("宝箱", new Vector3(-4, 5, 0), "Untagged").AddComponent<Baoxiang>();
 
-            MainCityViews(canvas);
+            var views = MainCityViews(canvas);
+            MainCityCards(canvas, views);
+            MainCityHeroes(canvas, views);
+            MainCityOnline(canvas, views);
 
             MainCityRunPanels(canvas);
         }
@@ -140,7 +143,7 @@ namespace Host
         }
 
         /// <summary>The panels Ctrl_View_Show switches, and the talk panel with its four dialogues.</summary>
-        static void MainCityViews(GameObject canvas)
+        static Ctrl_View_Show MainCityViews(GameObject canvas)
         {
             var views = Obj("Ctrl_View_Show", canvas).AddComponent<Ctrl_View_Show>();
             GameObject View(string name) { var v = Obj(name, canvas); v.SetActive(false); return v; }
@@ -209,6 +212,7 @@ namespace Host
             var menu = Obj("TakeBackUI", canvas, typeof(Image)).AddComponent<TakeBackUI>();
             menu.uis = new[] { Obj("主菜单", canvas), Obj("平板适配", canvas), Obj("手柄切换", canvas) };
             menu.gameObject.AddComponent<Button>().onClick.AddListener(menu.TakeBackUICz);
+            return views;
         }
     }
 }
