@@ -60,9 +60,18 @@ namespace Host
         /// <summary>The active object of that name (or path) in the running scene.</summary>
         public static GameObject Find(string name) => GameObject.Find(name);
 
+        /// <summary>A tap: presses the Button on NAME, or else sends the pointer down and click that its handlers take.</summary>
         public void Click(string name)
         {
             var button = EngineLoop.AllLive().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
+            var target = button == null ? EngineLoop.AllLive().FirstOrDefault(g => g.name == name && g.GetComponent<IEventSystemHandler>() != null) : null;
+            if (target != null)
+            {
+                foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData { pointerEnter = target });
+                foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData { pointerEnter = target });
+                EngineLoop.RunFrames(1);
+                return;
+            }
             if (button == null) { output.WriteLine($"no active button {name}"); return; }
             if (!button.interactable || !button.enabled) { output.WriteLine($"{name} is not interactable"); return; }
             button.OnPointerClick(new PointerEventData());
