@@ -122,6 +122,8 @@ namespace UnityEngine
     {
         /// <summary>How many blank elements a null array or list of engine objects gets.</summary>
         const int BlankElements = 32;
+        /// <summary>Fields a builder leaves empty on purpose (None in the scene): not filled.</summary>
+        internal static readonly HashSet<(Component, string)> Unset = new HashSet<(Component, string)>();
 
         internal static void Fill(List<GameObject> built)
         {
@@ -134,13 +136,14 @@ namespace UnityEngine
                 foreach (var f in Cloner.Fields(c.GetType()))
                 {
                     if (f.FieldType.Assembly == Cloner.Engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(c) != null || Unset.Contains((c, f.Name))) continue;
                     var added = new List<GameObject>();
                     object v = Blank(f.FieldType, f.Name, c.gameObject, added);
                     if (v != null) f.SetValue(c, v);
                     foreach (var g in added) foreach (var nc in g.components) queue.Enqueue(nc);
                 }
             }
+            Unset.Clear();
         }
 
         static bool IsEngineObject(Type t) => typeof(Object).IsAssignableFrom(t) && t.Assembly == Cloner.Engine;

@@ -46,6 +46,8 @@ namespace UnityEngine
             makingPrefab = true;
             try { return new GameObject(name, components); } finally { makingPrefab = false; }
         }
+        /// <summary>Leaves a serialized field of a built object empty (None in the scene): the field filling skips it.</summary>
+        public static void LeaveEmpty(Component c, string field) => FieldFiller.Unset.Add((c, field));
         /// <summary>Queues an action to run on the main loop at the start of the next frame (thread-safe).</summary>
         public static void Post(Action action) { lock (posted) posted.Enqueue(action); }
         public static int ActiveSceneIndex => sceneIndex;
