@@ -321,9 +321,6 @@ public class MapCreat_Ctrl : MonoBehaviour
                 rooms.Add(t_room);
                 //保存数据
                 RoomInfo t_Room = new RoomInfo();
-                // The new entry joins OneRoomList, so a later pick in this loop, or in SetWarRoom,
-                // can pick an already swapped room again.
-                OneRoomList.Add(t_Room);
                 t_Room.maptype = MapType.One;
                 t_Room.index = t_SelRoom.index;
                 t_Room.obj = t_obj;
