@@ -23,7 +23,10 @@ namespace Host
         {
             Camera();
             // Kept across scenes by the code itself (Scane_Mess.Start, Music_Ctrl.Awake).
-            Obj("Scane_Mess", null, typeof(Scane_Mess), typeof(Save));
+            // A run starts on map 1, floor 1, with the starting hand (Reset: Card_Manger.Start).
+            var mess = Obj("Scane_Mess", null, typeof(Scane_Mess), typeof(Save)).GetComponent<Scane_Mess>();
+            mess.MapID = mess.MapSid = 1;
+            mess.Loadtype = LoadMap.Reset;
             Obj("Music", null, typeof(Music_Ctrl));
             var canvas = Obj("Canvas", null, typeof(Canvas));
 

@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Host.Scenes;
+
+namespace Game.Tests
+{
+    /// <summary>A run (scene 1): new run, floor generation, room fights, next floor.</summary>
+    public class RunTests
+    {
+        static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
+        static Vector3 Hero => Player.Instace.transform.position;
+
+        /// <summary>Walks the hero to a point with the joystick (full speed 1.2 after a 1.2 s start).</summary>
+        static void WalkTo(Game game, float x, float y)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                float dx = x - Hero.x, dy = y - Hero.y, d = Math.Max(Math.Abs(dx), Math.Abs(dy));
+                if (d < 0.3f) return;
+                game.Do(FormattableString.Invariant($"move {dx / d} {dy / d} {d / 1.2f + 0.6f}"));
+            }
+        }
+
+        /// <summary>From the city: walk to the start hotspot, open Start_Panel, start, and wait out the fade.</summary>
+        static Game NewRun(Game game)
+        {
+            var at = PlaceOf("开始游戏");
+            WalkTo(game, at.x, at.y);
+            game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.5");
+            return game;
+        }
+
+        /// <summary>The cells a room covers, in cell units (Two_H reaches right, Two_V up).</summary>
+        static IEnumerable<(int x, int y)> Cells(Room r)
+        {
+            int x = Mathf.RoundToInt(r.transform.position.x / CellW), y = Mathf.RoundToInt(r.transform.position.y / CellH);
+            yield return (x, y);
+            if (r.MapType == MapType.Two_H) yield return (x + 1, y);
+            if (r.MapType == MapType.Two_V) yield return (x, y + 1);
+        }
+        static Dictionary<(int, int), Room> Floor() => Map.rooms.SelectMany(r => Cells(r).Select(c => (c, r))).ToDictionary(p => p.c, p => p.r);
+
+        /// <summary>Each door flag of a room with the cell it leads to.</summary>
+        static IEnumerable<(bool door, (int, int) cell)> Doors(Room r)
+        {
+            var (x, y) = Cells(r).First();
+            int w = r.MapType == MapType.Two_H ? 2 : 1, h = r.MapType == MapType.Two_V ? 2 : 1;
+            yield return (r.DoorLeft, (x - 1, y));
+            yield return (r.DoorRight, (x + w, y));
+            yield return (r.DoorDown, (x, y - 1));
+            yield return (r.DoorUp, (x, y + h));
+            if (w == 2) { yield return (r.DoorUpR, (x + 1, y + 1)); yield return (r.DoorDownR, (x + 1, y - 1)); }
+            if (h == 2) { yield return (r.DoorLeftU, (x - 1, y + 1)); yield return (r.DoorRightU, (x + 1, y + 1)); }
+        }
+
+        /// <summary>Hits every enemy of the room as the sword does (Enemy.Injurd with the hero's attack), once each 0.2 s, until none is left.</summary>
+        static void WinFight(Game game)
+        {
+            game.Do("wait 1.2");
+            for (int i = 0; i < 50 && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
+            {
+                foreach (var m in Ctrl_Creat.ctrl.map_list.Where(m => m.enemy.activeSelf))
+                    m.enemy.GetComponent<Enemy>().Injurd(Game_Manger.game_Manger.Att, false);
+                game.Do("wait 0.2");
+            }
+        }
+
+        /// <summary>
+        /// Walks cell by cell (through the doors) to the target room, winning the fight of every room on
+        /// the way, and stops two units inside the target once its FindPlayer has seen the hero.
+        /// </summary>
+        static void WalkInto(Game game, Room target)
+        {
+            var floor = Floor();
+            var from = (Mathf.RoundToInt(Hero.x / CellW), Mathf.RoundToInt(Hero.y / CellH));
+            var back = new Dictionary<(int, int), (int, int)> { [from] = from };
+            var queue = new Queue<(int x, int y)>(new[] { from });
+            while (queue.Count > 0)
+            {
+                var c = queue.Dequeue();
+                foreach (var n in new[] { (c.x + 1, c.y), (c.x - 1, c.y), (c.x, c.y + 1), (c.x, c.y - 1) })
+                    if ((floor.ContainsKey(n) || n == (0, 0)) && back.TryAdd(n, c)) queue.Enqueue(n);
+            }
+            var path = new List<(int x, int y)>();
+            for (var c = Cells(target).First(back.ContainsKey); c != from; c = back[c]) path.Insert(0, c);
+            var last = from;
+            foreach (var c in path)
+            {
+                bool end = floor[c] == target;
+                float x = c.x * CellW, y = c.y * CellH;
+                WalkTo(game, end ? x - (c.x - last.Item1) * (CellW / 2 - 2) : x, end ? y - (c.y - last.Item2) * (CellH / 2 - 2) : y);
+                if (end) return;
+                if (floor[c].RoomRuning) WinFight(game);
+                last = c;
+            }
+        }
+
+        [Fact]
+        public void Start_resets_the_coins_and_the_card_pool_and_the_run_starts_with_the_hand_and_the_hero()
+        {
+            using var game = new Game().StartNamed();
+            Save.Instance.Save_Data(new List<Cards_Type> {
+                new Cards_Type { card_type = Card_Ctrl.Att_Card }, new Cards_Type { card_type = Card_Ctrl.Flame, locking = true } });
+            Save.Instance.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card, card2 = Card_Ctrl.Flame });
+            Save.Instance.Save_Player(1);
+            PlayerPrefs.SetInt("yinCoinNum", 9);
+            game.Quit();
+            game.Start();
+
+            var at = PlaceOf("开始游戏");
+            WalkTo(game, at.x, at.y);
+            game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.2");
+            Assert.Equal(MainCity, game.Session.SceneIndex);
+            Assert.Equal(0, YinCoinManger.instance.GetYinCoin());
+            Assert.Equal(new[] { Card_Ctrl.Att_Card }, Scane_Mess.Instate.Can_card_list.Select(c => c.card_type));
+            game.Do("wait 0.2");
+            Assert.Equal(Run, game.Session.SceneIndex);
+            game.Do("wait 1");
+            Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Flame }, Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl));
+            Assert.Equal(Player_Type.Bow_Player, Player.Instace.player_Type);
+            Assert.True(View_manger.Instace.Is_bow);
+            Assert.Equal("1 - 1", game.Text("Level"));
+            Assert.Empty(EngineLoop.Errors);
+        }
+
+        [Fact]
+        public void Walking_into_a_room_closes_its_doors_for_its_fight_and_the_end_room_shows_the_stairs()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            var room = Map.rooms.First(r => r.Type == 0 && r.stepToStart == 1);
+            WalkInto(game, room);
+            Assert.Equal(room.gameObject, Map.PlayerNowMap);
+            Assert.All(room.Doors, d => Assert.True(d.boxCollider2D.enabled));
+            game.Do("wait 1.2");
+            var enemies = Ctrl_Creat.ctrl.map_list.Select(m => m.enemy.GetComponent<Normal_Enemy>()).ToList();
+            Assert.InRange(enemies.Count, 1, 2);
+            Assert.All(enemies, e => Assert.Equal(3, e.Heath));
+
+            WinFight(game);
+            Assert.All(enemies, e => Assert.False(e.gameObject.activeSelf));
+            Assert.Equal(enemies.Count, Total.total.Emeny_num);
+            Assert.All(room.Doors, d => Assert.False(d.boxCollider2D.enabled));
+            Assert.True(room.LockRoom);
+
+            var end = Map.endRoom.GetComponent<Room>();
+            WalkInto(game, end);
+            Assert.False(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
+            WinFight(game);
+            Assert.True(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
+            Assert.Equal(end.transform.position, Ctrl_Creat.ctrl.NextLoutiObj.transform.position);
+            Assert.Empty(EngineLoop.Errors);
+        }
+
+        [Fact]
+        public void The_floor_is_built_from_the_Map_table_with_its_progress_and_the_minimap()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            Assert.InRange(Map.rooms.Count, 5, 7);
+            Assert.Single(Map.rooms, r => r.Type == 1);
+            Assert.Equal(2001, Assert.Single(Map.rooms, r => r.Type == 2).iType);
+            Assert.Equal(Map.endRoom.transform.position, Map.LoutiObj.transform.position);
+            Assert.Contains(Map.rooms, r => r.MapType != MapType.One);
+
+            var ui = InitMapLevelUI.Instance;
+            Assert.Equal(new[] { 0.8f, 0.6f, 0.6f }, ui.InitMapIndexs.Select(m => m.transform.localScale.x));
+            Assert.Equal(new[] { ui.Yes, ui.No, ui.No }, ui.InitMapIndexs.Select(m => m.GetComponent<SpriteRenderer>().color));
+            Assert.Equal(ui.boos, ui.InitMapIndexs[2].GetComponent<SpriteRenderer>().sprite);
+
+            var first = Map.rooms.First(r => r.Type == 0 && r.stepToStart == 1);
+            WalkInto(game, first);
+            Assert.True(first.SamllMapObj.activeSelf);
+            Assert.All(first.SmallMaps, m => Assert.Equal(Map.OnColor, m.GetComponent<SpriteRenderer>().color));
+            WinFight(game);
+            var next = first.NearRooms.First(r => r != null && r.Type == 0);
+            WalkInto(game, next);
+            Assert.All(first.SmallMaps, m => Assert.Equal(Map.OffColor, m.GetComponent<SpriteRenderer>().color));
+            Assert.All(next.SmallMaps, m => Assert.Equal(Map.OnColor, m.GetComponent<SpriteRenderer>().color));
+            Assert.Empty(EngineLoop.Errors);
+        }
+
+        [Fact]
+        public void Floors_have_the_table_room_count_doors_only_between_neighbours_and_one_end_room()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            foreach (int seed in new[] { 1, 2, 3, 4, 5, 6 })
+            {
+                UnityEngine.Random.InitState(seed);
+                UnityEngine.SceneManagement.SceneManager.LoadScene(Run);
+                game.Do("wait 0.5");
+                var floor = Floor(); // no cell is held by two rooms
+                Assert.InRange(Map.rooms.Count, 5, 7);
+                foreach (var room in Map.rooms)
+                    foreach (var (door, cell) in Doors(room))
+                        Assert.Equal(floor.ContainsKey(cell) || cell == (0, 0), door);
+                var end = Map.endRoom.GetComponent<Room>();
+                Assert.Contains(end, Map.rooms);
+                Assert.NotEqual(1, end.Type);
+                Assert.Single(Map.rooms, r => r.transform.position == Map.LoutiObj.transform.position);
+            }
+            Assert.Empty(EngineLoop.Errors);
+        }
+
+        [Fact]
+        public void The_stairs_raise_the_level_and_the_maps_last_floor_has_the_boss_room()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            WalkInto(game, Map.endRoom.GetComponent<Room>());
+            WinFight(game);
+            var stairs = Ctrl_Creat.ctrl.NextLoutiObj.transform.position;
+            int level = Game_Manger.game_Manger.Now_Level;
+            WalkTo(game, stairs.x, stairs.y);
+            Assert.Equal(AutoUiType.NextLevel, Assert.IsType<AutoUI>(UnityEngine.Object.FindObjectOfType<AutoUI>()).type);
+            Assert.Equal(level + 1, Game_Manger.game_Manger.Now_Level);
+            Assert.Equal("1 - 1", game.Text("Level"));
+            Assert.False(Game_Manger.game_Manger.Scance[0].activeSelf);
+
+            // Nothing in the game's code raises Scane_Mess.MapSid (Scane_Mess.Next has no caller):
+            // a run started on the map's last floor.
+            game.Quit();
+            game.Start();
+            Scane_Mess.Instate.MapSid = 3;
+            NewRun(game).Do("wait 1");
+            Assert.True(Ctrl_Creat.ctrl.NowHaveBossRoom);
+            Assert.Empty(Map.rooms);
+            var boss = Assert.Single(UnityEngine.Object.FindObjectsOfType<BossRoom>());
+            Assert.Equal(boss.transform.position, Map.LoutiObj.transform.position);
+            Assert.Equal(new[] { 0.6f, 0.6f, 0.8f }, InitMapLevelUI.Instance.InitMapIndexs.Select(m => m.transform.localScale.x));
+            Assert.Equal("1 - 3", game.Text("Level"));
+            Assert.Empty(EngineLoop.Errors);
+        }
+    }
+}
