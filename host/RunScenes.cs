@@ -28,6 +28,7 @@ namespace Host
             start.Close_button = Btn("Close", panel);
             start.Player_Image = Add<Image>("Player_Image", panel);
             start.Guodu_Image = Obj("Guodu_Image", canvas, typeof(Image));
+            start.Guodu_Image.GetComponent<Image>().color = new Color(0, 0, 0, 0);
             start.Guodu_Image.SetActive(false);
             view.Start_Panel = panel;
             EngineLoop.LeaveEmpty(start, nameof(start.init_card));

@@ -114,6 +114,7 @@ namespace Game.Tests
             WalkTo(game, at.x, at.y);
             game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.2");
             Assert.Equal(MainCity, game.Session.SceneIndex);
+            Assert.InRange(Host.Session.Find("Guodu_Image").GetComponent<UnityEngine.UI.Image>().color.a, 0.3f, 0.95f);
             Assert.Equal(0, YinCoinManger.instance.GetYinCoin());
             Assert.Equal(new[] { Card_Ctrl.Att_Card }, Scane_Mess.Instate.Can_card_list.Select(c => c.card_type));
             game.Do("wait 0.2");
@@ -137,7 +138,7 @@ namespace Game.Tests
             game.Do("wait 1.2");
             var enemies = Ctrl_Creat.ctrl.map_list.Select(m => m.enemy.GetComponent<Normal_Enemy>()).ToList();
             Assert.InRange(enemies.Count, 1, 2);
-            Assert.All(enemies, e => Assert.Equal(3, e.Heath));
+            Assert.All(enemies, e => Assert.Equal((3, 1.5f), (e.Heath, e.aipath.speed)));
 
             WinFight(game);
             Assert.All(enemies, e => Assert.False(e.gameObject.activeSelf));
