@@ -74,7 +74,8 @@ namespace Host
             }
             if (button == null) { output.WriteLine($"no active button {name}"); return; }
             if (!button.interactable || !button.enabled) { output.WriteLine($"{name} is not interactable"); return; }
-            button.OnPointerClick(new PointerEventData());
+            // As the event system does, an error in a handler is logged and the game goes on.
+            try { button.OnPointerClick(new PointerEventData()); } catch (Exception e) { Debug.LogException(e); }
             EngineLoop.RunFrames(1);
         }
 

@@ -76,8 +76,8 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
     }
 
     /// <summary>
-    /// The next ad is loaded, the day is saved, and then Updata_Time sets NowGold to 50, so the
-    /// gold actually paid on every reward is 50.
+    /// The next ad is loaded, the gold shown is paid, then the day is saved and Updata_Time sets
+    /// NowGold for the next reward.
     /// </summary>
     public void onReward(string placementId, ATCallbackInfo callbackInfo)
     {
@@ -85,10 +85,9 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
         Dictionary<string, string> extraInfoDic = new Dictionary<string, string>();
         ATRewardedVideo.Instance.loadVideoAd(Ad_Id, extraInfoDic);
 
+        Game_Manger.game_Manger.Add_Gold(NowGold);
         Save.Instance.Save_Data_AdDay();
         Updata_Time();
-
-        Game_Manger.game_Manger.Add_Gold(NowGold);
     }
 
     public void onRewardedVideoAdLoaded(string placementId)

@@ -539,6 +539,7 @@ public class View_manger : MonoBehaviour
     {
         switch (type)
         {
+            case Player_Type.NorMal_Player:
             case Player_Type.None:
                 Bow_obj.SetActive(false);
                 Normal_Weaspon.SetActive(true);

@@ -149,7 +149,10 @@ namespace UnityEngine
                 transform = rt;
                 return rt;
             }
-            var c = (Component)Activator.CreateInstance(type, true);
+            // As Unity does, an error in a field initializer is logged and the component is kept.
+            var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            try { type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes).Invoke(c, null); }
+            catch (TargetInvocationException e) { EngineLoop.Report(e.InnerException, type.Name + " constructor"); }
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour mb) EngineLoop.Added(mb);
