@@ -65,6 +65,7 @@ namespace Host
             road.RCJ_Num ??= Label("RCJ_Num", road.gameObject);
             road.Ruchang_Tanchuang ??= AdReward("Ruchang_Tanchuang", road.gameObject, Main_Ad_Type.Devil_RCJ, "RCJ_GetRea");
             road.Ruchang_Tanchuang.SetActive(false);
+            if (UnityEngine.Object.FindObjectOfType<Init_Cards>() == null) EngineLoop.LeaveEmpty(road, nameof(road.init_card));
         }
 
         static GameObject AdReward(string name, GameObject parent, Main_Ad_Type type, string button)

@@ -34,6 +34,12 @@ namespace Game.Tests
             Session = new Session(Data, Output, null, scene);
             return this;
         }
+        /// <summary>
+        /// Errors the game's code raised, less the one the city raises on every load as in Unity:
+        /// Buying's field initializer reads Card_Manger.Instance before any Awake has run.
+        /// </summary>
+        public static IEnumerable<string> Errors => UnityEngine.EngineLoop.Errors.Where(e => !e.StartsWith("NullReferenceException in Buying constructor"));
+
         /// <summary>A player who has named themselves before: the second launch opens the city.</summary>
         public Game StartNamed(string name = "测试者", Action<Save> saved = null)
         {

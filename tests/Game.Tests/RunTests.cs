@@ -124,7 +124,7 @@ namespace Game.Tests
             Assert.Equal(Player_Type.Bow_Player, Player.Instace.player_Type);
             Assert.True(View_manger.Instace.Is_bow);
             Assert.Equal("1 - 1", game.Text("Level"));
-            Assert.Empty(EngineLoop.Errors);
+            Assert.Empty(Game.Errors);
         }
 
         [Fact]
@@ -152,7 +152,7 @@ namespace Game.Tests
             WinFight(game);
             Assert.True(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
             Assert.Equal(end.transform.position, Ctrl_Creat.ctrl.NextLoutiObj.transform.position);
-            Assert.Empty(EngineLoop.Errors);
+            Assert.Empty(Game.Errors);
         }
 
         [Fact]
@@ -179,7 +179,7 @@ namespace Game.Tests
             WalkInto(game, next);
             Assert.All(first.SmallMaps, m => Assert.Equal(Map.OffColor, m.GetComponent<SpriteRenderer>().color));
             Assert.All(next.SmallMaps, m => Assert.Equal(Map.OnColor, m.GetComponent<SpriteRenderer>().color));
-            Assert.Empty(EngineLoop.Errors);
+            Assert.Empty(Game.Errors);
         }
 
         [Fact]
@@ -201,7 +201,7 @@ namespace Game.Tests
                 Assert.NotEqual(1, end.Type);
                 Assert.Single(Map.rooms, r => r.transform.position == Map.LoutiObj.transform.position);
             }
-            Assert.Empty(EngineLoop.Errors);
+            Assert.Empty(Game.Errors);
         }
 
         [Fact]
@@ -230,7 +230,7 @@ namespace Game.Tests
             Assert.Equal(boss.transform.position, Map.LoutiObj.transform.position);
             Assert.Equal(new[] { 0.6f, 0.6f, 0.8f }, InitMapLevelUI.Instance.InitMapIndexs.Select(m => m.transform.localScale.x));
             Assert.Equal("1 - 3", game.Text("Level"));
-            Assert.Empty(EngineLoop.Errors);
+            Assert.Empty(Game.Errors);
         }
     }
 }
