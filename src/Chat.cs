@@ -46,6 +46,7 @@ public class Chat : MonoBehaviour
     public Button OpenBtn;
     void Start()
     {
+        MyClient.Instance.ConSvr();//连接聊天室
         ShowAllBtn.onClick.AddListener(()=>
         {
             

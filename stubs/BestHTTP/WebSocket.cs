@@ -31,6 +31,7 @@ namespace BestHTTP.WebSocket
         readonly ClientWebSocket socket = new ClientWebSocket();
         readonly SemaphoreSlim sending = new SemaphoreSlim(1, 1);
         int ended;   // OnClosed or OnError is delivered once
+        readonly int launch = EngineLoop.Launch;   // a launch's sockets end with it, as with its process
 
         public WebSocket(Uri uri) { this.uri = uri; }
 
@@ -73,6 +74,7 @@ namespace BestHTTP.WebSocket
                 while (true)
                 {
                     var r = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                    if (launch != EngineLoop.Launch) { socket.Abort(); return; }
                     if (r.MessageType == WebSocketMessageType.Close)
                     {
                         ushort code = (ushort)(socket.CloseStatus ?? WebSocketCloseStatus.NormalClosure);

@@ -54,9 +54,12 @@ namespace UnityEngine
         public static void RunSeconds(float seconds) => RunFrames(Math.Max(1, (int)Math.Ceiling(seconds / Step - 1e-4)));
         /// <summary>Everything active in the running scene, depth first.</summary>
         public static IEnumerable<GameObject> AllLive() => Walk(roots.ToArray(), false);
+        /// <summary>Counts Reset calls: each is a new launch, which what an earlier one opened does not reach.</summary>
+        public static int Launch { get; private set; }
         /// <summary>Destroys every object and forgets all state (tests start from nothing).</summary>
         public static void Reset()
         {
+            Launch++;
             foreach (var r in roots.ToArray()) DestroyNow(r);
             roots.Clear(); all.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
             lock (posted) posted.Clear();

@@ -149,6 +149,8 @@ namespace UnityEngine
                 transform = rt;
                 return rt;
             }
+            // UI components require a RectTransform, as in Unity.
+            if (typeof(EventSystems.UIBehaviour).IsAssignableFrom(type)) AddComponent(typeof(RectTransform));
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
