@@ -205,6 +205,9 @@ namespace UnityEngine.SceneManagement
     public enum LoadSceneMode { Single, Additive }
     public static class SceneManager
     {
+        public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        internal static void Loaded() => sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
+        internal static void Reset() => sceneLoaded = null;
         public static void LoadScene(int sceneBuildIndex) => EngineLoop.RequestScene(sceneBuildIndex);
         public static void LoadScene(string sceneName) => EngineLoop.RequestScene(EngineLoop.SceneIndexOf(sceneName));
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LoadScene(sceneBuildIndex); return new AsyncOperation { isDone = true }; }

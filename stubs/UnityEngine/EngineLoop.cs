@@ -56,9 +56,12 @@ namespace UnityEngine
         public static void RunSeconds(float seconds) => RunFrames(Math.Max(1, (int)Math.Ceiling(seconds / Step - 1e-4)));
         /// <summary>Everything active in the running scene, depth first.</summary>
         public static IEnumerable<GameObject> AllLive() => Walk(roots.ToArray(), false);
+        /// <summary>Counts Reset calls: each is a new launch, which what an earlier one opened does not reach.</summary>
+        public static int Launch { get; private set; }
         /// <summary>Destroys every object and forgets all state (tests start from nothing).</summary>
         public static void Reset()
         {
+            Launch++;
             foreach (var r in roots.ToArray()) DestroyNow(r);
             roots.Clear(); all.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
             lock (posted) posted.Clear();
@@ -66,6 +69,7 @@ namespace UnityEngine
             OnFrame = null;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics2D.Reset(); Animator.all.Clear();
             Random.InitState(1);
+            SceneManagement.SceneManager.Reset();
         }
 
         internal static void RequestScene(int index)
@@ -86,6 +90,7 @@ namespace UnityEngine
             finally { building = false; }
             var awake = pendingAwake.ToList(); pendingAwake.Clear();
             foreach (var mb in awake) Wake(mb);
+            SceneManagement.SceneManager.Loaded();
         }
         internal static void Created(GameObject go) { if (building) builtObjects.Add(go); }
 

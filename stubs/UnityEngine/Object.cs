@@ -149,6 +149,8 @@ namespace UnityEngine
                 transform = rt;
                 return rt;
             }
+            // UI components require a RectTransform, as in Unity.
+            if (typeof(EventSystems.UIBehaviour).IsAssignableFrom(type)) AddComponent(typeof(RectTransform));
             // As Unity does, an error in a field initializer is logged and the component is kept.
             var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             try { type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes).Invoke(c, null); }

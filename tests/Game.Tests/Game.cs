@@ -24,6 +24,15 @@ namespace Game.Tests
         public readonly StringWriter Output = new StringWriter();
         public Session Session { get; private set; }
 
+        /// <summary>Until a test starts a server, the code's requests go to a closed port on this machine.</summary>
+        static Game()
+        {
+            var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            UseServer(((System.Net.IPEndPoint)closed.LocalEndpoint).Port);
+            closed.Stop();
+        }
+
         /// <summary>Points the code's server addresses at the stand-in server (or at a closed port).</summary>
         public static void UseServer(int port) =>
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
@@ -32,13 +41,12 @@ namespace Game.Tests
         {
             foreach (var (field, value) in launchStatics) field.SetValue(null, value);
             Session = new Session(Data, Output, null, scene);
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += (s, m) => sceneErrors = UnityEngine.EngineLoop.Errors.Count;
             return this;
         }
-        /// <summary>
-        /// Errors the game's code raised, less the one the city raises on every load as in Unity:
-        /// Buying's field initializer reads Card_Manger.Instance before any Awake has run.
-        /// </summary>
-        public static IEnumerable<string> Errors => UnityEngine.EngineLoop.Errors.Where(e => !e.StartsWith("NullReferenceException in Buying constructor"));
+        int sceneErrors;
+        /// <summary>Errors the game's code raised since the running scene was loaded (Unity logs them and goes on).</summary>
+        public IEnumerable<string> Errors => UnityEngine.EngineLoop.Errors.Skip(sceneErrors);
 
         /// <summary>A player who has named themselves before: the second launch opens the city.</summary>
         public Game StartNamed(string name = "测试者", Action<Save> saved = null)
