@@ -149,7 +149,11 @@ namespace UnityEngine
                 transform = rt;
                 return rt;
             }
-            var c = (Component)Activator.CreateInstance(type, true);
+            // As Unity does: the component is made, then its constructor runs; a field initializer
+            // that throws is logged and the component stays.
+            var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            try { type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(c, null); }
+            catch (TargetInvocationException e) { EngineLoop.Report(e.InnerException, type.Name + " constructor"); }
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour mb) EngineLoop.Added(mb);
