@@ -59,11 +59,10 @@ namespace Host
             Trigger("宝箱", new Vector3(-4, 5, 0), "Untagged").AddComponent<Baoxiang>();
 
             var views = MainCityViews(canvas);
+            MainCityRunPanels(canvas);
             MainCityCards(canvas, views);
             MainCityHeroes(canvas, views);
             MainCityOnline(canvas, views);
-
-            MainCityRunPanels(canvas);
         }
 
         static T FindIn<T>(string name) where T : Component => GameObject.Find(name).AddComponent<T>();

@@ -135,8 +135,9 @@ public class Devil_Card : MonoBehaviour, ATRewardedVideoListener
                         Yijinghave.gameObject.SetActive(false);
                         Gold_No.gameObject.SetActive(false);
 
-                        // Only the local count goes down; the lowered total isn't saved here.
                         DevNum -= Need_De;
+                        Save.Instance.Save_Data_Devile(DevNum);
+                        Devil_Shop.Instace.Load_De_Nm();
                         Cards_Type card = new Cards_Type();
                         card.card_type = type;
                         card.locking = false;
