@@ -31,7 +31,6 @@ namespace Host
             start.Guodu_Image.GetComponent<Image>().color = new Color(0, 0, 0, 0);
             start.Guodu_Image.SetActive(false);
             view.Start_Panel = panel;
-            EngineLoop.LeaveEmpty(start, nameof(start.init_card));
         }
 
         static void BuildRun()
