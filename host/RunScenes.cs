@@ -114,6 +114,11 @@ namespace Host
             Trigger("Next_Level", creat.NextLoutiObj, 1, typeof(Next_Level));
             creat.NextLoutiObj.SetActive(false);
             creat.Emenys = new[] { EnemyPrefab() };
+            RunCombat(canvas);
+            RunCards(canvas);
+            RunRooms(canvas);
+            RunBosses(canvas);
+            RunEnd(canvas);
         }
 
         /// <summary>The floor's progress row (InitMapLevelUI): numbered markers with bars between them.</summary>
@@ -236,8 +241,5 @@ namespace Host
             return go;
         }
 
-        static void BuildTutorial() => Camera();
-        static void BuildCellar() => Camera();
-        static void BuildDungeon() => Camera();
     }
 }
