@@ -14,7 +14,7 @@ namespace Game.Tests
         static Vector3 Hero => Player.Instace.transform.position;
 
         /// <summary>Walks the hero to a point with the joystick (full speed 1.2 after a 1.2 s start).</summary>
-        static void WalkTo(Game game, float x, float y)
+        internal static void WalkTo(Game game, float x, float y)
         {
             for (int i = 0; i < 3; i++)
             {
@@ -25,7 +25,7 @@ namespace Game.Tests
         }
 
         /// <summary>From the city: walk to the start hotspot, open Start_Panel, start, and wait out the fade.</summary>
-        static Game NewRun(Game game)
+        internal static Game NewRun(Game game)
         {
             var at = PlaceOf("开始游戏");
             WalkTo(game, at.x, at.y);
