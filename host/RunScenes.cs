@@ -37,18 +37,7 @@ namespace Host
         {
             Camera();
             var canvas = Obj("Canvas", null, typeof(Canvas));
-            var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
-            cards.Card_type_list = new List<string>();
-            cards.Cards = new GameObject[0];
-            cards.Card_rool_out = Btn("Card_rool_out", canvas);
-            Add<Image>("Image", cards.Card_rool_out.gameObject);
-            // A hand card: its title (child 0) and the tap button (child 1) that Card_Manger.CanRo turns off.
-            var card = EngineLoop.MakePrefab("Card", typeof(RectTransform), typeof(Image), typeof(DragUI), typeof(Card)).GetComponent<Card>();
-            card.dragUI = card.GetComponent<DragUI>();
-            card.Tile_text = Label("Tile_text", card.gameObject);
-            card.Card_Button = Btn("Card_Button", card.gameObject);
-            cards.Card_Perfet = card.gameObject;
-            cards.New_Card = EngineLoop.MakePrefab("New_Card", typeof(RectTransform), typeof(Go_CardPack));
+            Hand(canvas);
 
             var hero = Hero(canvas, false);
             var view = UnityEngine.Object.FindObjectOfType<View_manger>();
@@ -119,6 +108,23 @@ namespace Host
             RunRooms(canvas);
             RunBosses(canvas);
             RunEnd(canvas);
+        }
+
+        /// <summary>The hand (Card_Manger) of a run or a mode scene, with its card prefabs.</summary>
+        static void Hand(GameObject canvas)
+        {
+            var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
+            cards.Card_type_list = new List<string>();
+            cards.Cards = new GameObject[0];
+            cards.Card_rool_out = Btn("Card_rool_out", canvas);
+            Add<Image>("Image", cards.Card_rool_out.gameObject);
+            // A hand card: its title (child 0) and the tap button (child 1) that Card_Manger.CanRo turns off.
+            var card = EngineLoop.MakePrefab("Card", typeof(RectTransform), typeof(Image), typeof(DragUI), typeof(Card)).GetComponent<Card>();
+            card.dragUI = card.GetComponent<DragUI>();
+            card.Tile_text = Label("Tile_text", card.gameObject);
+            card.Card_Button = Btn("Card_Button", card.gameObject);
+            cards.Card_Perfet = card.gameObject;
+            cards.New_Card = EngineLoop.MakePrefab("New_Card", typeof(RectTransform), typeof(Go_CardPack));
         }
 
         /// <summary>The floor's progress row (InitMapLevelUI): numbered markers with bars between them.</summary>
