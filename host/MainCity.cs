@@ -56,6 +56,7 @@ namespace Host
             foreach (var name in People) Trigger(name, PlaceOf(name), "MainCtiy");
             FindIn<Figure>("国王");
             FindIn<mushiNPC>("牧师神父");
+            CityKnight();
             var cabinet = FindIn<ZhanShiGui>("展示柜");
             cabinet.duoluoQS = Obj("duoluoQS", cabinet.gameObject, typeof(SpriteRenderer));
             cabinet.tiyinXC = Obj("tiyinXC", cabinet.gameObject, typeof(SpriteRenderer));

@@ -110,7 +110,7 @@ public class EnemyCtrl : MonoBehaviour
         //青猫小偷
         if (maoliang && XiaoCat.dropMoaliang())
         {
-            GameObject.Instantiate(this.maoliang, this.transform.position, this.transform.rotation);
+            GameObject.Instantiate(this.maoliang, obj.transform.position, this.transform.rotation);
         }
         //魔劫
         if (Game_Manger.game_Manger.Deviing)

@@ -13,8 +13,8 @@ public class RoomBuffButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // A click shows this button's text and reveals the confirm object; the pick itself is read
-        // from Type elsewhere.
+        // A click shows this button's text and reveals the confirm object; nothing reads Type, so
+        // the pick is not applied.
         btn.onClick.AddListener(delegate ()
         {
             messTx.text = mess;
