@@ -66,6 +66,7 @@ namespace Host
             MainCityCards(canvas, views);
             MainCityHeroes(canvas, views);
             MainCityOnline(canvas, views);
+            MainCityCellar();
         }
 
         static T FindIn<T>(string name) where T : Component => GameObject.Find(name).AddComponent<T>();

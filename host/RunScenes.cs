@@ -119,6 +119,7 @@ namespace Host
             RunRooms(canvas);
             RunBosses(canvas);
             RunEnd(canvas);
+            RunCellarKey(canvas);
         }
 
         /// <summary>The floor's progress row (InitMapLevelUI): numbered markers with bars between them.</summary>

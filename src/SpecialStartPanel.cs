@@ -31,7 +31,8 @@ public class SpecialStartPanel : MonoBehaviour
         });
         startGameBut.onClick.AddListener(delegate
         {
-            // Scene 3 is the timed mode.
+            // Scene 3 is the timed mode; its Timer draws cards from the pool built here, as Start_Panel does for a run.
+            Scane_Mess.Instate.Set_Can_List();
             SceneManager.LoadScene(3);
         });
 
