@@ -68,6 +68,7 @@ namespace Host
             MainCityHeroes(canvas, views);
             MainCityOnline(canvas, views);
             MainCityDungeon(canvas);
+            MainCityCellar();
         }
 
         static T FindIn<T>(string name) where T : Component => GameObject.Find(name).AddComponent<T>();

@@ -108,6 +108,7 @@ namespace Host
             RunRooms(canvas);
             RunBosses(canvas);
             RunEnd(canvas);
+            RunCellarKey(canvas);
         }
 
         /// <summary>The hand (Card_Manger) of a run or a mode scene, with its card prefabs.</summary>
