@@ -31,6 +31,7 @@ namespace Host
             start.Guodu_Image.GetComponent<Image>().color = new Color(0, 0, 0, 0);
             start.Guodu_Image.SetActive(false);
             view.Start_Panel = panel;
+            MainCityLoadPrompt(canvas);
         }
 
         static void BuildRun()

@@ -38,6 +38,13 @@ namespace UnityEngine
         internal static int sceneIndex = -1;
         internal static string sceneName = "";
 
+        /// <summary>As Unity's player does, an exception a game thread leaves unhandled is logged and the game goes on.</summary>
+        static EngineLoop() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e =>
+        {
+            Post(() => Debug.LogException(e));
+            return true;
+        });
+
         // ---- host-facing API ----
         public static void RegisterScene(int index, string name, Action build) => scenes[index] = (name, build);
         /// <summary>Makes a GameObject that is a prefab template: not in the scene, no lifecycle until copied.</summary>

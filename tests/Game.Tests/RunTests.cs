@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         /// <summary>Hits every enemy of the room as the sword does (Enemy.Injurd with the hero's attack), once each 0.2 s, until none is left.</summary>
-        static void WinFight(Game game)
+        internal static void WinFight(Game game)
         {
             game.Do("wait 1.2");
             for (int i = 0; i < 50 && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
@@ -72,7 +72,7 @@ namespace Game.Tests
         /// Walks cell by cell (through the doors) to the target room, winning the fight of every room on
         /// the way, and stops two units inside the target once its FindPlayer has seen the hero.
         /// </summary>
-        static void WalkInto(Game game, Room target)
+        internal static void WalkInto(Game game, Room target)
         {
             var floor = Floor();
             var from = (Mathf.RoundToInt(Hero.x / CellW), Mathf.RoundToInt(Hero.y / CellH));
