@@ -60,7 +60,7 @@ namespace Game.Tests
         internal static void WinFight(Game game)
         {
             game.Do("wait 1.2");
-            for (int i = 0; i < 50 && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
+            for (int i = 0; i < 50 && Ctrl_Creat.ctrl.map_list != null && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
             {
                 foreach (var m in Ctrl_Creat.ctrl.map_list.Where(m => m.enemy.activeSelf))
                     m.enemy.GetComponent<Enemy>().Injurd(Game_Manger.game_Manger.Att, false);
