@@ -90,6 +90,7 @@ namespace UnityEngine
             finally { building = false; }
             var awake = pendingAwake.ToList(); pendingAwake.Clear();
             foreach (var mb in awake) Wake(mb);
+            foreach (var r in roots.ToArray()) Animator.Entered(r);
             SceneManagement.SceneManager.Loaded();
         }
         internal static void Created(GameObject go) { if (building) builtObjects.Add(go); }
@@ -171,10 +172,12 @@ namespace UnityEngine
                 if (live && !before.Contains(mb)) Wake(mb);
                 else if (!live && before.Contains(mb)) { Sleep(mb); StopCoroutines(mb, c => true); }
             }
+            Animator.Entered(go);
         }
         internal static void Activate(GameObject go)
         {
             foreach (var mb in go.GetComponentsInChildren<MonoBehaviour>(true)) Wake(mb);
+            Animator.Entered(go);
         }
         internal static void EnabledChanged(MonoBehaviour mb)
         {

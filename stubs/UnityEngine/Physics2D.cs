@@ -12,7 +12,8 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        /// <summary>Unity's built-in layers, then the project's layers the code numbers (Bow_Move: 8 walls, 9 enemies).</summary>
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Wall", "Enemy" };
         public static int NameToLayer(string name)
         {
             int i = names.IndexOf(name);
@@ -179,12 +180,15 @@ namespace UnityEngine
             return tmin;
         }
 
-        /// <summary>One fixed step: bodies move by their velocity, then overlaps are compared with the last step.</summary>
+        /// <summary>One fixed step: bodies move by their velocity (slowed by their drag), then overlaps are compared with the last step.</summary>
         internal static void Step()
         {
             foreach (var rb in EngineLoop.FindAll(typeof(Rigidbody2D), false).Cast<Rigidbody2D>())
                 if (rb.simulated && rb.bodyType != RigidbodyType2D.Static && rb.velocity.sqrMagnitude > 0)
+                {
+                    rb.velocity *= 1 / (1 + rb.drag * Time.fixedDeltaTime);
                     rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
+                }
             var cols = EngineLoop.FindAll(typeof(Collider2D), false).Cast<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)

@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering and animation components. Nothing is drawn: renderers keep
 // sprite, colour and alpha so jobs can read them. Animator keeps its parameters; a builder may name,
-// per animator, the method that a trigger or bool calls after a delay (clip data a scene would hold).
+// per animator, the method that a trigger, a bool or the default state calls after a delay, and the child
+// object a clip turns on for a while (clip data a scene would hold).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,20 +77,44 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        internal static readonly List<(Animator a, float due, string method)> all = new List<(Animator, float, string)>();
+        /// <summary>The default state's name: its events start when the animator's object becomes active.</summary>
+        public const string Entry = "Entry";
+        internal static readonly List<(Animator a, float due, AnimationEventData e, bool on)> all = new List<(Animator, float, AnimationEventData, bool)>();
         [NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        [NonSerialized] bool entered;
         /// <summary>Stand-in clip data: parameter name -> (delay, method sent like SendMessage).</summary>
         public List<AnimationEventData> events = new List<AnimationEventData>();
         public float speed = 1;
         public RuntimeAnimatorController runtimeAnimatorController;
-        /// <summary>Stand-in: names the method that setting a trigger (or a bool to true) calls after a delay.</summary>
-        public void AddEvent(string parameter, float delay, string method) => events.Add(new AnimationEventData { parameter = parameter, delay = delay, method = method });
+        /// <summary>Stand-in: names the method that setting a trigger (or a bool to true, or entering the default
+        /// state, Entry) calls after a delay; a looping clip calls it again every `loop` seconds while the bool stays
+        /// true (or the object active).</summary>
+        public void AddEvent(string parameter, float delay, string method, float loop = 0) => events.Add(new AnimationEventData { parameter = parameter, delay = delay, method = method, loop = loop });
+        /// <summary>Stand-in: a clip curve that turns a child object on after a delay and off `length` seconds later.</summary>
+        public void AddActive(string parameter, float delay, float length, GameObject target) => events.Add(new AnimationEventData { parameter = parameter, delay = delay, length = length, target = target });
         public string LastState { get; private set; }
 
         void Fire(string name)
         {
             LastState = name;
-            foreach (var e in events.Where(e => e.parameter == name)) all.Add((this, Time.time + e.delay, e.method));
+            foreach (var e in events.Where(e => e.parameter == name))
+            {
+                if (e.loop > 0) all.RemoveAll(x => x.a == this && x.e == e);
+                all.Add((this, Time.time + e.delay, e, true));
+            }
+        }
+        /// <summary>Animators under go that became active play their default state; those made inactive reset, as Unity's do.</summary>
+        internal static void Entered(GameObject go)
+        {
+            foreach (var a in go.GetComponentsInChildren<Animator>(true))
+            {
+                bool live = a.gameObject.Live;
+                if (live == a.entered) continue;
+                a.entered = live;
+                if (live) { a.Fire(Entry); continue; }
+                a.parameters.Clear();
+                all.RemoveAll(x => x.a == a);
+            }
         }
         public void SetBool(string name, bool value)
         {
@@ -109,12 +134,25 @@ namespace UnityEngine
 
         internal static void StepAll()
         {
-            foreach (var e in all.ToArray())
+            foreach (var x in all.ToArray())
             {
-                if (e.a.destroyed) { all.Remove(e); continue; }
-                if (e.due > Time.time + 1e-5f) continue;
-                all.Remove(e);
-                if (e.a.gameObject.activeInHierarchy && e.a.enabled) e.a.gameObject.SendMessage(e.method, null, SendMessageOptions.DontRequireReceiver);
+                if (x.a.destroyed) { all.Remove(x); continue; }
+                if (x.due > Time.time + 1e-5f) continue;
+                all.Remove(x);
+                var (a, e) = (x.a, x.e);
+                if (!a.gameObject.activeInHierarchy || !a.enabled) continue;
+                if (e.target != null)
+                {
+                    e.target.SetActive(x.on);
+                    if (x.on) all.Add((a, x.due + e.length, e, false));
+                    continue;
+                }
+                if (e.loop > 0)
+                {
+                    if (e.parameter != Entry && !a.GetBool(e.parameter)) continue;
+                    all.Add((a, x.due + e.loop, e, true));
+                }
+                a.gameObject.SendMessage(e.method, null, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -122,6 +160,7 @@ namespace UnityEngine
     public class AnimationEventData
     {
         public string parameter, method;
-        public float delay;
+        public float delay, loop, length;
+        public GameObject target;
     }
 }

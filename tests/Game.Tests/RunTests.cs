@@ -11,7 +11,7 @@ namespace Game.Tests
     public class RunTests
     {
         static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
-        static Vector3 Hero => Player.Instace.transform.position;
+        internal static Vector3 Hero => Player.Instace.transform.position;
 
         /// <summary>Walks the hero to a point with the joystick (full speed 1.2 after a 1.2 s start).</summary>
         static void WalkTo(Game game, float x, float y)
@@ -25,8 +25,9 @@ namespace Game.Tests
         }
 
         /// <summary>From the city: walk to the start hotspot, open Start_Panel, start, and wait out the fade.</summary>
-        static Game NewRun(Game game)
+        internal static Game NewRun(Game game, int health = 30)
         {
+            Save.Instance.save_MaxHp(health); // enemies strike back: health for the walks through many fights
             var at = PlaceOf("开始游戏");
             WalkTo(game, at.x, at.y);
             game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.5");
@@ -57,7 +58,7 @@ namespace Game.Tests
         }
 
         /// <summary>Hits every enemy of the room as the sword does (Enemy.Injurd with the hero's attack), once each 0.2 s, until none is left.</summary>
-        static void WinFight(Game game)
+        internal static void WinFight(Game game)
         {
             game.Do("wait 1.2");
             for (int i = 0; i < 50 && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
@@ -72,7 +73,7 @@ namespace Game.Tests
         /// Walks cell by cell (through the doors) to the target room, winning the fight of every room on
         /// the way, and stops two units inside the target once its FindPlayer has seen the hero.
         /// </summary>
-        static void WalkInto(Game game, Room target)
+        internal static void WalkInto(Game game, Room target)
         {
             var floor = Floor();
             var from = (Mathf.RoundToInt(Hero.x / CellW), Mathf.RoundToInt(Hero.y / CellH));
