@@ -11,7 +11,7 @@ namespace Game.Tests
     public class RunTests
     {
         static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
-        static Vector3 Hero => Player.Instace.transform.position;
+        internal static Vector3 Hero => Player.Instace.transform.position;
 
         /// <summary>Walks the hero to a point with the joystick (full speed 1.2 after a 1.2 s start).</summary>
         internal static void WalkTo(Game game, float x, float y)
@@ -25,8 +25,9 @@ namespace Game.Tests
         }
 
         /// <summary>From the city: walk to the start hotspot, open Start_Panel, start, and wait out the fade.</summary>
-        internal static Game NewRun(Game game)
+        internal static Game NewRun(Game game, int health = 30)
         {
+            Save.Instance.save_MaxHp(health); // enemies strike back: health for the walks through many fights
             var at = PlaceOf("开始游戏");
             WalkTo(game, at.x, at.y);
             game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.5");
