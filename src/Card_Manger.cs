@@ -754,6 +754,7 @@ public class Card_Manger : MonoBehaviour
                 Instance.Beyond = false;
                 // The Bey_Card display object is destroyed. Add_Re positions Cards[3], which must
                 // be a card added separately.
+                Instance.New_Cardslist.Remove(Bey_Card);
                 Destroy(Bey_Card);
                 Instance.Dont_Move_cards.SetActive(false);
                 //是否能查看新迭代的卡牌
@@ -865,9 +866,8 @@ public class Card_Manger : MonoBehaviour
 
     public void Supple_Card_True()
     {
-        // One random card is offered per empty slot, up to 4. Add_New_Card allows only one pending
-        // card, so later iterations in the same call usually create nothing. An empty
-        // card_type_list makes Range(0,0) return 0 and the indexing throws.
+        // One random card is offered per empty slot, up to 4: Add_New_Card lets pending plus held
+        // cards reach 4. An empty card_type_list makes Range(0,0) return 0 and the indexing throws.
         List<Cards_Type> cards_index = Scane_Mess.Instate.card_type_list;
 
         for (int i = 0; i < 4 - Cards.Length; i++)

@@ -26,8 +26,7 @@ public class Ctrl_Buff_UI : MonoBehaviour
     void Start()
     {
         Buff_UI buff_UI = new Buff_UI();
-        // Needs at least six sprites. Devil gets no entry, and sprites[4] is registered under
-        // Sanye as well.
+        // Needs at least six sprites, one per Buff_UI_Type.
         buff_UI.buff_icon = sprites[0];
         buff_UI.type = Buff_UI_Type.ShaLou;
         buff_UI.name = "30";
@@ -49,7 +48,7 @@ public class Ctrl_Buff_UI : MonoBehaviour
         Buff_UI_List.Add(buff_UI);
         buff_UI = new Buff_UI();
         buff_UI.buff_icon = sprites[4];
-        buff_UI.type = Buff_UI_Type.Sanye;
+        buff_UI.type = Buff_UI_Type.Devil;
         buff_UI.name = "30";
         Buff_UI_List.Add(buff_UI);
         buff_UI = new Buff_UI();

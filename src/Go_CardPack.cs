@@ -47,6 +47,7 @@ public class Go_CardPack : MonoBehaviour
             //销毁UI
             Card_Manger.Instance.Beyond = false;
             Card_Manger.Instance.Bey_Card = null;
+            Card_Manger.Instance.New_Cardslist.Remove(gameObject);
             Card_image.GetComponent<Image>();
             StartCoroutine(WaitW1());
             Card_Manger.Instance.Hide_Bey_Game();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering and animation components. Nothing is drawn: renderers keep
 // sprite, colour and alpha so jobs can read them. Animator keeps its parameters; a builder may name,
-// per animator, the method that a trigger or bool calls after a delay (clip data a scene would hold).
+// per animator, the method that a trigger or bool calls after a delay, or (parameter "") that its default clip calls
+// each time the object turns active (clip data a scene would hold).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,8 +108,16 @@ namespace UnityEngine
         public void Play(string stateName) => Fire(stateName);
         public void Play(string stateName, int layer) => Fire(stateName);
 
+        /// <summary>Stand-in: events named "" belong to the default state's clip, which plays each time the object turns active.</summary>
+        [NonSerialized] bool playing;
         internal static void StepAll()
         {
+            foreach (var a in EngineLoop.FindAll(typeof(Animator), true).Cast<Animator>().Where(a => a.events.Any(e => e.parameter == "")))
+            {
+                bool live = a.enabled && a.gameObject.activeInHierarchy;
+                if (live && !a.playing) a.Fire("");
+                a.playing = live;
+            }
             foreach (var e in all.ToArray())
             {
                 if (e.a.destroyed) { all.Remove(e); continue; }

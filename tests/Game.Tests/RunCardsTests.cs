@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Host.Scenes;
+
+namespace Game.Tests
+{
+    /// <summary>Cards in a run: the hand, new cards, playing every card kind, the buff bar.</summary>
+    public class RunCardsTests
+    {
+        /// <summary>A new run from the city with these starting cards saved (Save_Data_Init_card).</summary>
+        static Game NewRun(params Card_Ctrl[] hand)
+        {
+            var game = new Game().StartNamed(saved: s => s.Save_Data_Init_card(new Init_Card_Save { card1 = hand.ElementAtOrDefault(0), card2 = hand.ElementAtOrDefault(1), card3 = hand.ElementAtOrDefault(2) }));
+            game.WalkTo(PlaceOf("开始游戏"));
+            game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 1.5");
+            return game;
+        }
+        static Card_Ctrl[] Hand() => Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToArray();
+        static string At(Vector3 world) { var s = Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
+        static Player Hero => Player.Instace;
+        static Game_Manger Gm => Game_Manger.game_Manger;
+        static string Buff(Buff_UI_Type t) => Ctrl_Buff_UI.Instance.Get_Text(t)?.text;
+        static List<GameObject> Enemies() => Ctrl_Creat.ctrl.map_list.Select(m => m.enemy).Where(e => e.activeSelf).ToList();
+        static int Hp(GameObject enemy) => enemy.GetComponent<Enemy>().Heath;
+        static IEnumerable<Buff_UI_Set> Shown() => Ctrl_Buff_UI.Instance.Buff_Uis.Where(b => b.activeSelf).Select(b => b.GetComponent<Buff_UI_Set>());
+        static (int, int) Local(int i) { var p = Card_Manger.Instance.Cards[i].transform.localPosition; return ((int)MathF.Round(p.x), (int)MathF.Round(p.y)); }
+        static Time_manger Clocks => Time_manger.time_Manger;
+
+        /// <summary>Gives the hand one card (a kill's drop is random: no command picks the kind), opens the hand
+        /// and drags the card to the field or onto an enemy.</summary>
+        static void Play(Game game, Card_Ctrl kind, GameObject on = null)
+        {
+            Card_Manger.Instance.Add_Card(kind, true);
+            game.Do("wait 0.6", "click Card_rool_out", "wait 0.8");
+            game.Do("drag Card(Clone) " + (on ? At(on.transform.position) : "960 800"), "wait 1");
+        }
+
+        /// <summary>Walks into the room that many steps from the start on the start's row and waits for its enemies.</summary>
+        static Room EnterRoom(Game game, int step)
+        {
+            var room = MapCreat_Ctrl.Instance.rooms.First(r => r.stepToStart == step && r.transform.position.y == 0);
+            game.WalkTo(new Vector3(room.transform.position.x - Math.Sign(room.transform.position.x) * 7, 0, 0));
+            game.Do("wait 1.5");
+            return room;
+        }
+
+        /// <summary>Kills the room's first enemy (the weapons are the combat issue's). A kill drops a card
+        /// 1 time in 10 (enemydata's DiePro 1): the random state is one whose roll drops.</summary>
+        static void KillWithDrop(Game game)
+        {
+            var enemy = Enemies()[0].GetComponent<Enemy>();
+            UnityEngine.Random.InitState(14);
+            enemy.Injurd(enemy.Heath, false);
+            game.Do("wait 0.2");
+        }
+
+        [Fact]
+        public void The_hand_button_fans_the_hand_out_and_back_and_a_tapped_card_lifts_and_shows_its_text()
+        {
+            using var game = NewRun(Card_Ctrl.Att_Card, Card_Ctrl.Flame, Card_Ctrl.Duqi);
+            Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Flame, Card_Ctrl.Duqi }, Hand());
+            Assert.Equal("Attack", game.Text("Tile_text"));
+            game.Do("click Card_rool_out", "wait 1");
+            Assert.True(Card_Manger.Instance.Now_Roll_Out);
+            Assert.Equal(new[] { (-406, -384), (-258, -336), (-101, -373) }, new[] { Local(0), Local(1), Local(2) });
+            Assert.Equal((7.5f, -1.23f), (Camera.main.orthographicSize, Camera.main.transform.position.y));
+            Assert.Equal((0.035f, 0.035f), (Clocks.ScanceTime.localTimeScale, Clocks.PlayerTime.localTimeScale));
+
+            game.Do("click Card_Button", "wait 0.5");
+            Assert.Equal((-406, -284), Local(0));
+            Assert.Equal(("攻击卡", "对敌人造成一点伤害"), (game.Text("Card_Name"), game.Text("Card_mess")));
+            Assert.Equal(0.4291f, UnityEngine.Object.FindObjectOfType<Card_Mess>().transform.localScale.x);
+            game.Do("click Card_Button", "wait 0.6");
+            Assert.Equal((-406, -384), Local(0));
+            Assert.Equal(0, UnityEngine.Object.FindObjectOfType<Card_Mess>().transform.localScale.x);
+
+            game.Do("click Card_rool_out", "wait 1");
+            Assert.False(Card_Manger.Instance.Now_Roll_Out);
+            Assert.Equal((800, 100), Local(2));
+            Assert.Equal((6f, 0f), (Camera.main.orthographicSize, Camera.main.transform.position.y));
+            Assert.Equal((1f, 1f), (Clocks.ScanceTime.localTimeScale, Clocks.PlayerTime.localTimeScale));
+            Assert.Null(Host.Session.Find("Card_Button"));
+            Assert.All(Card_Manger.Instance.Cards, c => Assert.False(c.GetComponent<DragUI>().enabled));
+            // A press on a card of the folded hand frees its drag (ButtonExtension).
+            game.Do("click Card(Clone)");
+            Assert.True(Card_Manger.Instance.Cards[0].GetComponent<DragUI>().enabled);
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
+        public void A_kills_card_flies_into_the_hand_and_over_the_limit_one_card_is_let_go()
+        {
+            using var game = NewRun(Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow);
+            EnterRoom(game, 1);
+            KillWithDrop(game);
+            Assert.Equal("攻击卡", game.Text("Cards_name"));
+            Assert.Null(Host.Session.Find("Card_rool_out"));
+            game.Do("wait 1.2");
+            Assert.Equal(new[] { Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow, Card_Ctrl.Att_Card }, Hand());
+            Assert.Null(Host.Session.Find("New_Card(Clone)"));
+            Assert.NotNull(Host.Session.Find("Card_rool_out"));
+
+            // A full hand: the new card waits enlarged beside the fanned hand; its button lets it go.
+            EnterRoom(game, 2);
+            KillWithDrop(game);
+            game.Do("wait 1.2");
+            Assert.True(Card_Manger.Instance.Beyond);
+            Assert.True(Card_Manger.Instance.Now_Roll_Out);
+            game.Do("click Destry_Button", "wait 1.2");
+            Assert.False(Card_Manger.Instance.Beyond);
+            Assert.Null(Host.Session.Find("New_Card(Clone)"));
+            Assert.Equal(4, Hand().Length);
+            Assert.Empty(Card_Manger.Instance.New_Cardslist); // nothing pending: kills drop cards again
+
+            // Or a hand card dragged away makes room for it.
+            KillWithDrop(game);
+            game.Do("wait 1.2");
+            Assert.True(Card_Manger.Instance.Beyond);
+            game.Do("drag Card(Clone) 960 800", "wait 1.5");
+            Assert.False(Card_Manger.Instance.Beyond);
+            Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.TimeLow, Card_Ctrl.Att_Card, Card_Ctrl.Att_Card }, Hand());
+            Assert.Empty(Card_Manger.Instance.New_Cardslist);
+            Assert.Equal(3, Hero.Heath); // the heal card let go did not heal
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
+        public void Timed_buffs_show_on_the_bar_count_down_end_and_carry_to_the_next_floor()
+        {
+            using var game = NewRun(Card_Ctrl.TimeLow, Card_Ctrl.Giant_tanks, Card_Ctrl.Luck_sanye);
+            game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1", "drag Card(Clone) 960 800", "wait 1",
+                "drag Card(Clone) 960 800", "wait 1");
+            Assert.Empty(Hand());
+            Assert.Equal(new[] { Buff_UI_Type.ShaLou, Buff_UI_Type.Juren, Buff_UI_Type.Sanye }, Shown().Select(b => b.type));
+            Assert.Equal(new[] { "ShaLou", "Juren", "Sanye" }, Shown().Select(b => b.imgae.sprite.name));
+            game.Do("wait 5");
+            Assert.Equal(("23", "24"), (Buff(Buff_UI_Type.ShaLou), Buff(Buff_UI_Type.Juren)));
+
+            // Nothing in the code calls Scane_Mess.Next (the stairs keep the scene): the floor change it prepares is started here.
+            Scane_Mess.Instate.Next(Gm.MapID, Gm.MapSid);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(Run);
+            game.Do("wait 1");
+            Assert.Equal(("23", "24", "Lucking ..."), (Buff(Buff_UI_Type.ShaLou), Buff(Buff_UI_Type.Juren), Buff(Buff_UI_Type.Sanye)));
+            Assert.True(Clocks.ShaLou);
+            Assert.True(Hero.Is_Tank);
+            game.Do("wait 27");
+            Assert.Equal(new[] { Buff_UI_Type.Sanye }, Shown().Select(b => b.type));
+            Assert.False(Clocks.ShaLou);
+            Assert.False(Hero.Is_Tank);
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
+        public void Every_card_kind_played_from_the_hand_does_its_effect_and_leaves_the_hand()
+        {
+            using var game = NewRun();
+            // In the start room: the hero, the weapon, time and the buffs.
+            Play(game, Card_Ctrl.Add_Heath_Card);
+            Assert.Equal(4, Hero.Heath);
+            Assert.Empty(Hand());
+            Play(game, Card_Ctrl.Add_Heath_Super);
+            Assert.Equal(7, Hero.Heath);
+            Play(game, Card_Ctrl.Devil_Zhufu);
+            Assert.Equal(8, Hero.Heath);
+
+            // The devil's curse plays only once five hits were taken with it in hand (the hits are
+            // the enemies': the combat issue's; they are dealt here).
+            Play(game, Card_Ctrl.devil);
+            Assert.Equal(new[] { Card_Ctrl.devil }, Hand());
+            for (int i = 0; i < 5; i++) { Hero.Injurd(1); game.Do("wait 0.6"); }
+            Assert.Equal(3, Hero.Heath);
+            game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1");
+            Assert.Empty(Hand());
+            Assert.True(Gm.Deviing);
+            Assert.Equal("Devil - 0", Buff(Buff_UI_Type.Devil));
+            Play(game, Card_Ctrl.Nojurct);
+            Assert.True(Hero.WuDi);
+            Assert.Equal("30", Buff(Buff_UI_Type.Wudi));
+
+            Play(game, Card_Ctrl.Gold_Sword);
+            Assert.Equal((1, 2, 60), (Total.total.Weapon_type, Gm.Att, WeaponNaiJiuManger.instante.NaijiuDu));
+            Assert.Equal(Hero.Weaspons[0], Hero.weaspon_rand.sprite);
+            game.Do("click Att_button", "wait 0.5");
+            Assert.Equal(59, WeaponNaiJiuManger.instante.NaijiuDu);
+            Play(game, Card_Ctrl.XiuLi);
+            Assert.Equal(60, WeaponNaiJiuManger.instante.NaijiuDu);
+            Play(game, Card_Ctrl.Iron_Axe);
+            Assert.Equal((2, 3), (Total.total.Weapon_type, Gm.Att));
+            Play(game, Card_Ctrl.ShiZhong);
+            Assert.Equal((6, 2), (Total.total.Weapon_type, Gm.Att));
+            Assert.Equal(Hero.Weaspons[3], Hero.weaspon_rand.sprite);
+            Play(game, Card_Ctrl.Protect);
+            Assert.Equal((3, 10), (Total.total.Weapon_type, Hero.Dont_Injure_num));
+            Assert.True(Hero.Dun.activeSelf);
+            Play(game, Card_Ctrl.Bow);
+            Assert.Equal(5, Total.total.Weapon_type);
+            Assert.True(View_manger.Instace.Bow_obj.activeSelf);
+            Play(game, Card_Ctrl.FaZhang);
+            Assert.Equal((4, Weaspon_Far_Type.Fazhang), (Total.total.Weapon_type, View_manger.Instace.Now_Far));
+            Play(game, Card_Ctrl.Bow_Lianshe);
+            Assert.True(Bow.Instance.Bow_Buff);
+            Play(game, Card_Ctrl.Bow_CLSS);
+            Assert.True(Hero.Bow_Move_Buff);
+            Play(game, Card_Ctrl.TimeLow);
+            Assert.Equal(0.5f, Clocks.ScanceTime.localTimeScale);
+            Assert.Equal("30", Buff(Buff_UI_Type.ShaLou));
+            Play(game, Card_Ctrl.Luck_sanye);
+            Assert.True(Gm.Luck_Sanyecao);
+            Assert.Equal("Lucking ...", Buff(Buff_UI_Type.Sanye));
+            // The ladder and the teleport scroll have no effect in DragUI's switch: they only leave the hand.
+            Play(game, Card_Ctrl.Go_next);
+            Play(game, Card_Ctrl.ChuanSong);
+            Assert.Empty(Hand());
+
+            // The flame aims only inside the start room's view; its blast goes off where it lands.
+            Card_Manger.Instance.Add_Card(Card_Ctrl.Flame, true);
+            game.Do("wait 0.6", "click Card_rool_out", "wait 0.8");
+            game.Do("drag Card(Clone) " + At(new Vector3(8, 0, 0)), "wait 0.5");
+            Assert.Equal("未发现目标", game.Text("No_find/Text"));
+            game.Do("drag Card(Clone) " + At(new Vector3(3, 0, 0)), "wait 0.1");
+            var blast = UnityEngine.Object.FindObjectOfType<Boom_Ctrl>();
+            Assert.InRange(Vector3.Distance(new Vector3(3, 0, 0), blast.transform.position), 0, 0.05f);
+            game.Do("wait 1");
+            Assert.True(blast == null);
+            Assert.Empty(Hand());
+
+            // The first room on the start's row (the zoomed camera's): cards dropped on an enemy or among them.
+            var room = EnterRoom(game, 1);
+            var e = Enemies()[0];
+            Play(game, Card_Ctrl.Att_Card, e);
+            Assert.Equal(2, Hp(e));
+            var others = Enemies().Skip(1).ToList();
+            Play(game, Card_Ctrl.Devil_Diyu);
+            Assert.Equal(1, Hp(e));
+            Assert.All(others, o => Assert.Equal(2, Hp(o)));
+            Play(game, Card_Ctrl.Duqi, e);
+            Assert.Equal(0, Hp(e));
+            Assert.Equal(1, Total.total.Emeny_num);
+            Play(game, Card_Ctrl.Die_all);
+            Assert.Empty(Enemies());
+            Assert.All(room.Doors, d => Assert.False(d.boxCollider2D.enabled));
+            Discard(game); // what the kill may have dropped
+            Play(game, Card_Ctrl.Linghun_Xianji);
+            Assert.Equal("5", Buff(Buff_UI_Type.LingHun));
+            Play(game, Card_Ctrl.Supplement);
+            game.Do("wait 2.5");
+            Assert.Equal(4, Hand().Length); // a card per free place
+            Discard(game);
+
+            EnterRoom(game, 2);
+            e = Enemies()[0];
+            Play(game, Card_Ctrl.Att_Super, e);
+            Assert.Equal(2, Hp(e));
+            Play(game, Card_Ctrl.Devil_Att, e);
+            Assert.Equal(1, Hp(e));
+            Play(game, Card_Ctrl.cold);
+            Assert.Equal(0, Clocks.ScanceTime.localTimeScale);
+
+            // Last, as they change the hero's walk: speed, the giant, and the potion's wheel.
+            Play(game, Card_Ctrl.Speedup);
+            Assert.Equal((5.5f, 7f), (Gm.Speed, Gm.Add_Speed));
+            Play(game, Card_Ctrl.Giant_tanks);
+            Assert.True(Hero.Is_Tank);
+            Assert.Equal("30", Buff(Buff_UI_Type.Juren));
+            game.Do("wait 0.3");
+            Assert.Equal(new Vector3(3, 3, 3), Hero.transform.localScale);
+            int hp = Hero.Heath;
+            Play(game, Card_Ctrl.BuWen_Shiji);
+            game.Do("wait 1");
+            var result = game.Text("Card_Buff_UI/Text");
+            Assert.Contains(result, new[] { "恢复2点生命", "移动速度增加", "受到1点伤害" });
+            Assert.Equal(result == "恢复2点生命" ? hp + 2 : hp, Hero.Heath); // the giant takes no hit
+            Assert.Empty(game.Errors);
+        }
+
+        /// <summary>Drops every card of the hand on the discard zone (screen bottom left).</summary>
+        static void Discard(Game game)
+        {
+            if (Hand().Length > 0) game.Do("click Card_rool_out", "wait 0.8");
+            for (int i = 0; i < 4 && Hand().Length > 0; i++) game.Do("drag Card(Clone) 150 300", "wait 1");
+            Assert.Empty(Hand());
+        }
+    }
+}
