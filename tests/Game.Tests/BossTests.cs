@@ -45,6 +45,7 @@ namespace Game.Tests
             Assert.True(Fall.BoosMubu.activeSelf);
             Assert.False(knight.activeSelf);
             float far = Vector3.Distance(knight.transform.position, Hero.transform.position);
+            int health = Hero.Heath;
 
             game.Do("wait 5");
             Assert.False(Fall.BoosMubu.activeSelf);
@@ -53,7 +54,7 @@ namespace Game.Tests
             Assert.True(knight.GetComponent<Fallknight>().enabled);
             Assert.InRange(Vector3.Distance(knight.transform.position, Hero.transform.position), 0, far - 1);
             Assert.True(knight.GetComponent<Animator>().GetBool("Att"));
-            Assert.Equal(8, Hero.Heath);
+            Assert.Equal(health - 2, Hero.Heath);
 
             // Every 20 s, 6 times in 10, the knight fades out and five clones cross the room.
             for (int i = 0; i < 80 && Fall.yueying_game.Count == 0; i++) game.Do("wait 1");

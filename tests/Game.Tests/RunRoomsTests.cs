@@ -49,6 +49,7 @@ namespace Game.Tests
             Assert.True(item.gameObject.activeSelf);
 
             PlayerPrefs.SetInt("yinCoinNum", 20);
+            Player.Instace.Injurd(Player.Instace.Heath - 3); // a hit, as an enemy's: below the health cap (10) a potion heals
             int heath = Player.Instace.Heath;
             game.Do("click BuyBtn");
             var cards = new[] { Card_Ctrl.TimeLow, Card_Ctrl.Die_all, Card_Ctrl.XiuLi, Card_Ctrl.Duqi, Card_Ctrl.ChuanSong };
