@@ -39,16 +39,7 @@ namespace Host
         {
             Camera();
             var canvas = Obj("Canvas", null, typeof(Canvas));
-            var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
-            cards.Card_type_list = new List<string>();
-            cards.Cards = new GameObject[0];
-            cards.Card_rool_out = Btn("Card_rool_out", canvas);
-            Add<Image>("Image", cards.Card_rool_out.gameObject);
-            var card = EngineLoop.MakePrefab("Card", typeof(RectTransform), typeof(Image), typeof(DragUI), typeof(Card)).GetComponent<Card>();
-            card.dragUI = card.GetComponent<DragUI>();
-            card.Tile_text = Label("Tile_text", card.gameObject);
-            card.Card_Button = Btn("Card_Button", card.gameObject);
-            cards.Card_Perfet = card.gameObject;
+            var card = Hand(canvas).Card_Perfet.GetComponent<Card>();
             EngineLoop.LeaveEmpty(card.dragUI, nameof(DragUI.Icon));
 
             Hero(canvas, false);

@@ -113,7 +113,7 @@ namespace Host
         }
 
         /// <summary>The hand (Card_Manger) of a run or a mode scene, with its card prefabs.</summary>
-        static void Hand(GameObject canvas)
+        static Card_Manger Hand(GameObject canvas)
         {
             var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
             cards.Card_type_list = new List<string>();
@@ -127,6 +127,7 @@ namespace Host
             card.Card_Button = Btn("Card_Button", card.gameObject);
             cards.Card_Perfet = card.gameObject;
             cards.New_Card = EngineLoop.MakePrefab("New_Card", typeof(RectTransform), typeof(Go_CardPack));
+            return cards;
         }
 
         /// <summary>The floor's progress row (InitMapLevelUI): numbered markers with bars between them.</summary>
