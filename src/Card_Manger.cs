@@ -483,7 +483,7 @@ public class Card_Manger : MonoBehaviour
         Time_manger.time_Manger.Time_Low(false);
         //放大镜头视野
         camera.DOOrthoSize(7.5f, 0.5f);
-        camera.transform.DOMoveY(-1.23f, 0.5f);
+        camera.transform.DOLocalMoveY(-1.23f, 0.5f);
         //卡片都弹出
         Now_Roll_Out = true;
         //先不让他点了
@@ -535,7 +535,7 @@ public class Card_Manger : MonoBehaviour
         Card_Mess_game.gameObject.transform.DOScale(new Vector3(0, 0, 0), 0.3f);
         //缩回镜头视野
         camera.DOOrthoSize(6f, 0.5f);
-        camera.transform.DOMoveY(0, 0.5f);
+        camera.transform.DOLocalMoveY(0, 0.5f);
         //先不让他点了
         Cando_Button = false;
 
@@ -638,7 +638,7 @@ public class Card_Manger : MonoBehaviour
         Move_UI.SetActive(true);
         //缩回镜头视野
         camera.DOOrthoSize(6f, 0);
-        camera.transform.DOMoveY(0, 0);
+        camera.transform.DOLocalMoveY(0, 0);
         //先不让他点了
         Cando_Button = false;
 

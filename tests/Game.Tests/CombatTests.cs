@@ -90,14 +90,16 @@ namespace Game.Tests
             Assert.Equal(59, WeaponNaiJiuManger.instante.NaijiuDu);
             Assert.Empty(game.Errors);
         }
-        /// <summary>Holds the aim stick toward the enemy (the start's stick also walks the hero that way).</summary>
+        /// <summary>Waits for the enemy to come into the bow's radius (6), then holds the aim stick toward it
+        /// (the start's stick also walks the hero that way).</summary>
         static void Aim(Game game, GameObject foe, float seconds)
         {
+            for (int i = 0; i < 40 && foe.activeSelf && Vector3.Distance(foe.transform.position, Hero) > 5; i++) game.Do("wait 0.5");
             var d = (foe.transform.position - Hero).normalized;
             game.Do(Inv($"move {d.x:F2} {d.y:F2} {seconds}"));
         }
 
-        [Fact(Skip = "Fails since the merge with the other run parts: the bow locks no enemy (issue 9 stays open)")]
+        [Fact]
         public void Ranged_the_bow_locks_an_enemy_and_its_pooled_arrows_hit_it_and_the_staff_fires_three_bolts()
         {
             using var game = Fight(saved: s => s.Save_Player(1));

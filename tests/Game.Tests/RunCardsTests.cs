@@ -38,11 +38,11 @@ namespace Game.Tests
             game.Do("drag Card(Clone) " + (on ? At(on.transform.position) : "960 800"), "wait 1");
         }
 
-        /// <summary>Walks into the room that many steps from the start on the start's row and waits for its enemies.</summary>
+        /// <summary>Walks into a fight room that many steps from the start and waits for its enemies.</summary>
         static Room EnterRoom(Game game, int step)
         {
-            var room = MapCreat_Ctrl.Instance.rooms.First(r => r.stepToStart == step && r.transform.position.y == 0);
-            game.WalkTo(new Vector3(room.transform.position.x - Math.Sign(room.transform.position.x) * 7, 0, 0));
+            var room = MapCreat_Ctrl.Instance.rooms.First(r => r.stepToStart == step && r.Type == 0);
+            RunTests.WalkInto(game, room);
             game.Do("wait 1.5");
             return room;
         }
@@ -90,7 +90,7 @@ namespace Game.Tests
             Assert.Empty(game.Errors);
         }
 
-        [Fact(Skip = "Broken by the merge with combat: the room it enters on the start row no longer holds a fight (issue 10 stays open)")]
+        [Fact]
         public void A_kills_card_flies_into_the_hand_and_over_the_limit_one_card_is_let_go()
         {
             using var game = NewRun(Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow);
@@ -153,7 +153,7 @@ namespace Game.Tests
             Assert.Empty(game.Errors);
         }
 
-        [Fact(Skip = "Broken by the merge with combat: the room it enters on the start row no longer holds a fight (issue 10 stays open)")]
+        [Fact]
         public void Every_card_kind_played_from_the_hand_does_its_effect_and_leaves_the_hand()
         {
             using var game = NewRun();
@@ -192,9 +192,6 @@ namespace Game.Tests
             Play(game, Card_Ctrl.ShiZhong);
             Assert.Equal((6, 2), (Total.total.Weapon_type, Gm.Att));
             Assert.Equal(Hero.Weaspons[3], Hero.weaspon_rand.sprite);
-            Play(game, Card_Ctrl.Protect);
-            Assert.Equal((3, 10), (Total.total.Weapon_type, Hero.Dont_Injure_num));
-            Assert.True(Hero.Dun.activeSelf);
             Play(game, Card_Ctrl.Bow);
             Assert.Equal(5, Total.total.Weapon_type);
             Assert.True(View_manger.Instace.Bow_obj.activeSelf);
@@ -204,6 +201,10 @@ namespace Game.Tests
             Assert.True(Bow.Instance.Bow_Buff);
             Play(game, Card_Ctrl.Bow_CLSS);
             Assert.True(Hero.Bow_Move_Buff);
+            // The shield last: it puts the ranged weapons away (they fire while the hero walks).
+            Play(game, Card_Ctrl.Protect);
+            Assert.Equal((3, 10), (Total.total.Weapon_type, Hero.Dont_Injure_num));
+            Assert.True(Hero.Dun.activeSelf);
             Play(game, Card_Ctrl.TimeLow);
             Assert.Equal(0.5f, Clocks.ScanceTime.localTimeScale);
             Assert.Equal("30", Buff(Buff_UI_Type.ShaLou));
@@ -227,8 +228,9 @@ namespace Game.Tests
             Assert.True(blast == null);
             Assert.Empty(Hand());
 
-            // The first room on the start's row (the zoomed camera's): cards dropped on an enemy or among them.
+            // A fight room off the start's row (the zoomed camera rides with the hero): cards dropped on an enemy or among them.
             var room = EnterRoom(game, 1);
+            Assert.NotEqual(0f, room.transform.position.y);
             var e = Enemies()[0];
             Play(game, Card_Ctrl.Att_Card, e);
             Assert.Equal(2, Hp(e));
