@@ -65,7 +65,7 @@ namespace Host
             var views = MainCityViews(canvas);
             MainCityRunPanels(canvas);
             MainCityCards(canvas, views);
-            MainCityHeroes(canvas, views);
+            MainCityHeroes(canvas);
             MainCityOnline(canvas, views);
             MainCityDungeon(canvas);
             MainCityCellar();
@@ -79,10 +79,7 @@ namespace Host
             var go = Obj(name, null, typeof(SpriteRenderer));
             go.tag = tag;
             go.transform.position = at;
-            var box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(2, 2);
-            box.isTrigger = true;
-            return go;
+            return Box(go, 2, 2);
         }
 
         /// <summary>

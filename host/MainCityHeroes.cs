@@ -7,7 +7,7 @@ namespace Host
 {
     public static partial class Scenes
     {
-        static void MainCityHeroes(GameObject canvas, Ctrl_View_Show views)
+        static void MainCityHeroes(GameObject canvas)
         {
             var view = UnityEngine.Object.FindObjectOfType<View_manger>();
             // The hero change panel (opened at 火堆) and its buy panel.
@@ -50,8 +50,8 @@ namespace Host
             view.Ad_Gameee.transform.localScale = Vector3.zero;
 
             // The card shop's video button opens the gold ad toast (the shop itself is the card screens').
-            var shop = canvas.GetComponentInChildren<Buy_Card>(true) ?? Obj("Buy_Card", views.Buy_Card).AddComponent<Buy_Card>();
-            shop.ViodeAD ??= Btn("ViodeAD", shop.gameObject, "看广告");
+            var shop = canvas.GetComponentInChildren<Buy_Card>(true);
+            shop.ViodeAD = Btn("ViodeAD", shop.gameObject, "看广告");
             var toast = Obj("Get_Ad_Totast", shop.gameObject).AddComponent<AD_Get_Gold>();
             toast.transform.localScale = Vector3.zero;
             shop.Get_Ad_Totast = toast.gameObject;
@@ -60,10 +60,10 @@ namespace Host
             toast.text = Label("text", toast.gameObject);
 
             // The devil road panel (地下室, the dungeon's): with no ticket left its popup offers one for an ad.
-            var road = view.DiXiaShi_Panel.GetComponent<DixiaShi_Start>() ?? view.DiXiaShi_Panel.AddComponent<DixiaShi_Start>();
-            road.Start_Game ??= Btn("Start_Game", road.gameObject, "开始");
-            road.RCJ_Num ??= Label("RCJ_Num", road.gameObject);
-            road.Ruchang_Tanchuang ??= AdReward("Ruchang_Tanchuang", road.gameObject, Main_Ad_Type.Devil_RCJ, "RCJ_GetRea");
+            var road = view.DiXiaShi_Panel.GetComponent<DixiaShi_Start>();
+            road.Start_Game = Btn("Start_Game", road.gameObject, "开始");
+            road.RCJ_Num = Label("RCJ_Num", road.gameObject);
+            road.Ruchang_Tanchuang = AdReward("Ruchang_Tanchuang", road.gameObject, Main_Ad_Type.Devil_RCJ, "RCJ_GetRea");
             road.Ruchang_Tanchuang.SetActive(false);
         }
 

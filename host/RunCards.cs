@@ -97,14 +97,7 @@ namespace Host
             wheel.Text_Obj = Label("Text", wheel.gameObject);
             view.Card_Buff_UI.SetActive(false);
 
-            // The weapon's durability bar, shown by the weapon cards.
-            view.WeaponNaiJiuPanel ??= Obj("WeaponNaiJiuPanel", canvas);
-            view.WeaponNaiJiuPanel.SetActive(false);
-            if (UnityEngine.Object.FindObjectOfType<WeaponNaiJiuManger>() == null)
-                Obj("WeaponNaiJiuManger", canvas).AddComponent<WeaponNaiJiuManger>().NaiJiuShow = Add<Image>("NaiJiuShow", view.WeaponNaiJiuPanel);
-            // The bow and the staff the weapon cards hand over (their attacks: RunCombat).
-            if (view.Bow_obj.GetComponent<Bow>() == null) view.Bow_obj.AddComponent<Bow>();
-            view.Fazhang ??= Obj("Fazhang", hero.gameObject, typeof(SpriteRenderer), typeof(Animator));
+            // The weapons the weapon cards hand over, their durability bar among them, are RunCombat's.
 
             // The poison cloud (Duqi_Card): a trigger circle that hurts what enters it.
             var gm = UnityEngine.Object.FindObjectOfType<Game_Manger>();

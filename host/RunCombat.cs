@@ -119,14 +119,6 @@ namespace Host
             foe.GetComponent<Animator>().AddActive("Att", 0.3f, 0.2f, w);
         }
 
-        static GameObject Box(GameObject go, float w, float h, bool trigger = true)
-        {
-            var box = go.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(w, h);
-            box.isTrigger = trigger;
-            return go;
-        }
-
         /// <summary>The hero's arrow or staff bolt: it flies on the hero's clock and strikes what it enters.</summary>
         static GameObject Shot(string name, Bullet_Type type)
         {

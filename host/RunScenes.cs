@@ -155,14 +155,8 @@ namespace Host
             return go;
         }
 
-        static GameObject Trigger(string name, GameObject parent, float size, params Type[] components)
-        {
-            var go = Obj(name, parent, components);
-            var box = go.AddComponent<BoxCollider2D>();
-            box.isTrigger = true;
-            box.size = new Vector2(size, size);
-            return go;
-        }
+        static GameObject Trigger(string name, GameObject parent, float size, params Type[] components) =>
+            Box(Obj(name, parent, components), size, size);
 
         static GameObject At(string name, GameObject parent, float x, float y, params Type[] components)
         {

@@ -45,5 +45,13 @@ namespace Host
             if (caption != null) Label("Text", b.gameObject, caption);
             return b;
         }
+        /// <summary>A box collider of that size, a trigger unless told otherwise.</summary>
+        static GameObject Box(GameObject go, float w, float h, bool trigger = true)
+        {
+            var box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(w, h);
+            box.isTrigger = trigger;
+            return go;
+        }
     }
 }
