@@ -1,6 +1,7 @@
 // A running game and the typed commands a player gives it (DESIGN.md, "The start"):
 // click NAME, type NAME TEXT, move X Y SECONDS, key KEY [SECONDS], drag NAME X Y, wait SECONDS, show.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -60,11 +61,20 @@ namespace Host
         /// <summary>The active object of that name (or path) in the running scene.</summary>
         public static GameObject Find(string name) => GameObject.Find(name);
 
+        /// <summary>The active objects of that name; NAME#N picks the N-th of them (from 1), in the scene's order.</summary>
+        static IEnumerable<GameObject> Pick(string name)
+        {
+            int n = 0, hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+            var all = EngineLoop.AllLive().Where(g => g.name == name);
+            return n > 0 ? all.Skip(n - 1).Take(1) : all;
+        }
+
         /// <summary>A tap: presses the Button on NAME, or else sends the pointer down and click that its handlers take.</summary>
         public void Click(string name)
         {
-            var button = EngineLoop.AllLive().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
-            var target = button == null ? EngineLoop.AllLive().FirstOrDefault(g => g.name == name && g.GetComponent<IEventSystemHandler>() != null) : null;
+            var button = Pick(name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
+            var target = button == null ? Pick(name).FirstOrDefault(g => g.GetComponent<IEventSystemHandler>() != null) : null;
             if (target != null)
             {
                 foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData { pointerEnter = target });
@@ -110,7 +120,7 @@ namespace Host
 
         public void Drag(string name, float x, float y)
         {
-            var go = Find(name);
+            var go = Pick(name).FirstOrDefault() ?? Find(name);
             if (go == null) { output.WriteLine($"no active object {name}"); return; }
             var start = Camera.main != null ? (Vector2)go.transform.position : Vector2.zero;
             var data = new PointerEventData { position = start, pressPosition = start, pointerDrag = go };
