@@ -55,6 +55,7 @@ namespace Host
             gm.Scance[2].SetActive(false);
             gm.Map2_Scane = Obj("Map2_Scane", null);
             gm.Map2_Scane.SetActive(false);
+            gm.DefetSpeed = gm.Speed; // the hero's base speed, which AddSpeedData (the 迅捷 room buff) raises
 
             Obj("UI_View_Cotrl", canvas, typeof(UI_View_Cotrl));
             Obj("DataTool", null, typeof(DataTool));

@@ -13,11 +13,13 @@ public class RoomBuffButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // A click shows this button's text and reveals the confirm object; nothing reads Type, so
-        // the pick is not applied.
+        // A click shows this button's text and reveals the confirm object; the pick itself is read
+        // from Type elsewhere.
         btn.onClick.AddListener(delegate ()
         {
             messTx.text = mess;
+            Yes.GetComponent<Button>().onClick.RemoveAllListeners();
+            Yes.GetComponent<Button>().onClick.AddListener(() => RoomBuffCtrl.Instance.Yes_Buff(this));
             if (Yes.activeSelf==false)
             {
                 Yes.SetActive(true);

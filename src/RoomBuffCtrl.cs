@@ -39,8 +39,18 @@ public class RoomBuffCtrl : MonoBehaviour
 
 
 
-
-
+    /// <summary>
+    /// The confirm (Yes) of a pick applies its roombuff row once by Type: 0 生命 raises the health
+    /// cap, 1 力量 the attack, 2 迅捷 the speed. Then the choice closes.
+    /// </summary>
+    public void Yes_Buff(RoomBuffButton pick)
+    {
+        if (pick.Type == 0) View_manger.Instace.AddMaxHeath(1);
+        if (pick.Type == 1) Game_Manger.game_Manger.Set_Att(Game_Manger.game_Manger.Get_Att() + 1);
+        if (pick.Type == 2) Game_Manger.game_Manger.AddSpeedData(0.5f);
+        foreach (var obj in objs) obj.gameObject.SetActive(false);
+        pick.Yes.SetActive(false);
+    }
 
     // Update is called once per frame
     void Update()

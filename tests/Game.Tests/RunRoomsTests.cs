@@ -65,7 +65,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_buff_room_offers_three_buffs_of_the_table_and_a_pick_shows_its_text_and_the_confirm()
+        public void The_buff_room_offers_three_buffs_of_the_table_a_pick_shows_its_text_and_the_confirm_applies_it_once()
         {
             using var game = NewRun(new Game().StartNamed());
             var room = Special<RoomBuffCtrl>(game);
@@ -77,6 +77,14 @@ namespace Game.Tests
             var mess = new[] { "生命上限加一", "攻击加一", "移动速度提高" };
             Assert.Equal(mess[buffs[1].Type], game.Text("messTx"));
             Assert.True(Shown("Yes"));
+
+            // Confirmed: 生命 raises the health cap, 力量 the attack, 迅捷 the speed; then the choice closes.
+            var gm = Game_Manger.game_Manger;
+            var (cap, att, speed) = (View_manger.Instace.MaxHeather, gm.Att, gm.Speed);
+            game.Do("click Yes");
+            var want = new[] { (cap + 1, att, speed), (cap, att + 1, speed), (cap, att, speed + 0.5f) }[buffs[1].Type];
+            Assert.Equal(want, (View_manger.Instace.MaxHeather, gm.Att, gm.Speed));
+            Assert.False(Shown("Yes") || buffs.Any(b => b.gameObject.activeSelf));
             Assert.Empty(game.Errors);
         }
 
