@@ -414,12 +414,13 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                     }
                     else
                     {
-                        if (CT == Card_Ctrl.ShiZhong)
+                        if (CT == Card_Ctrl.ShiZhong || CT == Card_Ctrl.ChuanSong)
                         {
                             // ShiZhong needs at least two weapon uses already made. If there are
                             // fewer, the card returns and Dont_Find(2) is shown. The switch case
-                            // repeats the same check.
-                            if (Game_Manger.game_Manger.Use_Weaspon_Num < 2)
+                            // repeats the same check. ChuanSong returns the same way, with
+                            // Dont_Find(1), where OnDrag did not set Can_chuansong.
+                            if (CT == Card_Ctrl.ChuanSong ? !Can_chuansong : Game_Manger.game_Manger.Use_Weaspon_Num < 2)
                             {
                                 GetComponent<Card>().back_cards();
                                 Dont_move = false;
@@ -428,7 +429,7 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                                 DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
                                 DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
                                 DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
-                                Card_Manger.Instance.Dont_Find(2);
+                                Card_Manger.Instance.Dont_Find(CT == Card_Ctrl.ChuanSong ? 1 : 2);
                                 return;
                             }
                         }
@@ -568,6 +569,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                                 Vector3 pos_duqi = Camera.main.ScreenToWorldPoint(gameObject.transform.position);
                                 GameObject duqi = PoolManger.Release(Game_Manger.game_Manger.Duqi, pos_duqi, Quaternion.identity);
                                 duqi.GetComponent<Duqi_Card>().Creat_Set();
+                                break;
+                            case Card_Ctrl.ChuanSong:
+                                Vector3 to = Camera.main.ScreenToWorldPoint(gameObject.transform.position);
+                                Player_this.transform.position = new Vector3(to.x, to.y, Player_this.transform.position.z);
                                 break;
                             case Card_Ctrl.XiuLi:
                                 WeaponNaiJiuManger.instante.ReSetNaiJiu();

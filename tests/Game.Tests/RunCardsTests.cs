@@ -154,6 +154,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_teleport_card_moves_the_hero_where_it_is_dropped_in_its_area_and_goes_back_elsewhere()
+        {
+            using var game = NewRun(Card_Ctrl.ChuanSong);
+            game.Do("click Card_rool_out", "wait 0.8");
+            game.Do("drag Card(Clone) " + At(new Vector3(6, 0, 0)), "wait 1");
+            Assert.Equal(new[] { Card_Ctrl.ChuanSong }, Hand());
+            Assert.Equal("未发现目标", game.Text("No_find/Text"));
+            game.Do("drag Card(Clone) " + At(new Vector3(-4, 1, 0)), "wait 1");
+            Assert.Empty(Hand());
+            Assert.InRange(Vector3.Distance(new Vector3(-4, 1, 0), Hero.transform.position), 0, 0.05f);
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void Every_card_kind_played_from_the_hand_does_its_effect_and_leaves_the_hand()
         {
             using var game = NewRun();
@@ -211,9 +225,8 @@ namespace Game.Tests
             Play(game, Card_Ctrl.Luck_sanye);
             Assert.True(Gm.Luck_Sanyecao);
             Assert.Equal("Lucking ...", Buff(Buff_UI_Type.Sanye));
-            // The ladder and the teleport scroll have no effect in DragUI's switch: they only leave the hand.
+            // The ladder has no effect in DragUI's switch: it only leaves the hand.
             Play(game, Card_Ctrl.Go_next);
-            Play(game, Card_Ctrl.ChuanSong);
             Assert.Empty(Hand());
 
             // The flame aims only inside the start room's view; its blast goes off where it lands.
