@@ -56,6 +56,11 @@ namespace Host
             gm.Map2_Scane = Obj("Map2_Scane", null);
             gm.Map2_Scane.SetActive(false);
             gm.DefetSpeed = gm.Speed; // the hero's base speed, which AddSpeedData (the 迅捷 room buff) raises
+            // The cat that follows (XiaoCat.gensui), as the city's 小喵喵 (MainCityHeroes): Game_Manger.Start places a copy at the hero.
+            var cat = EngineLoop.MakePrefab("xiaomao", typeof(SpriteRenderer), typeof(Animator)).AddComponent<XiaoCat>();
+            cat.animator = cat.GetComponent<Animator>();
+            cat.Player = hero.gameObject; // so no blank named Player is made (Awake finds it again)
+            gm.xiaomao = cat.gameObject;
 
             Obj("UI_View_Cotrl", canvas, typeof(UI_View_Cotrl));
             Obj("DataTool", null, typeof(DataTool));

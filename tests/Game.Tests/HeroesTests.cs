@@ -64,6 +64,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_cat_set_to_follow_comes_along_on_a_run_and_follows_the_hero()
+        {
+            using var game = RunTests.NewRun(new Game().StartNamed(saved: s => { s.save_MaoXin(14); s.save_MaoGensui(1); }));
+            var cat = GameObject.Find("xiaomao(Clone)").transform;
+            var hero = Player.Instace.transform;
+            RunTests.WalkTo(game, hero.position.x + 5, hero.position.y + 2);
+            game.Do("wait 2");
+            Assert.True(Vector3.Distance(cat.position, hero.position) < 0.6f, $"cat at {cat.position}, hero at {hero.position}");
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void Ads_pay_gold_by_the_day_and_a_devil_ticket()
         {
             using var game = new Game().StartNamed(saved: s => { s.save_DiXiashi_Key(1); s.Save_Data_Devil_AdDay(); });
