@@ -758,7 +758,8 @@ public class Game_Manger : MonoBehaviour
         this.End_Panel.GetComponent<RectTransform>().DOLocalMoveX(100, 1f).OnComplete(() =>
         {
             // pro_num lies in [-450, 318], so add_num lies in [0, 768]. A pro_num of 0 gives 450.
-            // With Get_pro() at 100 the threshold is 768 and every roll wins.
+            // The threshold is Get_pro() percent of 768, so the meter's percentage is the chance
+            // to win; at 100 every roll wins.
             float pro_num = UnityEngine.Random.Range(-450f, 318f);
             // On the first run, which has no saved max score, the roll is fixed at -440 and the
             // health card is always granted.
@@ -787,7 +788,7 @@ public class Game_Manger : MonoBehaviour
             }
             else
             {
-                if (add_num <= (768 * (Total.total.Get_pro() / 100)))
+                if (add_num <= (768 * (Total.total.Get_pro() / 100f)))
                 {
                     int card_num = 1;
                     var diiecard = Card_Ctrl.Att_Card;

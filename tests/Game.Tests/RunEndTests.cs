@@ -71,11 +71,13 @@ namespace Game.Tests
             Assert.Equal("+21", game.Text("gold_text"));
             Assert.Equal(("31", false), (Save.Instance.load_Data_Gold(), Active("NewMax")));
 
-            // A score of 910 or more fills the meter: the draw always wins; this seed draws Die_all, an epic card.
+            // The meter's percentage is the chance: at 44% (score 400) this seed's roll stops the pointer at
+            // 260 of the meter's 768, under 44%, and draws an epic card (owned: turned into gold).
             game.Do("click Restart", "wait 1");
-            Total.total.Emeny_num = 500;
-            UnityEngine.Random.InitState(2);
+            Total.total.Emeny_num = 200;
+            UnityEngine.Random.InitState(5);
             game.Do("key T", "wait 6.5");
+            Assert.Equal(("44%", -190), (game.Text("Text_percentage"), (int)Host.Session.Find("Pointer").transform.localPosition.x));
             int half = Total.total.Get_Gold() / 2;
             Assert.Equal(("+400", "金币+" + half), (game.Text("Repeat_text"), game.Text("Ck_Add_Gold")));
             Assert.Equal(31 + 400 + half + "", Save.Instance.load_Data_Gold());
