@@ -149,10 +149,10 @@ namespace Host
         {
             var views = Obj("Ctrl_View_Show", canvas).AddComponent<Ctrl_View_Show>();
             GameObject View(string name) { var v = Obj(name, canvas); v.SetActive(false); return v; }
-            views.Take = View("TakeView"); views.Rank = View("RankView"); views.RankSpecial = View("RankSpecialView");
-            views.GG = View("GGView"); views.Cat = View("CatView"); views.Luck = View("LuckView"); views.Day = View("DayView");
+            views.Take = View("TakeView"); views.Rank = View("Ranking_Panel"); views.RankSpecial = View("RankSpecial_Panel");
+            views.GG = View("GongGao"); views.Cat = View("CatView"); views.Luck = View("LuckView"); views.Day = View("DayView");
             views.Total = View("TotalView"); views.Init = View("InitView"); views.Card_mess = View("Card_messView");
-            views.Buy_Card = View("Buy_CardView"); views.KM = View("KMView"); views.BossTujian = View("BossTujianView");
+            views.Buy_Card = View("Buy_CardView"); views.KM = View("KMView"); views.BossTujian = View("BossTujian");
             views.Book = View("BookView");
 
             var view = UnityEngine.Object.FindObjectOfType<View_manger>();
@@ -190,11 +190,12 @@ namespace Host
             paizu.SetActive(false);
             take.shoeTake_s[1].GetComponent<Take_Story>().paiz_Ctrl = paizu.AddComponent<Paizu_Ctrl>();
 
-            view.Ranking_Panel = Obj("Ranking_Panel", views.Rank);
+            // The boards, notices and codex are the views Set_Type switches: their close handlers hide themselves.
+            view.Ranking_Panel = views.Rank;
             view.Ranking_Panel.AddComponent<RankingManger>().off = Btn("off", view.Ranking_Panel, "关闭");
-            var notices = Obj("GongGao", views.GG).AddComponent<GongGao>();
+            var notices = views.GG.AddComponent<GongGao>();
             Btn("GG_Close", notices.gameObject, "关闭").onClick.AddListener(notices.GG_Close);
-            var codex = Obj("BossTujian", views.BossTujian).AddComponent<BossTujianManger>();
+            var codex = views.BossTujian.AddComponent<BossTujianManger>();
             codex.nameText = Label("nameText", codex.gameObject);
             codex.conText = Label("conText", codex.gameObject);
             codex.nextYe = Btn("nextYe", codex.gameObject, "下一页");

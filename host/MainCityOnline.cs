@@ -13,16 +13,16 @@ namespace Host
             Obj("NetWorkHttp", null, typeof(NetWorkHttp));
             var view = UnityEngine.Object.FindObjectOfType<View_manger>();
             Board(view.Ranking_Panel.GetComponent<RankingManger>());
-            // The cellar panel (opened with the key) and its time board, which lives in the view Set_Type(RankSpecial) shows.
+            // The cellar panel (opened with the key) and its time board, the view Set_Type(RankSpecial) shows.
             var cellar = view.Model_Panel.AddComponent<SpecialStartPanel>();
             cellar.Max_time = Label("Max_time", cellar.gameObject);
             cellar.Phb_Button = Btn("Phb_Button", cellar.gameObject, "排行榜");
             cellar.close_button = Btn("close_button", cellar.gameObject, "关闭");
-            cellar.rankingManger = Obj("RankSpecial_Panel", views.RankSpecial).AddComponent<RankingManger>();
+            cellar.rankingManger = views.RankSpecial.AddComponent<RankingManger>();
             cellar.rankingManger.off = Btn("off", cellar.rankingManger.gameObject, "关闭");
             Board(cellar.rankingManger);
 
-            var notices = views.GG.GetComponentInChildren<GongGao>(true);
+            var notices = views.GG.GetComponent<GongGao>();
             notices.titletext = Label("titletext", notices.gameObject);
             notices.contenttext = Label("contenttext", notices.gameObject);
             var next = Btn("nextYm", notices.gameObject);

@@ -79,6 +79,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_closed_board_or_codex_opens_again()
+        {
+            using var game = new Game().StartNamed();
+            game.WalkTo("排行榜").Do("click Att_button", "click off", "wait 1", "click Att_button");
+            Assert.True(Shown("Ranking_Panel"));
+            game.Do("click off").WalkTo("展示柜").Do("click Att_button", "click Close", "click Att_button");
+            Assert.True(Shown("BossTujian"));
+        }
+
+        [Fact]
         public void Stats_and_trophies_show_what_was_saved()
         {
             using var game = new Game().StartNamed("阿明", s =>
