@@ -333,23 +333,23 @@ public class Game_Manger : MonoBehaviour
             }
             if (this.joystick.Horizontal < 0 && Can_L)
             {
-                // Now_Acce multiplies the step. It is raised only in the fixed-joystick branch.
-                this.Move_Player(Player_Move.Left, Now_Acce);
+                // The floating stick steps by its own tilt; only the fixed stick ramps with Now_Acce.
+                this.Move_Player(Player_Move.Left);
             }
 
             if (this.joystick.Horizontal > 0 && Can_R)
             {
-                this.Move_Player(Player_Move.Right, Now_Acce);
+                this.Move_Player(Player_Move.Right);
             }
 
             if (this.joystick.Vertical > 0 && Can_U)
             {
-                this.Move_Player(Player_Move.Up, Now_Acce);
+                this.Move_Player(Player_Move.Up);
             }
 
             if (this.joystick.Vertical < 0 && Can_D)
             {
-                this.Move_Player(Player_Move.Down, Now_Acce);
+                this.Move_Player(Player_Move.Down);
             }
 
             if (this.joystick.Horizontal != 0 || this.joystick.Vertical != 0)

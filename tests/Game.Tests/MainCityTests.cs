@@ -89,6 +89,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_floating_stick_walks_the_hero_by_its_tilt()
+        {
+            using var game = new Game().StartNamed();
+            game.Do("click Joy_button", "move 1 0 2");
+            Assert.Equal(2, Hero.position.x, 1);
+        }
+
+        [Fact]
         public void Stats_and_trophies_show_what_was_saved()
         {
             using var game = new Game().StartNamed("阿明", s =>
