@@ -55,9 +55,7 @@ namespace Host
 
         /// <summary>
         /// The main city's load prompt (View_manger.Load_Save), opened by the start hotspot while a run is
-        /// saved. No script of the project handles its buttons, and nothing in the code sets
-        /// Scane_Mess.isLoad, the flag Card_Manger.Start restores the saved run by: "load" sets it and
-        /// loads scene 1 (MapTest.CraetMap); "new game" closes the prompt and opens Start_Panel.
+        /// saved; its buttons call MapTest's Load_Save and New_Game.
         /// </summary>
         static void MainCityLoadPrompt(GameObject canvas)
         {
@@ -65,13 +63,8 @@ namespace Host
             view.Load_Save = Obj("Load_Save", canvas);
             view.Load_Save.SetActive(false);
             var load = view.Load_Save.AddComponent<MapTest>();
-            Btn("Load_Yes", view.Load_Save, "读取存档").onClick.AddListener(() => { Scane_Mess.Instate.isLoad = true; load.CraetMap(); });
-            Btn("Load_No", view.Load_Save, "新游戏").onClick.AddListener(() =>
-            {
-                view.Load_Save.SetActive(false);
-                view.Start_Panel.SetActive(true);
-                view.Start_Panel.GetComponent<Start_Panel>().Start_Animt();
-            });
+            Btn("Load_Yes", view.Load_Save, "读取存档").onClick.AddListener(load.Load_Save);
+            Btn("Load_No", view.Load_Save, "新游戏").onClick.AddListener(load.New_Game);
         }
     }
 }

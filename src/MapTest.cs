@@ -24,4 +24,22 @@ public class MapTest : MonoBehaviour
         // scene.
         SceneManager.LoadScene(1);
     }
+
+    /// <summary>
+    /// The load prompt's buttons: reading the save loads scene 1 with isLoad set, which
+    /// Card_Manger.Start restores the run by; a new game closes the prompt and opens Start_Panel.
+    /// </summary>
+    public void Load_Save()
+    {
+        Scane_Mess.Instate.isLoad = true;
+        CraetMap();
+    }
+
+    public void New_Game()
+    {
+        gameObject.SetActive(false);
+        View_manger.Instace.Start_Panel.SetActive(true);
+        View_manger.Instace.Start_Panel.GetComponent<Start_Panel>().Start_Animt();
+        View_manger.Instace.Hidden_UI(false);
+    }
 }
