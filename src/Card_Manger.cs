@@ -250,7 +250,7 @@ public class Card_Manger : MonoBehaviour
         }
 
         // Restoring a save overrides the level, counters, weapon, health and hand. The save is
-        // then deleted, so this restore runs only once per save.
+        // then deleted and isLoad cleared, so this restore runs only once per save.
         if (Scane_Mess.Instate.isLoad && !Game_Manger.game_Manger.Is_Model1)
         {
             load = Save.Instance.load_Data_Now_Level();
@@ -309,6 +309,7 @@ public class Card_Manger : MonoBehaviour
             Invoke("load_he", 0.3f);
 
             Save.Instance.Delet_Now_Level();
+            Scane_Mess.Instate.isLoad = false;
         }
 
     }

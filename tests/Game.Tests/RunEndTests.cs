@@ -178,6 +178,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Restart_after_a_resumed_run_starts_a_fresh_one()
+        {
+            using var game = NewRun(new Game().StartNamed(saved: StartingHand));
+            game.Do("wait 1", "click Save_Button", "click yes", "wait 0.5");
+            game.WalkTo("开始游戏").Do("click Att_button", "click Load_Yes", "wait 1", "key T", "wait 1.5", "click Restart", "wait 1");
+            Assert.Equal((Run, 3, false), (game.Session.SceneIndex, Player.Instace.Heath, Game_Manger.game_Manger.Die_End));
+            Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Flame }, Hand);
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void Declining_the_save_resumes_and_a_new_game_from_the_load_prompt_starts_fresh()
         {
             using var game = NewRun(new Game().StartNamed(saved: StartingHand));
