@@ -70,11 +70,21 @@ namespace Host
             return n > 0 ? all.Skip(n - 1).Take(1) : all;
         }
 
-        /// <summary>A tap: presses the Button on NAME, or else sends the pointer down and click that its handlers take.</summary>
+        /// <summary>What a tap reaches: nothing under a panel shrunk to scale 0 (the raycast passes through it).</summary>
+        static bool Tappable(GameObject g)
+        {
+            for (var t = g.transform; t != null; t = t.parent) if (t.localScale.x == 0 || t.localScale.y == 0) return false;
+            return true;
+        }
+
+        /// <summary>A tap: presses the Button on NAME, or else sends the pointer down and click that its handlers take.
+        /// Only what a player could tap: active, and not under a zero scale.</summary>
         public void Click(string name)
         {
-            var button = Pick(name).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
-            var target = button == null ? Pick(name).FirstOrDefault(g => g.GetComponent<IEventSystemHandler>() != null) : null;
+            var shown = Pick(name).Where(Tappable).ToList();
+            if (shown.Count == 0 && Pick(name).Any()) { output.WriteLine($"{name} is under a zero scale"); return; }
+            var button = shown.Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
+            var target = button == null ? shown.FirstOrDefault(g => g.GetComponent<IEventSystemHandler>() != null) : null;
             if (target != null)
             {
                 foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData { pointerEnter = target });

@@ -76,7 +76,7 @@ namespace Game.Tests
             Assert.Equal("200", Save.Instance.load_Data_Gold());
 
             var knightAd = GameObject.Find("Ad_Gameee").transform;
-            game.Do("click GetRea", "wait 0.5");
+            game.Do("click GetRea", "wait 0.5", "click GetRea");
             Assert.Equal("500", Save.Instance.load_Data_Gold());
             Assert.Equal(Vector3.zero, knightAd.localScale);
             game.Do("click ALL_Close", "wait 1").WalkTo("国王").WalkTo("城堡骑士").Do("click Att_button", "wait 1");
