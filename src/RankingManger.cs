@@ -41,6 +41,8 @@ public class RankingManger : MonoBehaviour
 
     public int index;
     public string rank = "";
+    //打开的榜单
+    private PHB_TYpe Open_PHB;
     void Start()
     {
         rank_list = new List<Rank_list>();
@@ -66,7 +68,7 @@ public class RankingManger : MonoBehaviour
     
     public void Load_This()
     {
-        Open_Ranking(PHB_TYpe.Normal);
+        Open_Ranking(Open_PHB);
         Updte_Text.text = "刷新";
         Load_PHB();
     }
@@ -186,6 +188,7 @@ public class RankingManger : MonoBehaviour
     /// </summary>
     public void Open_Ranking(PHB_TYpe PHB)
     {
+        Open_PHB = PHB;
         StartCoroutine(Wiat_Do());
         Get_Rank(Scane_Mess.Instate.Name, PHB);
     }
