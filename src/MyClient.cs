@@ -95,6 +95,12 @@ public class MyClient : MonoBehaviour
 
     }
 
+    //场景切换时关闭连接，旧连接不再留在聊天室
+    private void OnDestroy()
+    {
+        if (webSocket != null) webSocket.Close();
+    }
+
     public void Connect()
     {
         string id = Scane_Mess.Instate.Name;

@@ -3,6 +3,7 @@
 // Connecting and receiving run on a background task; OnOpen, OnMessage (text frames), OnClosed and
 // OnError are delivered on the engine's main loop (UnityEngine.EngineLoop.Post), reading the
 // handler fields when they run. Send before the socket is open, or after it closed, is dropped.
+// Close sends the close frame (a socket still connecting is aborted).
 using System;
 using System.Net;
 using System.Net.WebSockets;
@@ -47,14 +48,23 @@ namespace BestHTTP.WebSocket
         {
             if (socket.State != WebSocketState.Open) return;
             byte[] bytes = Encoding.UTF8.GetBytes(message);
-            Task.Run(async () =>
-            {
-                await sending.WaitAsync();
-                try { await socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None); }
-                catch (Exception e) { Fail(e); }
-                finally { sending.Release(); }
-            });
+            InTurn(() => socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None));
         }
+
+        /// <summary>Sends the close frame after any send in progress; the server's answer ends Run with OnClosed. A socket not open yet is aborted.</summary>
+        public void Close()
+        {
+            if (socket.State != WebSocketState.Open) { socket.Abort(); return; }
+            InTurn(() => socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None));
+        }
+
+        void InTurn(Func<Task> step) => Task.Run(async () =>
+        {
+            await sending.WaitAsync();
+            try { await step(); }
+            catch (Exception e) { Fail(e); }
+            finally { sending.Release(); }
+        });
 
         async Task Run()
         {
