@@ -62,7 +62,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_cellar_panel_opens_the_time_board_where_ones_saved_best_time_was_added()
+        public void The_cellar_panel_opens_the_time_board_where_ones_saved_best_time_was_added_and_refresh_redraws_it()
         {
             Named("小红").Dispose();
             Upload("updatespecialrank", "小红", "time", 3725);   // a new best time, as End_Total uploads it
@@ -71,6 +71,13 @@ namespace Game.Tests
             game.WalkTo("地窖").Do("click Att_button", "wait 0.4", "click Phb_Button", "wait 0.2");
             Assert.Equal(new[] { "1 小红 01:02:05", "2 小明 00:01:40" }, Rows("RankSpecial_Panel"));
             Assert.Equal(new[] { "2", "00:01:40" }, new[] { game.Text("MyRand"), game.Text("Mysoce") });
+
+            Upload("updatespecialrank", "小明", "time", 4000);   // a new best time
+            game.Do("click Updte_Rank_Button");
+            Until(game, () => Scane_Mess.Instate.myselfSpecial.rowno == 1);
+            game.Do("wait 5.2");
+            Assert.Equal(new[] { "1 小明 01:06:40", "2 小红 01:02:05" }, Rows("RankSpecial_Panel"));
+            Assert.Equal(new[] { "1", "01:06:40" }, new[] { game.Text("MyRand"), game.Text("Mysoce") });
         }
 
         [Fact]
@@ -124,6 +131,21 @@ namespace Game.Tests
             string lines = "\n[<color=#8AFF47>小明</color>]:大家好\n[小红]:你好\n[<color=#8AFF47>小明</color>]:再见";
             Assert.Equal(lines, game.Text("ChatText"));
             Assert.Equal(lines, game.Text("BigChatText"));
+        }
+
+        [Fact]
+        public void After_two_runs_back_in_the_city_ones_chat_line_shows_once()
+        {
+            using var game = Named("小明");
+            for (int i = 0; i < 2; i++)
+                game.WalkTo("开始游戏").Do("click Att_button", "wait 0.5", "click Start_Game", "wait 1", "key T", "wait 1.5", "click Exit", "wait 1");
+            Until(game, () => server.ChatNames.Count == 1);   // the old connections left the room, the new one joined
+            game.Do("click OpenBtn", "wait 0.4", "type InputMess 大家好", "click SnedBtn");
+            Until(game, () => game.Text("ChatText").Contains("大家好"));
+            game.Do("wait 0.5");
+            Assert.Equal("\n[<color=#8AFF47>小明</color>]:大家好", game.Text("ChatText"));
+            Assert.Equal(game.Text("ChatText"), game.Text("BigChatText"));
+            Assert.Empty(game.Errors);
         }
     }
 }
