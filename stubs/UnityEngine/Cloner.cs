@@ -120,7 +120,7 @@ namespace UnityEngine
 
     static class FieldFiller
     {
-        /// <summary>How many blank elements a null array or list of engine objects gets.</summary>
+        /// <summary>How many blank elements a null array of engine objects gets.</summary>
         const int BlankElements = 32;
         /// <summary>Fields a builder leaves empty on purpose (None in the scene): not filled.</summary>
         internal static readonly HashSet<(Component, string)> Unset = new HashSet<(Component, string)>();
@@ -160,14 +160,8 @@ namespace UnityEngine
                 for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i);
                 return arr;
             }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var items = Elements(t.GetGenericArguments()[0], name, owner, added);
-                if (items == null) return null;
-                var list = (IList)Activator.CreateInstance(t);
-                foreach (var i in items) list.Add(i);
-                return list;
-            }
+            // As Unity does, a list that the scene left unset is an empty list, never null.
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
             return One(t, name, owner, added);
         }
 
