@@ -90,6 +90,8 @@ public class DixiaShi_Start : MonoBehaviour
                 Scane_Mess.Instate.isLoad = false;
                 Guodu_Image.GetComponent<Image>().DOFade(1, 0.3f).OnComplete(() =>
                 {
+                    // Today's free ticket already used: this one was bought with devil coins, spent from the saved count.
+                    if (Save.Instance.load_Data_Devil_ADTime() == DateTime.Now.ToShortDateString()) Game_Manger.game_Manger.Add_Devil(-1);
                     Save.Instance.Save_Data_Devil_AdDay();
                     SceneManager.LoadScene(4);
                 });
