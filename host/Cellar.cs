@@ -1,5 +1,4 @@
 // Scene 3, the timed cellar mode (Model_Type1), and the city's cellar panel that starts it.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Chronos;
@@ -35,6 +34,21 @@ namespace Host
         /// <summary>Spawn points of the timed mode, around the hero's start at (0, 0).</summary>
         public static readonly Vector3[] CellarPoints = { new Vector3(-8, 4, 0), new Vector3(8, 4, 0), new Vector3(-8, -4, 0), new Vector3(8, -4, 0) };
 
+        /// <summary>
+        /// What both mode scenes hold for the fight: the run's sword and armed normal enemy (returned), and the
+        /// run's map controllers switched off, as every kill ends by asking Ctrl_Creat to check the room the
+        /// hero is in (EnemyCtrl.EnemyDie): here the arena, which has no doors.
+        /// </summary>
+        static GameObject ModeFight(Player player)
+        {
+            HeroSword(UnityEngine.Object.FindObjectOfType<View_manger>(), player);
+            var map = Obj("MapCreat_Ctrl", null).AddComponent<MapCreat_Ctrl>();
+            map.enabled = false;
+            map.PlayerNowMap = Obj("Arena", null, typeof(Room));
+            Obj("Ctrl_Creat", null).AddComponent<Ctrl_Creat>().enabled = false;
+            return NormalFoe(EnemyPrefab());
+        }
+
         static void BuildCellar()
         {
             Camera();
@@ -42,7 +56,7 @@ namespace Host
             var card = Hand(canvas).Card_Perfet.GetComponent<Card>();
             EngineLoop.LeaveEmpty(card.dragUI, nameof(DragUI.Icon));
 
-            Hero(canvas, false);
+            var enemy = ModeFight(Hero(canvas, false));
             UnityEngine.Object.FindObjectOfType<Game_Manger>().Is_Model1 = true;
             Obj("DataTool", null, typeof(DataTool));
             Obj("Total", null, typeof(Total));
@@ -53,8 +67,7 @@ namespace Host
             spawner.Posfu = Obj("Posfu", null).transform;
             foreach (var p in CellarPoints) Obj("Pos", spawner.Posfu.gameObject).transform.position = p;
             spawner.Pos_DuYe = Obj("Pos_DuYe", null);
-            spawner.can_pos = new List<Transform>();
-            spawner.Emenys = new[] { EnemyPrefab() };
+            spawner.Emenys = new[] { enemy };
 
             // The clock runs on the hero's clock, which the cold card leaves running and death stops (Time_End);
             // the end panel waits at scale 0.

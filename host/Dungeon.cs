@@ -26,7 +26,7 @@ namespace Host
             Camera();
             var canvas = Obj("Canvas", null, typeof(Canvas));
             Hand(canvas);
-            Hero(canvas, false);
+            var enemy = ModeFight(Hero(canvas, false));
             var gm = UnityEngine.Object.FindObjectOfType<Game_Manger>();
             gm.Is_Model1 = gm.Is_DiXiaShi = true;
 
@@ -46,7 +46,7 @@ namespace Host
             var spawner = Obj("Model_Craet_Map", null).AddComponent<Model_Craet_Map>();
             spawner.Posfu = Obj("Posfu", null).transform;
             foreach (var (x, y) in new[] { (-6, -3), (6, -3), (-6, 3), (6, 3) }) At("Pos", spawner.Posfu.gameObject, x, y);
-            spawner.Emenys = new[] { EnemyPrefab() };
+            spawner.Emenys = new[] { enemy };
 
             // The end panel, grown from nothing by Start_end: reward, revive for an ad, exit.
             var end = Obj("DixiaShi_End", canvas).AddComponent<DixiaShi_End>();

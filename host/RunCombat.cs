@@ -20,14 +20,7 @@ namespace Host
             var view = UnityEngine.Object.FindObjectOfType<View_manger>();
             var player = UnityEngine.Object.FindObjectOfType<Player>();
             var hero = player.gameObject;
-            hero.layer = HeroLayer;
-            var anim = hero.GetComponent<Animator>();
-            // The sword's hitbox, on the weapon the attack clips swing.
-            view.Normal_Weaspon = player.Weaspon;
-            var sword = Box(At("Sword", player.Weaspon, 0.6f, 0, typeof(Sword)), 1.4f, 1.2f);
-            sword.SetActive(false);
-            anim.AddActive("Att", 0.1f, 0.15f, sword);
-            anim.AddActive("DunAtt", 0.1f, 0.15f, sword);
+            HeroSword(view, player);
             var durability = Obj("WeaponNaiJiuManger", canvas).AddComponent<WeaponNaiJiuManger>();
             view.WeaponNaiJiuPanel = Obj("WeaponNaiJiuPanel", canvas);
             view.WeaponNaiJiuPanel.SetActive(false);
@@ -49,9 +42,7 @@ namespace Host
 
             // The enemies, by Emenys index (enemydata's Type); each attack clip swings a weapon hitbox.
             var creat = UnityEngine.Object.FindObjectOfType<Ctrl_Creat>();
-            var normal = Armed(creat.Emenys[0]);
-            Weapon(normal, typeof(Emeny_Weaspon));
-            normal.GetComponent<Animator>().AddEvent("Att", 0.6f, "CanMove_emeny");
+            var normal = NormalFoe(creat.Emenys[0]);
             var ghost = Foe<Emeny_Ghost>("Emeny_Ghost", 1);
             var mage = Foe<mage_Enemy>("mage_Enemy", 2);
             mage.GetComponent<mage_Enemy>().Creat_pos = At("Creat_pos", mage, 0.5f, 0.3f).transform;
@@ -86,6 +77,27 @@ namespace Host
             creat.Emenys = new[] { normal, ghost, mage, sleeper, small, venom, cow, shield, gear, elite, lance, Mushroom() };
 
             Hazards();
+        }
+
+        /// <summary>The hero on the hero layer, and the sword's hitbox on the weapon the attack clips swing (a run's and the mode scenes').</summary>
+        static void HeroSword(View_manger view, Player player)
+        {
+            player.gameObject.layer = HeroLayer;
+            var anim = player.GetComponent<Animator>();
+            view.Normal_Weaspon = player.Weaspon;
+            var sword = Box(At("Sword", player.Weaspon, 0.6f, 0, typeof(Sword)), 1.4f, 1.2f);
+            sword.SetActive(false);
+            anim.AddActive("Att", 0.1f, 0.15f, sword);
+            anim.AddActive("DunAtt", 0.1f, 0.15f, sword);
+        }
+
+        /// <summary>The normal enemy (EnemyPrefab) armed: its weapon hitbox, and its attack clip ends by letting it move.</summary>
+        static GameObject NormalFoe(GameObject normal)
+        {
+            Armed(normal);
+            Weapon(normal, typeof(Emeny_Weaspon));
+            normal.GetComponent<Animator>().AddEvent("Att", 0.6f, "CanMove_emeny");
+            return normal;
         }
 
         /// <summary>An enemy prefab: body, own clock on the scene clock, the path follower and the enemy's fields for them.</summary>

@@ -46,7 +46,7 @@ namespace Game.Tests
         [Fact]
         public void Enemies_spawn_ever_faster_at_the_points_a_card_comes_each_minute_and_the_cold_card_freezes_the_enemies()
         {
-            using var game = Enter(s => s.Save_Data(new List<Cards_Type> { new Cards_Type { card_type = Card_Ctrl.cold } }));
+            using var game = Enter(s => { s.Save_Data(new List<Cards_Type> { new Cards_Type { card_type = Card_Ctrl.cold } }); s.save_MaxHp(1000); });   // enough health to outlast the enemies
             var spawner = Model_Craet_Map.ctrl;
             var spawns = new List<(float at, Vector3 where)>();
             while (Timer.timeSpend < 75)
@@ -74,15 +74,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Death_shows_time_kills_score_and_gold_saves_and_uploads_a_new_best_and_the_ad_doubles_the_gold_once()
+        public void The_sword_kills_enemy_hits_end_the_run_which_shows_time_kills_score_and_gold_saves_and_uploads_a_new_best_and_the_ad_doubles_the_gold_once()
         {
-            using var game = Enter(s => { s.Save_Model_time(5); s.Save_Data_Gold(10); });
-            game.Do("wait 20");
-            // The hero's weapons are built in another issue: hit the first enemy as the sword does.
-            var enemy = Model_Craet_Map.ctrl.game_list[0].GetComponent<Enemy>();
-            while (enemy.Heath > 0) { enemy.Injurd(1, false); game.Do("wait 0.2"); }
-            // What an enemy's hit calls (the enemies' attacks are another issue's).
-            Player.Instace.Injurd(3);
+            using var game = Enter(s => { s.Save_Model_time(5); s.Save_Data_Gold(10); s.save_MaxHp(5); });
+            var foe = DungeonTests.Comes(game, () => Model_Craet_Map.ctrl.game_list.ToArray());
+            CombatTests.Strike(game, foe);
+            Assert.False(foe.activeSelf);
+            DungeonTests.Fall(game);
             game.Do("wait 1");
             int time = Seconds(game.Text("time")), gold = time / 2 + 1;
             Assert.Equal(game.Text("time"), game.Text("total_time"));
@@ -92,6 +90,8 @@ namespace Game.Tests
             Assert.Equal((10 + gold).ToString(), Save.Instance.load_Data_Gold());
             Assert.Equal(time, Save.Instance.load_Model_Max_time());
             Until(game, () => server.Times.Any(e => e.Name == "小明" && e.Time == time));
+
+            Assert.Empty(game.Errors);
 
             game.Do("click Ad_Do", "wait 0.5", "click Ad_Do", "wait 0.5");
             Assert.Equal((gold * 2).ToString(), game.Text("Get_Gold"));
@@ -105,8 +105,7 @@ namespace Game.Tests
         {
             using var game = Enter(s => s.Save_Model_time(1000));
             Until(game, () => server.Times.Any(e => e.Name == "小明"));   // the city lists the player with the saved best
-            game.Do("wait 3");
-            Player.Instace.Injurd(3);   // an enemy's hit
+            DungeonTests.Fall(game);
             game.Do("wait 1");
             Thread.Sleep(200);
             Assert.Equal(1000, Save.Instance.load_Model_Max_time());

@@ -36,7 +36,7 @@ namespace Game.Tests
             return Foes[0];
         }
 
-        static bool InReach(GameObject foe) => Math.Abs(foe.transform.position.x - Hero.x) < 1.5f && Math.Abs(foe.transform.position.y - Hero.y) < 0.9f;
+        internal static bool InReach(GameObject foe) => Math.Abs(foe.transform.position.x - Hero.x) < 1.5f && Math.Abs(foe.transform.position.y - Hero.y) < 0.9f;
 
         /// <summary>Waits (up to the seconds given) for the enemy to come within the sword's reach.</summary>
         static void Await(Game game, GameObject foe, float seconds = 8)
@@ -45,11 +45,11 @@ namespace Game.Tests
         }
 
         /// <summary>Turns to the enemy and presses the attack button.</summary>
-        static void Swing(Game game, GameObject foe, string press = "click Att_button") =>
+        internal static void Swing(Game game, GameObject foe, string press = "click Att_button") =>
             game.Do(Inv($"move {Math.Sign(foe.transform.position.x - Hero.x)} 0 0.02"), press, "wait 0.45");
 
         /// <summary>Walks toward the enemy while it is out of reach, else waits a moment.</summary>
-        static void Approach(Game game, GameObject foe)
+        internal static void Approach(Game game, GameObject foe)
         {
             var d = foe.transform.position - Hero;
             if (InReach(foe) || !foe.activeSelf) game.Do("wait 0.2");
@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         /// <summary>Fights the enemy with the sword: strikes it in reach, else walks up to it.</summary>
-        static void Strike(Game game, GameObject foe)
+        internal static void Strike(Game game, GameObject foe)
         {
             for (int i = 0; i < 80 && foe.activeSelf; i++)
                 if (InReach(foe)) Swing(game, foe);

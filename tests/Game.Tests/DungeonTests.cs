@@ -14,15 +14,18 @@ namespace Game.Tests
         /// <summary>From the city: the basement hotspot, its panel and Start, then the fade.</summary>
         static Game Enter(Game game) => game.WalkTo("地下室").Do("click Att_button", "wait 0.5", "click Start_Game", "wait 0.5");
 
-        /// <summary>Hits each spawned enemy as the sword does (Enemy.Injurd with the hero's attack) every 0.2 s for that long or up to that progress.</summary>
-        static void Fight(Game game, float seconds, int progress = int.MaxValue)
+        static GameObject[] Foes => Model_Craet_Map.ctrl.game_list.Where(e => e.activeSelf).ToArray();
+        /// <summary>The first enemy to come, where it came: at one of the scene's spawn points.</summary>
+        internal static GameObject Comes(Game game, Func<GameObject[]> foes)
         {
-            for (float t = 0; t < seconds && Devil_Pross.Instate.Devil_Pro < progress; t += 0.2f)
-            {
-                foreach (var e in Model_Craet_Map.ctrl.game_list.Where(e => e.activeSelf))
-                    e.GetComponent<Enemy>().Injurd(Game_Manger.game_Manger.Att, false);
-                game.Do("wait 0.2");
-            }
+            for (int i = 0; i < 80 && foes().Length == 0; i++) game.Do("wait 0.1");
+            return foes()[0];
+        }
+        /// <summary>The hero stands while the enemies come and strike until his health is gone.</summary>
+        internal static void Fall(Game game)
+        {
+            for (int i = 0; i < 300 && Player.Instace.Heath > 0; i++) game.Do("wait 0.2");
+            Assert.Equal("0", game.Text("Heath"));
         }
         static int Kills => Model_Craet_Map.ctrl.game_list.Count(e => !e.activeSelf);
 
@@ -36,7 +39,7 @@ namespace Game.Tests
             Assert.True(Shown("Devil_Shop"));
             game.Do("click Start_Game", "wait 0.5");
             Assert.Equal(Dungeon, game.Session.SceneIndex);
-            Assert.Equal(DateTime.Now.ToShortDateString(), Save.Instance.load_Data_Devil_ADTime());
+            Assert.Equal((DateTime.Now.ToShortDateString(), "2"), (Save.Instance.load_Data_Devil_ADTime(), Save.Instance.load_Data_Devil()));
             Assert.Equal(new[] { Card_Ctrl.Att_Card }, Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl));
             Assert.Empty(game.Errors);
 
@@ -47,33 +50,23 @@ namespace Game.Tests
             Assert.True(Shown("Ruchang_Tanchuang"));
             game.Do("click RCJ_GetRea", "click Start_Game", "wait 0.5");
             Assert.Equal(Dungeon, game.Session.SceneIndex);
-            Assert.Equal("3", Save.Instance.load_Data_Devil());
+            Assert.Equal("2", Save.Instance.load_Data_Devil());
         }
 
         [Fact]
-        public void Kills_on_the_devil_road_raise_the_devil_progress_and_its_bar()
+        public void The_sword_kills_raise_the_devil_progress_enemy_hits_end_the_road_paid_by_the_progress_one_ad_revives_and_Exit_goes_home()
         {
-            using var game = Enter(Unlocked());
-            Fight(game, 10);
+            using var game = Enter(Unlocked(s => s.save_MaxHp(5)));
+            var foe = Comes(game, () => Foes);
+            Assert.Contains(Model_Craet_Map.ctrl.Pos, p => Vector3.Distance(p.position, foe.transform.position) < 0.5f);
+            CombatTests.Strike(game, foe);
             game.Do("wait 0.5");
-            Assert.InRange(Kills, 2, 4);
-            Assert.Equal(Kills, Devil_Pross.Instate.Devil_Pro);
-            Assert.Equal(Kills / 15f, Devil_Pross.Instate.pross.localScale.x, 3);
-            Assert.Equal(Kills, Total.total.Emeny_num);
-            // Every kill ends by asking Ctrl_Creat to check the room (EnemyCtrl.EnemyDie), which no mode scene holds.
-            Assert.All(game.Errors, e => Assert.Contains("at EnemyCtrl.EnemyDie", e));
-        }
+            Assert.Equal((1, 1f, 1 / 15f, 1), (Kills, Devil_Pross.Instate.Devil_Pro, Devil_Pross.Instate.pross.localScale.x, Total.total.Emeny_num));
 
-        [Fact]
-        public void Death_pays_by_the_progress_one_ad_revives_and_Exit_goes_home()
-        {
-            using var game = Enter(Unlocked());
-            Fight(game, 200, 30);
-            Assert.InRange(Devil_Pross.Instate.Devil_Pro, 30, 79);
             var end = DixiaShi_End.Instace;
-            Player.Instace.Injurd(Player.Instace.Heath);
+            Fall(game);
             game.Do("wait 0.7");
-            Assert.Equal((Vector3.one, "X 50", "50"), (end.transform.localScale, game.Text("Jiangli_text"), Save.Instance.load_Data_Gold()));
+            Assert.Equal((Vector3.one, "X 0", "0"), (end.transform.localScale, game.Text("Jiangli_text"), Save.Instance.load_Data_Gold()));
             Assert.False(Model_Craet_Map.ctrl.Can_time);
             Assert.False(Shown("henggang"));
 
@@ -82,10 +75,11 @@ namespace Game.Tests
             Assert.True(Model_Craet_Map.ctrl.Can_time);
             // A dash lifts the revive's damage lock (View_manger's dash ends with CanInjurd = true).
             game.Do("click Move_button", "wait 1");
-            Player.Instace.Injurd(3);
+            Fall(game);
             game.Do("wait 0.7", "click Ad_Do", "wait 0.5");
             Assert.True(Shown("henggang"));
-            Assert.Equal(("0", Vector3.one), (game.Text("Heath"), end.transform.localScale));
+            Assert.Equal(Vector3.one, end.transform.localScale);
+            Assert.Empty(game.Errors);
 
             game.Do("click Exit_button", "wait 0.2");
             Assert.Equal(MainCity, game.Session.SceneIndex);
