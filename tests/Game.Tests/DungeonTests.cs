@@ -96,7 +96,7 @@ namespace Game.Tests
                 game.Do("wait 0.2");
                 // So many kills are out of a short test's reach: the progress is set as they would leave it.
                 Devil_Pross.Instate.Devil_Pro = progress;
-                Player.Instace.Injurd(3);
+                Fall(game);
                 game.Do("wait 0.1");
                 Assert.Equal((text, gold, devil), (game.Text("Jiangli_text"), Save.Instance.load_Data_Gold(), Save.Instance.load_Data_Devil()));
             }
