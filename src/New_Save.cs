@@ -65,6 +65,8 @@ public class New_Save : MonoBehaviour
                 });
                 return;
             }
+            Scane_Mess.Instate.Set_Can_List();
+            Scane_Mess.Instate.Name = put_Text.text;
             SceneManager.LoadScene(2);
             gameObject.SetActive(false);
             Save.Instance.Save_Data_Name(put_Text.text);
@@ -128,6 +130,8 @@ public class New_Save : MonoBehaviour
                     gameObject.SetActive(false);
                 });
             }
+            Scane_Mess.Instate.Set_Can_List();
+            Scane_Mess.Instate.Name = put_Text.text;
             put_Text.gameObject.transform.parent.gameObject.SetActive(false);
             take.DOText("",0);
             Save.Instance.Save_Data_Name(put_Text.text);
