@@ -9,8 +9,9 @@ namespace Host
     {
         /// <summary>
         /// A run (scene 1's builder) in teaching mode: the hand's Is_Teatching, Teaching_Take's dialogue with
-        /// its pointers and blocker, the teacher (type 0, Teach) and the goblin for the card (type 1), both
-        /// hidden until the dialogue shows them, and the end panel's skip button.
+        /// its pointers and blocker, the card details it closes, the teacher (type 0, Teach) and the goblin for
+        /// the card (type 1), a run's enemy each with its own enemydata row (12, 13), both hidden until the
+        /// dialogue shows them, and the end panel's skip button.
         /// </summary>
         static void BuildTutorial()
         {
@@ -25,13 +26,15 @@ namespace Host
             take.ZHizhen2 = Hidden("ZHizhen2");
             take.zz3 = Hidden("zz3");
             take.zz4 = Hidden("zz4");
+            take.xiangqing = UnityEngine.Object.FindObjectOfType<Card_Mess>().gameObject;
             GameObject Enemy(string name, int type, float x)
             {
-                var go = UnityEngine.Object.Instantiate(EnemyPrefab(), new Vector3(x, 0, 0), Quaternion.identity);
+                var go = UnityEngine.Object.Instantiate(UnityEngine.Object.FindObjectOfType<Ctrl_Creat>().Emenys[0], new Vector3(x, 0, 0), Quaternion.identity);
                 go.name = name;
                 var enemy = go.GetComponent<Normal_Enemy>();
                 enemy.Is_Main_Ctiy = true;
                 enemy.type = type;
+                enemy.EnemyType = 12 + type;
                 go.SetActive(false);
                 return go;
             }
