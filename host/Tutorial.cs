@@ -38,6 +38,8 @@ namespace Host
                 go.SetActive(false);
                 return go;
             }
+            // The teaching enemies stand in the hero's room, a doorless one, which each kill's room check opens (EnemyCtrl.EnemyDie).
+            UnityEngine.Object.FindObjectOfType<MapCreat_Ctrl>().PlayerNowMap = Obj("Teaching_Room", null, typeof(Room));
             take.gebulin = Enemy("gebulin", 0, 4);
             take.gebulin.AddComponent<Teach>();
             take.Gebulin2l = Enemy("Gebulin2l", 1, 4);

@@ -150,10 +150,6 @@ public class EnemyCtrl : MonoBehaviour
 
 
         //用额外的生怪代码
-        // Main-city and teaching enemies stand in no room of the run, so there is no room to check.
-        if (!Is_Main_Ctiy)
-        {
-            Ctrl_Creat.ctrl.Cheak_Map();
-        }
+        Ctrl_Creat.ctrl.Cheak_Map();
     }
 }
