@@ -196,7 +196,7 @@ public class Card_Manger : MonoBehaviour
             return;
         }
         // Reset and ReLoad give the scene's starting cards. Next carries over the previous floor's
-        // hand, weapon, coins and health. A value of 0 in card1..card3 means no card.
+        // hand, weapon, coins, health, level and counts. A value of 0 in card1..card3 means no card.
         if (Scane_Mess.Instate.Loadtype == LoadMap.Reset || Scane_Mess.Instate.Loadtype == LoadMap.ReLoad)
         {
             if (FindObjectOfType<Scane_Mess>() != null && !Game_Manger.game_Manger.Is_Model1 && !Scane_Mess.Instate.isLoad)
@@ -225,6 +225,9 @@ public class Card_Manger : MonoBehaviour
                 {
                     Add_Card(item);
                 }
+                Game_Manger.game_Manger.Now_Level = Scane_Mess.Instate.Now_Level;
+                Total.total.Emeny_num = Scane_Mess.Instate.Emeny_num;
+                Total.total.Card_num = Scane_Mess.Instate.Card_num;
             }
             ChangeWeaspon(Scane_Mess.Instate.WeasponId);
             YinCoinManger.instance.SetYinCoin(Scane_Mess.Instate.Coin);

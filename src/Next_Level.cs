@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
@@ -30,17 +31,26 @@ public class Next_Level : MonoBehaviour
     {
         if (collision.tag.Equals("Player"))
         {
-            // CanNext is not cleared here; while it stays true, every entry by the player advances
-            // another level.
             if(CanNext)
             {
                 Now_Next = true;
-                Game_Manger.game_Manger.Now_Level++;
-                View_manger.Instace.SetLevel(Game_Manger.game_Manger.MapID, Game_Manger.game_Manger.MapSid);
-                Game_Manger.game_Manger.Game_Change_Scance(); //换场景
-                Ctrl_Creat.ctrl.Clear_ALL_Emeny(); // 清除所有机器人
+                Go_Next_Level();
             }
         }
+    }
+
+    /// <summary>
+    /// 去下一层：手牌存入 Scane_Mess，Next 记下层号与角色状态，重新加载关卡场景生成新的一层
+    /// </summary>
+    public static void Go_Next_Level()
+    {
+        Game_Manger.game_Manger.Now_Level++;
+        View_manger.Instace.SetLevel(Game_Manger.game_Manger.MapID, Game_Manger.game_Manger.MapSid);
+        Game_Manger.game_Manger.Game_Change_Scance(); //换场景
+        Ctrl_Creat.ctrl.Clear_ALL_Emeny(); // 清除所有机器人
+        Scane_Mess.Instate.SaveCards = Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToList();
+        Scane_Mess.Instate.Next(Game_Manger.game_Manger.MapID, Game_Manger.game_Manger.MapSid);
+        SceneManager.LoadScene(1);
     }
 
     public void Defeut()

@@ -34,6 +34,10 @@ public class Scane_Mess : MonoBehaviour , ATSDKInitListener
     public int Gold { get; set; }
     public int Coin;
     public int TempHP;
+    //下一层继承的层数、杀敌数、用卡数
+    public int Now_Level;
+    public int Emeny_num;
+    public int Card_num;
     public static Scane_Mess Instate;
     public Init_Card_Save init_cards_save;
     private string Ad_id = "YOUR_PLACEMENT_ID";
@@ -72,9 +76,12 @@ public class Scane_Mess : MonoBehaviour , ATSDKInitListener
             MapSid = 1;
             MapID += 1;
         }
-        // HP, weapon, buffs and coins are copied before the scene changes so the next map can
-        // restore them.
+        // HP, weapon, buffs, coins and the score's counts are copied before the scene changes so
+        // the next map can restore them.
         TempHP = FindObjectOfType<Player>().Heath;
+        Now_Level = Game_Manger.game_Manger.Now_Level;
+        Emeny_num = Total.total.Emeny_num;
+        Card_num = Total.total.Card_num;
         this.MapID = MapID;
         this.MapSid = MapSid;
         Loadtype = LoadMap.Next;

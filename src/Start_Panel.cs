@@ -46,8 +46,9 @@ public class Start_Panel : MonoBehaviour
             // run.
             YinCoinManger.instance.SetYinCoin(0);
             Guodu_Image.SetActive(true);
-            // isLoad false marks a new run rather than a loaded save.
+            // isLoad false marks a new run rather than a loaded save; RestSet starts it on 1 - 1.
             Scane_Mess.Instate.isLoad = false;
+            Scane_Mess.Instate.RestSet();
             Scane_Mess.Instate.Set_Can_List();
             // The scene loads only after the fade reaches full alpha, to hide the cut.
             Guodu_Image.GetComponent<Image>().DOFade(1, 0.3f).OnComplete(delegate

@@ -174,7 +174,8 @@ namespace UnityEngine
         static List<object> Elements(Type e, string name, GameObject owner, List<GameObject> added)
         {
             if (IsGameComponent(e)) return EngineLoop.FindAll(e, true).Cast<object>().ToList();
-            if (!IsEngineObject(e)) return null;
+            // A serialized list or array of plain values is never null in Unity: unset, it is empty.
+            if (!IsEngineObject(e)) return new List<object>();
             return Enumerable.Range(0, BlankElements).Select(i => One(e, name, owner, added)).ToList();
         }
 

@@ -7,7 +7,7 @@ using static Host.Scenes;
 
 namespace Game.Tests
 {
-    /// <summary>A run (scene 1): new run, floor generation, room fights, next floor.</summary>
+    /// <summary>A run (scene 1): new run, floor generation, room fights, the stairs to the next floor.</summary>
     public class RunTests
     {
         static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
@@ -98,6 +98,25 @@ namespace Game.Tests
                 last = c;
             }
         }
+
+        /// <summary>Wins the fights on the way to the floor's end room and its own (the stairs show), and lets a dropped card reach the hand.</summary>
+        internal static void ClearFloor(Game game)
+        {
+            WalkInto(game, Map.endRoom.GetComponent<Room>());
+            WinFight(game);
+            game.Do("wait 1.5");
+        }
+
+        /// <summary>Stops beside the stairs on the hero's side, crosses them in one hold and waits out the next floor's build.</summary>
+        internal static void TakeStairs(Game game)
+        {
+            var stairs = Ctrl_Creat.ctrl.NextLoutiObj.transform.position;
+            float dx = Hero.x - stairs.x, dy = Hero.y - stairs.y;
+            var (sx, sy) = Math.Abs(dx) > Math.Abs(dy) ? (Math.Sign(dx), 0) : (0, Math.Sign(dy));
+            WalkTo(game, stairs.x + 2 * sx, stairs.y + 1.5f * sy);
+            game.Do($"move {-sx} {-sy} 2.5", "wait 1");
+        }
+        static Card_Ctrl[] Hand() => Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToArray();
 
         [Fact]
         public void Start_resets_the_coins_and_the_card_pool_and_the_run_starts_with_the_hand_and_the_hero()
@@ -206,31 +225,27 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_stairs_raise_the_level_and_the_maps_last_floor_has_the_boss_room()
+        public void The_stairs_of_a_cleared_floor_lead_to_a_new_floor_with_the_run_kept_and_then_to_the_boss_room()
         {
-            using var game = NewRun(new Game().StartNamed());
-            WalkInto(game, Map.endRoom.GetComponent<Room>());
-            WinFight(game);
-            var stairs = Ctrl_Creat.ctrl.NextLoutiObj.transform.position;
-            int level = Game_Manger.game_Manger.Now_Level;
-            WalkTo(game, stairs.x, stairs.y);
-            Assert.Equal(AutoUiType.NextLevel, Assert.IsType<AutoUI>(UnityEngine.Object.FindObjectOfType<AutoUI>()).type);
-            Assert.Equal(level + 1, Game_Manger.game_Manger.Now_Level);
-            Assert.Equal("1 - 1", game.Text("Level"));
-            Assert.False(Game_Manger.game_Manger.Scance[0].activeSelf);
-
-            // Nothing in the game's code raises Scane_Mess.MapSid (Scane_Mess.Next has no caller):
-            // a run started on the map's last floor.
-            game.Quit();
-            game.Start();
-            Scane_Mess.Instate.MapSid = 3;
-            NewRun(game).Do("wait 1");
+            using var game = NewRun(new Game().StartNamed(saved: s =>
+                s.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card, card2 = Card_Ctrl.Flame })));
+            foreach (var floor in new[] { "1 - 2", "1 - 3" })
+            {
+                ClearFloor(game);
+                var hand = Hand();
+                var kept = (Game_Manger.game_Manger.Now_Level + 1, Total.total.Emeny_num, Player.Instace.Heath, YinCoinManger.instance.GetYinCoin(), Total.total.Weapon_type);
+                TakeStairs(game);
+                Assert.Equal(floor, game.Text("Level"));
+                Assert.Equal(hand, Hand());
+                Assert.Equal(kept, (Game_Manger.game_Manger.Now_Level, Total.total.Emeny_num, Player.Instace.Heath, YinCoinManger.instance.GetYinCoin(), Total.total.Weapon_type));
+                Assert.False(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
+                if (floor == "1 - 2") Assert.InRange(Map.rooms.Count, 6, 8); // the Map table's level 2
+            }
             Assert.True(Ctrl_Creat.ctrl.NowHaveBossRoom);
             Assert.Empty(Map.rooms);
             var boss = Assert.Single(UnityEngine.Object.FindObjectsOfType<BossRoom>());
             Assert.Equal(boss.transform.position, Map.LoutiObj.transform.position);
             Assert.Equal(new[] { 0.6f, 0.6f, 0.8f }, InitMapLevelUI.Instance.InitMapIndexs.Select(m => m.transform.localScale.x));
-            Assert.Equal("1 - 3", game.Text("Level"));
             Assert.Empty(game.Errors);
         }
     }
