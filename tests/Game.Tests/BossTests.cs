@@ -11,15 +11,11 @@ namespace Game.Tests
         static Fall_manger Fall => Object.FindObjectOfType<Fall_manger>();
         static Player Hero => Player.Instace;
 
-        /// <summary>
-        /// A run on a map's boss floor, the hero walked into the boss room. Nothing in the game's code
-        /// raises Scane_Mess.MapID or MapSid (Scane_Mess.Next has no caller): the run starts there.
-        /// </summary>
-        static Game BossFloor(int map, int floor)
+        /// <summary>A new run taken down the stairs of 1 - 1 and 1 - 2 to the Fallen Knight's floor, the hero walked into the boss room.</summary>
+        static Game KnightFloor()
         {
-            var game = new Game().StartNamed(saved: s => s.save_MaxHp(10));
-            (Scane_Mess.Instate.MapID, Scane_Mess.Instate.MapSid) = (map, floor);
-            NewRun(game).Do("wait 1");
+            var game = NewRun(new Game().StartNamed());
+            for (int i = 0; i < 2; i++) { ClearFloor(game); TakeStairs(game); }
             WalkTo(game, 0, 7);
             return game;
         }
@@ -37,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void The_fallen_knight_walls_its_room_chases_strikes_sends_clones_and_its_death_saves_the_win_and_the_basement_key()
         {
-            using var game = BossFloor(1, 3);
+            using var game = KnightFloor();
             var room = Object.FindObjectOfType<BossRoom>();
             var knight = Fall.DuoluoBenshen;
             var bar = Set_Boss_Bood.Instate;
@@ -79,7 +75,12 @@ namespace Game.Tests
         [Fact]
         public void TYXC_talks_with_time_stopped_until_skipped_then_fires_notes_and_its_death_saves_the_win()
         {
-            using var game = BossFloor(2, 1);
+            using var game = KnightFloor();
+            game.Do("wait 4");
+            Kill(game, Fall.DuoluoBenshen);
+            TakeStairs(game); // the knight's stairs lead to the next map
+            Assert.Equal("2 - 1", game.Text("Level"));
+            WalkTo(game, 0, 7);
             var clown = Fall.TYXC.GetComponent<Bass_Boss>();
             var bar = Set_Boss_Bood.Instate;
             const string line = "但我再也没有资格拿起那把提琴了";
@@ -106,7 +107,7 @@ namespace Game.Tests
             Kill(game, clown.gameObject);
             Assert.True(clown == null);
             var beat = Save.Instance.load_BeatBosses();
-            Assert.True(beat.tiyinXC && !beat.duoluoQS);
+            Assert.True(beat.tiyinXC);
             Assert.True(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
             Assert.Empty(game.Errors);
         }
@@ -114,7 +115,7 @@ namespace Game.Tests
         [Fact]
         public void After_the_knight_falls_the_citys_codex_and_cabinet_show_it_alone()
         {
-            using var game = BossFloor(1, 3);
+            using var game = KnightFloor();
             game.Do("wait 4");
             Kill(game, Fall.DuoluoBenshen);
             game.Do("click Main_button", "click Exit_Yes", "wait 1");
