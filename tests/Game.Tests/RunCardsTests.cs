@@ -131,19 +131,21 @@ namespace Game.Tests
         public void Timed_buffs_show_on_the_bar_count_down_end_and_carry_to_the_next_floor()
         {
             using var game = NewRun(Card_Ctrl.TimeLow, Card_Ctrl.Giant_tanks, Card_Ctrl.Luck_sanye);
+            RunTests.ClearFloor(game); // a kill on the way may add a card after the three
             game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1", "drag Card(Clone) 960 800", "wait 1",
                 "drag Card(Clone) 960 800", "wait 1");
-            Assert.Empty(Hand());
+            Assert.Empty(Hand().Intersect(new[] { Card_Ctrl.TimeLow, Card_Ctrl.Giant_tanks, Card_Ctrl.Luck_sanye }));
             Assert.Equal(new[] { Buff_UI_Type.ShaLou, Buff_UI_Type.Juren, Buff_UI_Type.Sanye }, Shown().Select(b => b.type));
             Assert.Equal(new[] { "ShaLou", "Juren", "Sanye" }, Shown().Select(b => b.imgae.sprite.name));
             game.Do("wait 5");
             Assert.Equal(("23", "24"), (Buff(Buff_UI_Type.ShaLou), Buff(Buff_UI_Type.Juren)));
 
-            // Nothing in the code calls Scane_Mess.Next (the stairs keep the scene): the floor change it prepares is started here.
-            Scane_Mess.Instate.Next(Gm.MapID, Gm.MapSid);
-            UnityEngine.SceneManagement.SceneManager.LoadScene(Run);
-            game.Do("wait 1");
-            Assert.Equal(("23", "24", "Lucking ..."), (Buff(Buff_UI_Type.ShaLou), Buff(Buff_UI_Type.Juren), Buff(Buff_UI_Type.Sanye)));
+            game.Do("click Card_rool_out", "wait 0.8"); // the hand closed, the hero walks
+            RunTests.TakeStairs(game);
+            Assert.Equal("1 - 2", game.Text("Level"));
+            int left = int.Parse(Buff(Buff_UI_Type.ShaLou)); // counted on from 23 through the walk
+            Assert.InRange(left, 10, 22);
+            Assert.Equal((left + 1 + "", "Lucking ..."), (Buff(Buff_UI_Type.Juren), Buff(Buff_UI_Type.Sanye)));
             Assert.True(Clocks.ShaLou);
             Assert.True(Hero.Is_Tank);
             game.Do("wait 27");

@@ -29,9 +29,8 @@ namespace Game.Tests
         /// <summary>Wins the fights on the way to the floor's end room and its own, then takes the stairs: level 1.</summary>
         static void DownTheStairs(Game game)
         {
-            RunTests.WalkInto(game, Map.endRoom.GetComponent<Room>());
-            RunTests.WinFight(game);
-            game.WalkTo(Ctrl_Creat.ctrl.NextLoutiObj.transform.position);
+            RunTests.ClearFloor(game);
+            RunTests.TakeStairs(game);
         }
         static bool Active(string name) => Host.Session.Find(name) != null;
         static Card_Ctrl[] Hand => Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToArray();

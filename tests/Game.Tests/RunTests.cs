@@ -113,7 +113,7 @@ namespace Game.Tests
             var stairs = Ctrl_Creat.ctrl.NextLoutiObj.transform.position;
             float dx = Hero.x - stairs.x, dy = Hero.y - stairs.y;
             var (sx, sy) = Math.Abs(dx) > Math.Abs(dy) ? (Math.Sign(dx), 0) : (0, Math.Sign(dy));
-            WalkTo(game, stairs.x + 2 * sx, stairs.y + 1.5f * sy);
+            WalkTo(game, stairs.x + 2.5f * sx, stairs.y + 2.5f * sy);
             game.Do($"move {-sx} {-sy} 2.5", "wait 1");
         }
         static Card_Ctrl[] Hand() => Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToArray();
