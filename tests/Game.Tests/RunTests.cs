@@ -92,6 +92,7 @@ namespace Game.Tests
             {
                 bool end = floor[c] == target;
                 float x = c.x * CellW, y = c.y * CellH;
+                if (!end && Map.LoutiObj.transform.position == new Vector3(x, y, 0)) { x += 3; y += 2.5f; } // past the stairs, off them
                 WalkTo(game, end ? x - (c.x - last.Item1) * (CellW / 2 - 2) : x, end ? y - (c.y - last.Item2) * (CellH / 2 - 2) : y);
                 if (end) return;
                 if (floor[c].RoomRuning) WinFight(game);
