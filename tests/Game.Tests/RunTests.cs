@@ -248,6 +248,11 @@ namespace Game.Tests
             Assert.Equal(boss.transform.position, Map.LoutiObj.transform.position);
             Assert.Equal(new[] { 0.6f, 0.6f, 0.8f }, InitMapLevelUI.Instance.InitMapIndexs.Select(m => m.transform.localScale.x));
             Assert.Empty(game.Errors);
+
+            // Left for the city, the next run starts anew on the first floor with the starting hand.
+            NewRun(game.Do("click Main_button", "click Exit_Yes", "wait 1")).Do("wait 1");
+            Assert.Equal(("1 - 1", 0, 0), (game.Text("Level"), Game_Manger.game_Manger.Now_Level, Total.total.Emeny_num));
+            Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Flame }, Hand());
         }
     }
 }
