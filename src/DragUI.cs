@@ -516,6 +516,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                                 else Model_Craet_Map.ctrl.Clear_ALL_Emeny();
                                 Ctrl_Creat.ctrl.Cheak_Map();
                                 break;
+                            case Card_Ctrl.Go_next:
+                                //梯子：和楼梯一样去下一层
+                                Next_Level.Go_Next_Level();
+                                break;
                             case Card_Ctrl.cold:
                                 if (!Game_Manger.game_Manger.Is_Model1) Time_manger.time_Manger.Time_Cold(true);
                                 else Model_Craet_Map.ctrl.Cload();

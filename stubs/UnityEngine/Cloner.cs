@@ -168,7 +168,7 @@ namespace UnityEngine
         static List<object> Elements(Type e, string name, GameObject owner, List<GameObject> added)
         {
             if (IsGameComponent(e)) return EngineLoop.FindAll(e, true).Cast<object>().ToList();
-            // A serialized list or array of plain values is never null in Unity: unset, it is empty.
+            // A serialized array of plain values is never null in Unity: unset, it is empty.
             if (!IsEngineObject(e)) return new List<object>();
             return Enumerable.Range(0, BlankElements).Select(i => One(e, name, owner, added)).ToList();
         }

@@ -170,6 +170,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_ladder_card_leads_to_the_next_floor_with_the_rest_of_the_hand()
+        {
+            using var game = NewRun(Card_Ctrl.Add_Heath_Card, Card_Ctrl.Go_next);
+            game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone)#2 960 800", "wait 2");
+            Assert.Equal(("1 - 2", 1), (game.Text("Level"), Gm.Now_Level));
+            Assert.Equal(new[] { Card_Ctrl.Add_Heath_Card }, Hand());
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void Every_card_kind_played_from_the_hand_does_its_effect_and_leaves_the_hand()
         {
             using var game = NewRun();
@@ -227,9 +237,6 @@ namespace Game.Tests
             Play(game, Card_Ctrl.Luck_sanye);
             Assert.True(Gm.Luck_Sanyecao);
             Assert.Equal("Lucking ...", Buff(Buff_UI_Type.Sanye));
-            // The ladder has no effect in DragUI's switch: it only leaves the hand.
-            Play(game, Card_Ctrl.Go_next);
-            Assert.Empty(Hand());
 
             // The flame aims only inside the start room's view; its blast goes off where it lands.
             Card_Manger.Instance.Add_Card(Card_Ctrl.Flame, true);
