@@ -10,12 +10,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The timed cellar mode (scene 3): entering it, surviving, the end panel, and the key found in a run.</summary>
-    public class CellarTests : IDisposable
+    public class CellarTests : WithServer
     {
-        readonly GameServer.Server server = new GameServer.Server(0);
-        public CellarTests() { server.Start(); Game.UseServer(server.Port); }
-        public void Dispose() => server.Stop();
-
         /// <summary>A player with the cellar key walks to the cellar, opens its panel and starts the timed mode.</summary>
         static Game Enter(Action<Save> saved = null) =>
             new Game().StartNamed("小明", s => { s.save_Key(1); saved?.Invoke(s); }).WalkTo("地窖").Do("click Att_button", "wait 0.5", "click startGameBut", "wait 0.1");

@@ -93,4 +93,12 @@ namespace Game.Tests
             try { Directory.Delete(Data, true); } catch (IOException) { }
         }
     }
+
+    /// <summary>Tests against the stand-in server: one on a free port for each test, the code's requests pointed at it.</summary>
+    public abstract class WithServer : IDisposable
+    {
+        protected readonly GameServer.Server server = new GameServer.Server(0);
+        protected WithServer() { server.Start(); Game.UseServer(server.Port); }
+        public void Dispose() => server.Stop();
+    }
 }

@@ -7,12 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>First launch: the name entry (Cards_Main_manger, New_Save) and the server's name list.</summary>
-    public class NameEntryTests : System.IDisposable
+    public class NameEntryTests : WithServer
     {
-        readonly GameServer.Server server = new GameServer.Server(0);
-        public NameEntryTests() { server.Start(); Game.UseServer(server.Port); }
-        public void Dispose() => server.Stop();
-
         static bool NameSaved(Game g) => File.Exists(Path.Combine(g.Data, "SaveData_N.dat"));
 
         [Fact]

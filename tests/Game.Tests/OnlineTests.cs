@@ -13,12 +13,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The city's online services against the stand-in server: boards, notices, redeem codes, chat.</summary>
-    public class OnlineTests : IDisposable
+    public class OnlineTests : WithServer
     {
-        readonly GameServer.Server server = new GameServer.Server(0);
-        public OnlineTests() { server.Start(); Game.UseServer(server.Port); }
-        public void Dispose() => server.Stop();
-
         /// <summary>A new player: the first launch registers the name (then the tutorial), the second opens the city.</summary>
         static Game Named(string name, Action<Save> saved = null)
         {

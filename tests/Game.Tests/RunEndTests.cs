@@ -8,12 +8,8 @@ using static Host.Scenes;
 namespace Game.Tests
 {
     /// <summary>The end of a run (Game_Manger.End_Game, Draw_card_Manger), revive, restart, pause, save and resume.</summary>
-    public class RunEndTests : IDisposable
+    public class RunEndTests : WithServer
     {
-        readonly GameServer.Server server = new GameServer.Server(0);
-        public RunEndTests() { server.Start(); Game.UseServer(server.Port); }
-        public void Dispose() => server.Stop();
-
         static Game NewRun(Game game) => game.WalkTo("开始游戏").Do("click Att_button", "wait 0.5", "click Start_Game", "wait 1");
         static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
         static Time_manger Clocks => Time_manger.time_Manger;

@@ -6,12 +6,8 @@ using static Host.Scenes;
 namespace Game.Tests
 {
     /// <summary>The tutorial (scene 2): Teaching_Take's stages, the teacher, the two cards, the end of the run.</summary>
-    public class TutorialTests : IDisposable
+    public class TutorialTests : WithServer
     {
-        readonly GameServer.Server server = new GameServer.Server(0);
-        public TutorialTests() { server.Start(); Game.UseServer(server.Port); }
-        public void Dispose() => server.Stop();
-
         static UnityEngine.GameObject Active(string name) => Host.Session.Find(name);
         static float Details => Active("Card_Mess").transform.localScale.x;
         static string At(UnityEngine.Vector3 world) { var s = UnityEngine.Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
