@@ -53,8 +53,7 @@ namespace Host
         {
             Camera();
             var canvas = Obj("Canvas", null, typeof(Canvas));
-            var card = Hand(canvas).Card_Perfet.GetComponent<Card>();
-            EngineLoop.LeaveEmpty(card.dragUI, nameof(DragUI.Icon));
+            Hand(canvas);
 
             var enemy = ModeFight(Hero(canvas, false));
             UnityEngine.Object.FindObjectOfType<Game_Manger>().Is_Model1 = true;

@@ -9,8 +9,8 @@ namespace Host
     public static partial class Scenes
     {
         /// <summary>
-        /// The hand (Card_Manger, its Card and New_Card prefabs, from BuildRun) and what playing cards
-        /// reaches: the card text panel, the aim icons, the buff bar, the wheel, the poison cloud, the
+        /// The hand (Card_Manger, built by Hand with its prefabs, aim icons and "not found" notice) and what playing cards
+        /// reaches: the card text panel, the buff bar, the wheel, the poison cloud, the
         /// weapon's durability. The canvas is a screen overlay: UI positions are screen pixels, its
         /// centre at the screen's; the main camera rides with the hero, so a card dropped on a screen
         /// point lands on the world point the hero sees there.
@@ -34,11 +34,6 @@ namespace Host
             views.Laji.SetActive(false);
             hand.Delete_obj = Add<Image>("Delete_obj", views.Laji);
             hand.Delete_obj.color = new Color(0, 0, 0, 0);
-            // The "not found" notice: its clip hides it again.
-            hand.No_find = Obj("No_find", canvas, typeof(Animator), typeof(Set_Anim_False));
-            hand.No_find.GetComponent<Animator>().AddEvent(Animator.Entry, 1.5f, "Set_False");
-            hand.No_find.GetComponent<Set_Anim_False>().text = Label("Text", hand.No_find);
-            hand.No_find.SetActive(false);
             hand.Beython_Game = Obj("Beython_Game", canvas);
             hand.Beython_Game.SetActive(false);
             hand.Dont_Move_cards = Obj("Dont_Move_cards", canvas);
@@ -52,8 +47,7 @@ namespace Host
             mess.Card_mess = Label("Card_mess", mess.gameObject);
             mess.Bootm = Label("Bootm", mess.gameObject);
 
-            // A hand card: a press on it (ButtonExtension) frees its drag; the devil counters;
-            // the aim icons of the attack, flame and devil claw cards.
+            // A hand card: a press on it (ButtonExtension) frees its drag; the devil counters.
             var card = hand.Card_Perfet.GetComponent<Card>();
             card.Card_button = card.gameObject.AddComponent<ButtonExtension>();
             card.Tile_text2 = Label("Tile_text2", card.gameObject);
@@ -62,8 +56,6 @@ namespace Host
             card.Devil_text = Label("Devil_text", card.Devil);
             card.Devil_buff = Label("Devil_buff", card.gameObject);
             card.Devil_buff.gameObject.SetActive(false);
-            EngineLoop.LeaveEmpty(card.dragUI, nameof(DragUI.Icon));
-            card.Card_icons = new[] { AimIcon("Att_Icon"), AimIcon("Att_Super_Icon"), FlameIcon(), AimIcon("Devil_Att_Icon") };
 
             // A card that flies in (Go_CardPack): its texts and, over the limit, the button that drops it.
             var pack = hand.New_Card.GetComponent<Go_CardPack>();

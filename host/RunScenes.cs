@@ -118,7 +118,7 @@ namespace Host
             RunCellarKey(canvas);
         }
 
-        /// <summary>The hand (Card_Manger) of a run or a mode scene, with its card prefabs.</summary>
+        /// <summary>The hand (Card_Manger) of a run or a mode scene, with its card prefabs and what a played card aims with.</summary>
         static Card_Manger Hand(GameObject canvas)
         {
             var cards = Obj("Card_Manger", canvas).AddComponent<Card_Manger>();
@@ -132,6 +132,14 @@ namespace Host
             card.Tile_text = Label("Tile_text", card.gameObject);
             card.Card_Button = Btn("Card_Button", card.gameObject);
             cards.Card_Perfet = card.gameObject;
+            // What a played card aims with: the attack, flame and devil claw cards' icons (a card's Icon stays
+            // empty until its kind takes one, Card.Start), and the "not found" notice, its clip hiding it again.
+            EngineLoop.LeaveEmpty(card.dragUI, nameof(DragUI.Icon));
+            card.Card_icons = new[] { AimIcon("Att_Icon"), AimIcon("Att_Super_Icon"), FlameIcon(), AimIcon("Devil_Att_Icon") };
+            cards.No_find = Obj("No_find", canvas, typeof(Animator), typeof(Set_Anim_False));
+            cards.No_find.GetComponent<Animator>().AddEvent(Animator.Entry, 1.5f, "Set_False");
+            cards.No_find.GetComponent<Set_Anim_False>().text = Label("Text", cards.No_find);
+            cards.No_find.SetActive(false);
             cards.New_Card = EngineLoop.MakePrefab("New_Card", typeof(RectTransform), typeof(Go_CardPack));
             return cards;
         }

@@ -134,18 +134,21 @@ namespace Host
             if (go == null) { output.WriteLine($"no active object {name}"); return; }
             var start = Camera.main != null ? (Vector2)go.transform.position : Vector2.zero;
             var data = new PointerEventData { position = start, pressPosition = start, pointerDrag = go };
-            // A drag starts with a press; as the event system does, only enabled handlers get the drag.
-            foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            // A drag starts with a press; as the event system does, only enabled handlers get the drag,
+            // and an error in a handler is logged and the game goes on.
+            foreach (var h in go.GetComponents<IPointerDownHandler>()) Send(() => h.OnPointerDown(data));
             EngineLoop.RunFrames(1);
-            foreach (var h in go.GetComponents<IBeginDragHandler>().Where(On)) h.OnBeginDrag(data);
+            foreach (var h in go.GetComponents<IBeginDragHandler>().Where(On)) Send(() => h.OnBeginDrag(data));
             EngineLoop.RunFrames(1);
             data.delta = new Vector2(x, y) - data.position;
             data.position = new Vector2(x, y);
-            foreach (var h in go.GetComponents<IDragHandler>().Where(On)) h.OnDrag(data);
+            foreach (var h in go.GetComponents<IDragHandler>().Where(On)) Send(() => h.OnDrag(data));
             EngineLoop.RunFrames(1);
-            foreach (var h in go.GetComponents<IEndDragHandler>().Where(On)) h.OnEndDrag(data);
+            foreach (var h in go.GetComponents<IEndDragHandler>().Where(On)) Send(() => h.OnEndDrag(data));
             EngineLoop.RunFrames(1);
         }
+
+        static void Send(Action handler) { try { handler(); } catch (Exception e) { Debug.LogException(e); } }
 
         static bool On(object handler) => !(handler is Behaviour b) || b.enabled;
 

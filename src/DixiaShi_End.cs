@@ -205,8 +205,8 @@ public class DixiaShi_End : MonoBehaviour, ATSDKInitListener
 
 
 
-        // Damage is turned off on revive; nothing here turns it back on.
-        Player.Instace.CanInjurd = false;
+        // Revive gives 3 seconds without injury, as the run's revive does (Draw_card_Manger).
+        Player.Instace.Nojury_Time_Set(3);
         Player.Instace.Heath = 3;
         View_manger.Instace.SetHeatd(3);
         Can_AD = false;

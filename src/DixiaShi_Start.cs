@@ -88,6 +88,8 @@ public class DixiaShi_Start : MonoBehaviour
                 Guodu_Image.SetActive(true);
                 RuChangJuan -= 1;
                 Scane_Mess.Instate.isLoad = false;
+                // Scene 4's Timer draws cards from the pool built here, as SpecialStartPanel does for scene 3.
+                Scane_Mess.Instate.Set_Can_List();
                 Guodu_Image.GetComponent<Image>().DOFade(1, 0.3f).OnComplete(() =>
                 {
                     // Today's free ticket already used: this one was bought with devil coins, spent from the saved count.

@@ -70,6 +70,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_attack_card_dealt_at_60_s_hits_the_enemy_it_is_dropped_on_and_goes_back_with_no_target_elsewhere()
+        {
+            using var game = Enter(s => s.save_MaxHp(1000));
+            DungeonTests.PlayDealtAttack(game, () => Model_Craet_Map.ctrl.game_list.Where(e => e.activeSelf).ToArray());
+        }
+
+        [Fact]
+        public void A_drag_whose_handler_fails_is_logged_and_the_game_goes_on()
+        {
+            using var game = Enter(s => s.save_MaxHp(1000));
+            // The discard zone: DragUI.OnEndDrag discards the card, then calls UI_View_Cotrl.Instace, which the mode scenes lack.
+            game.Do("wait 63", "click Card_rool_out", "wait 1", "drag Card(Clone) 150 300", "wait 1");
+            Assert.Empty(Card_Manger.Instance.Cards);
+            Assert.Contains(game.Errors, e => e.Contains("DragUI.OnEndDrag"));
+            float now = Timer.timeSpend;
+            game.Do("wait 1");
+            Assert.True(Timer.timeSpend > now);
+        }
+
+        [Fact]
         public void The_sword_kills_enemy_hits_end_the_run_which_shows_time_kills_score_and_gold_saves_and_uploads_a_new_best_and_the_ad_doubles_the_gold_once()
         {
             using var game = Enter(s => { s.Save_Model_time(5); s.Save_Data_Gold(10); s.save_MaxHp(5); });

@@ -28,6 +28,24 @@ namespace Game.Tests
             Assert.Equal("0", game.Text("Heath"));
         }
         static int Kills => Model_Craet_Map.ctrl.game_list.Count(e => !e.activeSelf);
+        static string At(Vector3 world) { var s = Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
+
+        /// <summary>Past the 60 s deal: the attack card dealt (a new player's one unlocked card) dropped on empty
+        /// ground goes back with 未发现目标; dropped on the enemy nearest the hero, it hits one enemy there.</summary>
+        internal static void PlayDealtAttack(Game game, Func<GameObject[]> foes)
+        {
+            game.Do("wait 61", "click Card_rool_out", "wait 1");
+            Assert.Equal(new[] { Card_Ctrl.Att_Card }, Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl));
+            game.Do("drag Card(Clone) 960 1000", "wait 0.5");
+            Assert.Equal("未发现目标", game.Text("No_find/Text"));
+            Assert.Single(Card_Manger.Instance.Cards);
+            var near = foes().OrderBy(e => Vector3.Distance(e.transform.position, Player.Instace.transform.position)).ToArray();
+            int health = near.Sum(e => e.GetComponent<Enemy>().Heath);
+            game.Do("drag Card(Clone) " + At(near[0].transform.position), "wait 0.5");
+            Assert.Empty(Card_Manger.Instance.Cards);
+            Assert.Equal(health - 1, near.Sum(e => e.GetComponent<Enemy>().Heath));
+            Assert.Empty(game.Errors);
+        }
 
         [Fact]
         public void The_basement_gives_a_free_ticket_a_day_or_tickets_for_devil_coins_and_Start_spends_one_for_scene_4()
@@ -73,8 +91,9 @@ namespace Game.Tests
             game.Do("click Ad_Do", "wait 0.5");
             Assert.Equal(("3", Vector3.zero), (game.Text("Heath"), end.transform.localScale));
             Assert.True(Model_Craet_Map.ctrl.Can_time);
-            // A dash lifts the revive's damage lock (View_manger's dash ends with CanInjurd = true).
-            game.Do("click Move_button", "wait 1");
+            // The revive's cover lasts 3 s; then the enemies' hits end the road again.
+            game.Do("wait 2");
+            Assert.Equal("3", game.Text("Heath"));
             Fall(game);
             game.Do("wait 0.7", "click Ad_Do", "wait 0.5");
             Assert.True(Shown("henggang"));
@@ -84,6 +103,13 @@ namespace Game.Tests
             game.Do("click Exit_button", "wait 0.2");
             Assert.Equal(MainCity, game.Session.SceneIndex);
             Assert.Equal(0, Timer.timeSpend);
+        }
+
+        [Fact]
+        public void The_60_s_deal_gives_an_unlocked_card_and_the_attack_card_hits_an_enemy_or_goes_back_with_no_target()
+        {
+            using var game = Enter(Unlocked(s => s.save_MaxHp(1000)));
+            PlayDealtAttack(game, () => Foes);
         }
 
         [Fact]
