@@ -16,12 +16,13 @@ namespace Host
 
         /// <summary>
         /// The cellar key that the Fallen Knight's death shows (Ctrl_Creat.DropYaoshi): hidden in the boss
-        /// room, which stands one cell above the start (MapCreat_Ctrl.CreartBossRoom); its panel is UI_View_Cotrl.New_key.
+        /// room, which stands one cell above the start (MapCreat_Ctrl.CreartBossRoom), left of the stairs at its
+        /// centre; its panel is UI_View_Cotrl.New_key.
         /// </summary>
         static void RunCellarKey(GameObject canvas)
         {
             var key = Trigger("DiJiao_Key", null, 1, typeof(SpriteRenderer), typeof(Roate));
-            key.transform.position = new Vector3(0, CellH, 0);
+            key.transform.position = new Vector3(-4, CellH, 0);
             key.SetActive(false);
             var show = Obj("New_key", canvas).AddComponent<Key_Show>();
             show.yes = Btn("yes", show.gameObject, "确定");

@@ -12,16 +12,16 @@ namespace Game.Tests
         static Player Hero => Player.Instace;
 
         /// <summary>A new run taken down the stairs of 1 - 1 and 1 - 2 to the Fallen Knight's floor, the hero walked into the boss room.</summary>
-        static Game KnightFloor()
+        internal static Game KnightFloor(Game named = null)
         {
-            var game = NewRun(new Game().StartNamed());
+            var game = NewRun(named ?? new Game().StartNamed());
             for (int i = 0; i < 2; i++) { ClearFloor(game); TakeStairs(game); }
             WalkTo(game, 0, 7);
             return game;
         }
 
         /// <summary>Hits the boss as the sword does (its Injurd with the hero's attack), once each 0.2 s, until it is gone.</summary>
-        static void Kill(Game game, GameObject boss)
+        internal static void Kill(Game game, GameObject boss)
         {
             for (int i = 0; i < 20 && boss != null; i++)
             {

@@ -109,22 +109,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Walking_onto_the_key_in_a_run_saves_the_cellar_key_and_uploads_the_best_time()
+        public void Walking_onto_the_key_the_knight_drops_saves_the_cellar_key_and_uploads_the_best_time_and_its_stairs_lead_on()
         {
             // The city would list the player itself: it finds no server here, so the board shows what the key sends.
             var closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
             Game.UseServer(((IPEndPoint)closed.LocalEndpoint).Port);
             closed.Stop();
-            using var game = new Game().StartNamed("小明", s => s.Save_Model_time(300));
-            game.WalkTo("开始游戏").Do("click Att_button", "wait 0.5", "click Start_Game", "wait 1");
+            using var game = BossTests.KnightFloor(new Game().StartNamed("小明", s => s.Save_Model_time(300)));
             Game.UseServer(server.Port);
+            game.Do("wait 4");
+            BossTests.Kill(game, UnityEngine.Object.FindObjectOfType<Fall_manger>().DuoluoBenshen);
             Assert.False(Save.Instance.load_Data_Key());
-            Ctrl_Creat.ctrl.DropYaoshi();   // what the Fallen Knight's death calls (the bosses are another issue's)
-            game.WalkTo(new Vector3(0, Host.Scenes.CellH, 0)).Do("wait 0.5");
+            game.WalkTo(Ctrl_Creat.ctrl.DiJiao_Key.transform.position).Do("wait 0.5");
             Assert.Equal("已解锁地窖", game.Text("mubu/Text"));
             Assert.True(Save.Instance.load_Data_Key());
             Until(game, () => server.Times.Any(e => e.Name == "小明" && e.Time == 300));
+            RunTests.TakeStairs(game);
+            Assert.Equal("2 - 1", game.Text("Level"));
         }
     }
 }
