@@ -61,10 +61,12 @@ namespace Host
             knight.aipath = knight.GetComponent<AILerp>();
             knight.XueTiao = blood.XueTiao.gameObject;
             knight.Huanchong = blood.huanchong.gameObject;
-            // The sword's reach: the knight swings at the hero within 5.07.
+            // The sword's reach: the knight swings at the hero within 5.07; its Att clip shows the hitbox for the swing.
             var reach = Obj("FallAttack", knight.gameObject, typeof(FallAttack)).AddComponent<CircleCollider2D>();
             reach.isTrigger = true;
             reach.radius = 5;
+            reach.gameObject.SetActive(false);
+            knight.GetComponent<Animator>().AddActive("Att", 0.3f, 0.2f, reach.gameObject);
             fall.DuoluoBenshen = knight.gameObject;
 
             // The shadow clones: from the room's bottom row up (正向) or its top row down (反向).

@@ -12,9 +12,9 @@ namespace Game.Tests
         static Player Hero => Player.Instace;
 
         /// <summary>A new run taken down the stairs of 1 - 1 and 1 - 2 to the Fallen Knight's floor, the hero walked into the boss room.</summary>
-        internal static Game KnightFloor(Game named = null)
+        internal static Game KnightFloor(Game named = null, int health = 30)
         {
-            var game = NewRun(named ?? new Game().StartNamed());
+            var game = NewRun(named ?? new Game().StartNamed(), health);
             for (int i = 0; i < 2; i++) { ClearFloor(game); TakeStairs(game); }
             WalkTo(game, 0, 7);
             return game;
@@ -33,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void The_fallen_knight_walls_its_room_chases_strikes_sends_clones_and_its_death_saves_the_win_and_the_basement_key()
         {
-            using var game = KnightFloor();
+            using var game = KnightFloor(health: 150); // its swings cost 2 a second while the test waits for its clones
             var room = Object.FindObjectOfType<BossRoom>();
             var knight = Fall.DuoluoBenshen;
             var bar = Set_Boss_Bood.Instate;
@@ -41,7 +41,6 @@ namespace Game.Tests
             Assert.True(Fall.BoosMubu.activeSelf);
             Assert.False(knight.activeSelf);
             float far = Vector3.Distance(knight.transform.position, Hero.transform.position);
-            int health = Hero.Heath;
 
             game.Do("wait 5");
             Assert.False(Fall.BoosMubu.activeSelf);
@@ -50,7 +49,10 @@ namespace Game.Tests
             Assert.True(knight.GetComponent<Fallknight>().enabled);
             Assert.InRange(Vector3.Distance(knight.transform.position, Hero.transform.position), 0, far - 1);
             Assert.True(knight.GetComponent<Animator>().GetBool("Att"));
-            Assert.Equal(health - 2, Hero.Heath);
+            // Standing in its reach, the hero loses 2 at each swing, one a second.
+            int health = Hero.Heath;
+            game.Do("wait 4");
+            Assert.InRange(health - Hero.Heath, 6, 10);
 
             // Every 20 s, 6 times in 10, the knight fades out and five clones cross the room.
             for (int i = 0; i < 80 && Fall.yueying_game.Count == 0; i++) game.Do("wait 1");
