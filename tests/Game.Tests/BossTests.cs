@@ -75,7 +75,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TYXC_talks_with_time_stopped_until_skipped_then_fires_notes_and_its_death_saves_the_win()
+        public void TYXC_talks_with_time_stopped_until_skipped_then_fires_notes_and_its_death_saves_the_win_and_its_stairs_lead_on_to_map_3()
         {
             using var game = KnightFloor();
             game.Do("wait 4");
@@ -111,6 +111,14 @@ namespace Game.Tests
             var beat = Save.Instance.load_BeatBosses();
             Assert.True(beat.tiyinXC);
             Assert.True(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
+
+            // Its stairs lead to map 3, floors of rooms whose stairs lead on.
+            TakeStairs(game);
+            Assert.Equal("3 - 1", game.Text("Level"));
+            Assert.NotEmpty(MapCreat_Ctrl.Instance.rooms);
+            ClearFloor(game);
+            TakeStairs(game);
+            Assert.Equal("3 - 2", game.Text("Level"));
             Assert.Empty(game.Errors);
         }
 
