@@ -49,6 +49,7 @@ namespace Host
                 var go = At(name, null, at.x + 6, at.y + 2, t);
                 go.AddComponent<SpriteRenderer>();
                 go.AddComponent<BoxCollider2D>();
+                go.AddComponent<Rigidbody2D>().gravityScale = 0; // as every enemy (Armed)
                 go.AddComponent<Timeline>().globalClockKey = "Scance";
                 go.tag = "Emeny";
                 go.SetActive(false);

@@ -115,10 +115,14 @@ namespace Host
             return Armed(go);
         }
 
-        /// <summary>Every enemy is on the enemy layer, and its appear clip (the default state) ends by calling DO_True.</summary>
+        /// <summary>
+        /// Every enemy is on the enemy layer, a solid one a dynamic body (walls keep it in, and it passes the
+        /// hero), and its appear clip (the default state) ends by calling DO_True.
+        /// </summary>
         static GameObject Armed(GameObject go)
         {
             go.layer = EnemyLayer;
+            if (!go.GetComponent<Collider2D>().isTrigger) go.AddComponent<Rigidbody2D>().gravityScale = 0;
             go.GetComponent<Animator>().AddEvent(Animator.Entry, 1, "DO_True");
             return go;
         }

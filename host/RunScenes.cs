@@ -88,7 +88,12 @@ namespace Host
             EngineLoop.LeaveEmpty(map, nameof(map.PlayerNowMap));
             EngineLoop.LeaveEmpty(map, nameof(map.PlayerNowRoom));
             var startRoom = Body("StartRoom", null, 1, 1);
+            Walls(startRoom, 1, 1);
             map.initmap = startRoom.AddComponent<InitMap>();
+            map.initmap.WallLeftObj = Plug("WallLeft", startRoom, -CellW / 2, 0);
+            map.initmap.WallRightObj = Plug("WallRight", startRoom, CellW / 2, 0);
+            map.initmap.WallDownObj = Plug("WallDown", startRoom, 0, -CellH / 2);
+            map.initmap.WallUpObj = Plug("WallUp", startRoom, 0, CellH / 2);
             map.initmap.xOffset = CellW;
             map.initmap.yOffset = CellH;
             map.initmap.RoomLayer = map.RoomLayer;
@@ -161,6 +166,45 @@ namespace Host
             return go;
         }
 
+        /// <summary>The wall layer: arrows stick in it (Bow_Move's layer 8) and fireballs end on it (huoqiu).</summary>
+        static int WallLayer => LayerMask.NameToLayer("Wall");
+        /// <summary>The width of the way through a side, at each door's place.</summary>
+        const float Gap = 3;
+
+        /// <summary>
+        /// Solid walls, 1 thick, on the edges of a room of w by h cells from its anchor cell, with a gap
+        /// of Gap at the middle of each cell's side: a door's place.
+        /// </summary>
+        static void Walls(GameObject room, int w, int h)
+        {
+            float left = -CellW / 2, right = CellW * (w - 0.5f), down = -CellH / 2, up = CellH * (h - 0.5f);
+            for (int i = 0; i <= w; i++)
+            {
+                float from = i == 0 ? left - 0.5f : CellW * (i - 1) + Gap / 2, to = i == w ? right + 0.5f : CellW * i - Gap / 2;
+                foreach (var y in new[] { down, up }) Solid("Wall", room, (from + to) / 2, y, to - from, 1);
+            }
+            for (int j = 0; j <= h; j++)
+            {
+                float from = j == 0 ? down : CellH * (j - 1) + Gap / 2, to = j == h ? up : CellH * j - Gap / 2;
+                foreach (var x in new[] { left, right }) Solid("Wall", room, x, (from + to) / 2, 1, to - from);
+            }
+        }
+
+        /// <summary>A solid box on the wall layer, w by h at (x, y) in its room.</summary>
+        static GameObject Solid(string name, GameObject room, float x, float y, float w, float h, params Type[] components)
+        {
+            var go = Box(At(name, room, x, y, components), w, h, false);
+            go.layer = WallLayer;
+            return go;
+        }
+
+        /// <summary>A solid piece filling the gap of a door's place at (x, y) on a room's edge: upright on a left or right edge.</summary>
+        static GameObject Plug(string name, GameObject room, float x, float y, params Type[] components)
+        {
+            bool upright = Mathf.Abs(Mathf.Abs(x) % CellW - CellW / 2) < 0.01f;
+            return Solid(name, room, x, y, upright ? 1 : Gap, upright ? Gap : 1, components);
+        }
+
         static GameObject Trigger(string name, GameObject parent, float size, params Type[] components) =>
             Box(Obj(name, parent, components), size, size);
 
@@ -188,21 +232,23 @@ namespace Host
             box.size = new Vector2(CellW * w - 4, CellH * h - 3);
 
             float right = CellW * (w - 0.5f), top = CellH * (h - 0.5f);
-            GameObject Door(string side, float x, float y)
+            Walls(go, w, h);
+            // Each door's place: the door (solid while closed) and the wall piece that Room.Start shows where no door is.
+            (GameObject, GameObject) Side(string side, float x, float y)
             {
-                var d = At("Door" + side, go, x, y, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Door));
+                var d = Plug("Door" + side, go, x, y, typeof(SpriteRenderer), typeof(Door));
                 var door = d.GetComponent<Door>();
                 door.spriteRenderer = d.GetComponent<SpriteRenderer>();
                 door.boxCollider2D = d.GetComponent<BoxCollider2D>();
                 door.boxCollider2D.enabled = false;
-                return d;
+                return (d, Plug("Wall" + side, go, x, y));
             }
-            room.doorleft = Door("Left", -CellW / 2, 0);
-            room.doordown = Door("Down", 0, -CellH / 2);
-            room.doorright = Door("Right", right, 0);
-            room.doorup = Door("Up", 0, top);
-            if (w == 2) { room.doorUpR = Door("UpR", CellW, top); room.doorDownR = Door("DownR", CellW, -CellH / 2); }
-            if (h == 2) { room.doorLeftU = Door("LeftU", -CellW / 2, CellH); room.doorRightU = Door("RightU", right, CellH); }
+            (room.doorleft, room.WallLeftObj) = Side("Left", -CellW / 2, 0);
+            (room.doordown, room.WallDownObj) = Side("Down", 0, -CellH / 2);
+            (room.doorright, room.WallRightObj) = Side("Right", right, 0);
+            (room.doorup, room.WallUpObj) = Side("Up", 0, top);
+            if (w == 2) { (room.doorUpR, room.WallUpRobj) = Side("UpR", CellW, top); (room.doorDownR, room.WallDownRobj) = Side("DownR", CellW, -CellH / 2); }
+            if (h == 2) { (room.doorLeftU, room.WallLeftUobj) = Side("LeftU", -CellW / 2, CellH); (room.doorRightU, room.WallRightUobj) = Side("RightU", right, CellH); }
             room.Doors = go.GetComponentsInChildren<Door>(true);
 
             var born = Obj("Born", go);
@@ -221,12 +267,16 @@ namespace Host
             return go;
         }
 
-        /// <summary>The boss floor's room (BossRoom): its body, its FindPlayer trigger and its wall.</summary>
+        /// <summary>The boss floor's room (BossRoom): its body, its walls, its FindPlayer trigger and its wall across the way in from below.</summary>
         static GameObject BossRoomPrefab()
         {
             var go = Body("Room_Boss", EngineLoop.MakePrefab("Room_Boss"), 1, 1);
             var boss = go.AddComponent<BossRoom>();
-            boss.wall = Obj("wall", go);
+            Walls(go, 1, 1);
+            Plug("WallLeft", go, -CellW / 2, 0);
+            Plug("WallRight", go, CellW / 2, 0);
+            Plug("WallUp", go, 0, CellH / 2);
+            boss.wall = Plug("wall", go, 0, -CellH / 2);
             boss.wall.SetActive(false);
             var find = Trigger("FindPlayer", go, 1, typeof(FindPlayer)).GetComponent<FindPlayer>();
             find.bossrooom = boss;

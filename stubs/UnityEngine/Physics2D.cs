@@ -1,6 +1,8 @@
 // Stand-in for Unity's 2D physics: colliders as simple shapes (box, circle, polygon as its bounds,
-// rotation ignored), overlap and ray queries, trigger and collision messages each fixed step, and
-// Rigidbody2D velocity and forces that move the body. No contact resolution.
+// rotation ignored), overlap and ray queries, trigger and collision messages each fixed step,
+// Rigidbody2D velocity and forces that move the body, and solid bodies: each fixed step a dynamic
+// body's solid collider is pushed out of each solid collider without a dynamic body, along the
+// shorter way (both as their bounds).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -180,7 +182,7 @@ namespace UnityEngine
             return tmin;
         }
 
-        /// <summary>One fixed step: bodies move by their velocity (slowed by their drag), then overlaps are compared with the last step.</summary>
+        /// <summary>One fixed step: bodies move by their velocity (slowed by their drag), dynamic ones are pushed out of solids, then overlaps are compared with the last step.</summary>
         internal static void Step()
         {
             foreach (var rb in EngineLoop.FindAll(typeof(Rigidbody2D), false).Cast<Rigidbody2D>())
@@ -190,6 +192,15 @@ namespace UnityEngine
                     rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
                 }
             var cols = EngineLoop.FindAll(typeof(Collider2D), false).Cast<Collider2D>().Where(c => c.enabled).ToList();
+            static bool Dynamic(Rigidbody2D r) => r != null && r.simulated && r.bodyType == RigidbodyType2D.Dynamic;
+            foreach (var a in cols.Where(c => !c.isTrigger && Dynamic(c.attachedRigidbody)))
+                foreach (var b in cols.Where(c => !c.isTrigger && !Dynamic(c.attachedRigidbody)))
+                {
+                    Vector2 d = a.Center - b.Center;
+                    float ox = a.Half.x + b.Half.x - Mathf.Abs(d.x), oy = a.Half.y + b.Half.y - Mathf.Abs(d.y);
+                    if (ox <= 0 || oy <= 0) continue;
+                    a.attachedRigidbody.transform.position += ox < oy ? new Vector3(d.x < 0 ? -ox : ox, 0, 0) : new Vector3(0, d.y < 0 ? -oy : oy, 0);
+                }
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)

@@ -34,10 +34,12 @@ namespace Game.Tests
             return game;
         }
 
+        static (int x, int y) CellOf(Vector3 p) => (Mathf.RoundToInt(p.x / CellW), Mathf.RoundToInt(p.y / CellH));
+
         /// <summary>The cells a room covers, in cell units (Two_H reaches right, Two_V up).</summary>
         static IEnumerable<(int x, int y)> Cells(Room r)
         {
-            int x = Mathf.RoundToInt(r.transform.position.x / CellW), y = Mathf.RoundToInt(r.transform.position.y / CellH);
+            var (x, y) = CellOf(r.transform.position);
             yield return (x, y);
             if (r.MapType == MapType.Two_H) yield return (x + 1, y);
             if (r.MapType == MapType.Two_V) yield return (x, y + 1);
@@ -76,7 +78,7 @@ namespace Game.Tests
         internal static void WalkInto(Game game, Room target)
         {
             var floor = Floor();
-            var from = (Mathf.RoundToInt(Hero.x / CellW), Mathf.RoundToInt(Hero.y / CellH));
+            var from = CellOf(Hero);
             var back = new Dictionary<(int, int), (int, int)> { [from] = from };
             var queue = new Queue<(int x, int y)>(new[] { from });
             while (queue.Count > 0)
@@ -88,14 +90,24 @@ namespace Game.Tests
             var path = new List<(int x, int y)>();
             for (var c = Cells(target).First(back.ContainsKey); c != from; c = back[c]) path.Insert(0, c);
             var last = from;
-            foreach (var c in path)
+            for (int i = 0; i < path.Count; i++)
             {
-                bool end = floor[c] == target;
-                float x = c.x * CellW, y = c.y * CellH;
-                if (!end && Map.LoutiObj.transform.position == new Vector3(x, y, 0)) { x += 3; y += 2.5f; } // past the stairs, off them
-                WalkTo(game, end ? x - (c.x - last.Item1) * (CellW / 2 - 2) : x, end ? y - (c.y - last.Item2) * (CellH / 2 - 2) : y);
+                var c = path[i];
+                bool end = floor[c] == target, stairs = Map.LoutiObj.transform.position == new Vector3(c.x * CellW, c.y * CellH, 0);
+                var centre = new Vector2(c.x * CellW, c.y * CellH);
+                var (nx, ny) = (c.x - last.Item1, c.y - last.Item2);
+                if (nx != 0) WalkTo(game, Hero.x, centre.y); else WalkTo(game, centre.x, Hero.y); // in line with the door
+                var at = end || stairs ? centre - new Vector2(nx * (CellW / 2 - 2), ny * (CellH / 2 - 2)) : centre;
+                WalkTo(game, at.x, at.y);
                 if (end) return;
                 if (floor[c].RoomRuning) WinFight(game);
+                if (stairs) // round the stairs: aside, past them and back to the next door's line
+                {
+                    var (ex, ey) = (path[i + 1].x - c.x, path[i + 1].y - c.y);
+                    var aside = nx != 0 ? new Vector2(0, (ey != 0 ? ey : 1) * 2.5f) : new Vector2((ex != 0 ? ex : 1) * 3, 0);
+                    var exit = (ex, ey) == (nx, ny) ? centre + new Vector2(ex * 3, ey * 2.5f) : centre + aside;
+                    foreach (var p in (ex, ey) == (nx, ny) ? new[] { at + aside, exit + aside, exit } : new[] { at + aside, exit }) WalkTo(game, p.x, p.y);
+                }
                 last = c;
             }
         }
@@ -174,6 +186,34 @@ namespace Game.Tests
             Assert.True(Ctrl_Creat.ctrl.NextLoutiObj.activeInHierarchy);
             Assert.Equal(end.transform.position, Ctrl_Creat.ctrl.NextLoutiObj.transform.position);
             Assert.Empty(game.Errors);
+        }
+
+        /// <summary>A new run's hero in the first fight room beside the start, and the stick's way back to the start room.</summary>
+        static Game FirstFight(out Room room, out string back)
+        {
+            var game = NewRun(new Game().StartNamed());
+            room = Map.rooms.First(r => r.Type == 0 && r.stepToStart == 1);
+            WalkInto(game, room);
+            var (x, y) = CellOf(Hero);
+            back = $"move {-Math.Sign(x)} {-Math.Sign(y)} 4";
+            return game;
+        }
+
+        [Fact]
+        public void A_room_in_its_fight_holds_the_hero_behind_its_closed_door()
+        {
+            using var game = FirstFight(out var room, out var back).Do("wait 1.2", back);
+            Assert.Contains(CellOf(Hero), Cells(room));
+            Assert.True(room.RoomRuning);
+        }
+
+        [Fact]
+        public void A_won_room_lets_the_hero_out_by_its_door()
+        {
+            using var game = FirstFight(out _, out var back);
+            WinFight(game);
+            game.Do(back);
+            Assert.Equal((0, 0), CellOf(Hero));
         }
 
         [Fact]
