@@ -72,8 +72,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Walks cell by cell (through the doors) to the target room, winning the fight of every room on
-        /// the way, and stops two units inside the target once its FindPlayer has seen the hero.
+        /// Walks cell by cell through the doors (in line with each, and round the stairs of a cell on the way)
+        /// to the target room, winning the fight of every room on the way, and stops two units inside the
+        /// target once its FindPlayer has seen the hero.
         /// </summary>
         internal static void WalkInto(Game game, Room target)
         {
