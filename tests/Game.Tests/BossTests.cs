@@ -12,7 +12,7 @@ namespace Game.Tests
         static Player Hero => Player.Instace;
 
         /// <summary>A new run taken down the stairs of 1 - 1 and 1 - 2 to the Fallen Knight's floor, the hero walked into the boss room.</summary>
-        internal static Game KnightFloor(Game named = null, int health = 30)
+        internal static Game KnightFloor(Game named = null, int health = 120)
         {
             var game = NewRun(named ?? new Game().StartNamed(), health);
             for (int i = 0; i < 2; i++) { ClearFloor(game); TakeStairs(game); }
@@ -20,20 +20,16 @@ namespace Game.Tests
             return game;
         }
 
-        /// <summary>Hits the boss as the sword does (its Injurd with the hero's attack), once each 0.2 s, until it is gone.</summary>
+        /// <summary>Fights the boss with the sword (CombatTests.Strike) until it is gone, waiting while the knight is away among its clones.</summary>
         internal static void Kill(Game game, GameObject boss)
         {
-            for (int i = 0; i < 20 && boss != null; i++)
-            {
-                boss.GetComponent<Enemy>().Injurd(Game_Manger.game_Manger.Att, false);
-                game.Do("wait 0.2");
-            }
+            for (int i = 0; i < 20 && boss != null; i++) { CombatTests.Strike(game, boss); game.Do("wait 0.5"); }
         }
 
         [Fact]
         public void The_fallen_knight_walls_its_room_chases_strikes_sends_clones_and_its_death_saves_the_win_and_the_basement_key()
         {
-            using var game = KnightFloor(health: 150); // its swings cost 2 a second while the test waits for its clones
+            using var game = KnightFloor(health: 200); // its swings cost 2 a second while the test waits for its clones
             var room = Object.FindObjectOfType<BossRoom>();
             var knight = Fall.DuoluoBenshen;
             var bar = Set_Boss_Bood.Instate;

@@ -39,7 +39,7 @@ namespace Game.Tests
         internal static bool InReach(GameObject foe) => Math.Abs(foe.transform.position.x - Hero.x) < 1.5f && Math.Abs(foe.transform.position.y - Hero.y) < 0.9f;
 
         /// <summary>Waits (up to the seconds given) for the enemy to come within the sword's reach.</summary>
-        static void Await(Game game, GameObject foe, float seconds = 8)
+        internal static void Await(Game game, GameObject foe, float seconds = 8)
         {
             for (float t = 0; t < seconds && foe.activeSelf && !InReach(foe); t += 0.05f) game.Do("wait 0.05");
         }
@@ -56,10 +56,10 @@ namespace Game.Tests
             else game.Do(Inv($"move {d.x / d.magnitude:F2} {d.y / d.magnitude:F2} {Math.Min(d.magnitude / 1.2f + 0.4f, 1.5f):F2}"));
         }
 
-        /// <summary>Fights the enemy with the sword: strikes it in reach, else walks up to it.</summary>
+        /// <summary>Fights the enemy with the sword while the hero lives: strikes it in reach, else walks up to it.</summary>
         internal static void Strike(Game game, GameObject foe)
         {
-            for (int i = 0; i < 80 && foe.activeSelf; i++)
+            for (int i = 0; i < 80 && foe != null && foe.activeSelf && Health > 0; i++)
                 if (InReach(foe)) Swing(game, foe);
                 else Approach(game, foe);
         }

@@ -57,15 +57,24 @@ namespace Game.Tests
             if (h == 2) { yield return (r.DoorLeftU, (x - 1, y + 1)); yield return (r.DoorRightU, (x + 1, y + 1)); }
         }
 
-        /// <summary>Hits every enemy of the room as the sword does (Enemy.Injurd with the hero's attack), once each 0.2 s, until none is left.</summary>
+        /// <summary>
+        /// Fights the room's enemies with the sword from where the hero stands (off the centre, where the end room's stairs
+        /// show): swings at the nearest as it comes within reach, or walks up to one that keeps away (the mage), until
+        /// none is left or the hero falls. A kill's card that comes to a full hand waits with the hand rolled out (time
+        /// slowed): it is let go and the hand closed.
+        /// </summary>
         internal static void WinFight(Game game)
         {
             game.Do("wait 1.2");
-            for (int i = 0; i < 50 && Ctrl_Creat.ctrl.map_list != null && Ctrl_Creat.ctrl.Get_Enemy_num_Model() > 0; i++)
+            for (int i = 0; i < 60 && Player.Instace.Heath > 0; i++)
             {
-                foreach (var m in Ctrl_Creat.ctrl.map_list.Where(m => m.enemy.activeSelf))
-                    m.enemy.GetComponent<Enemy>().Injurd(Game_Manger.game_Manger.Att, false);
-                game.Do("wait 0.2");
+                if (Card_Manger.Instance.New_Cardslist.Count > 0) game.Do("wait 1.2");
+                if (Card_Manger.Instance.Beyond) game.Do("click Destry_Button", "wait 1.2", "click Card_rool_out", "wait 0.8");
+                if (Ctrl_Creat.ctrl.map_list == null || Ctrl_Creat.ctrl.Get_Enemy_num_Model() == 0) return;
+                var foe = Ctrl_Creat.ctrl.map_list.Select(m => m.enemy).Where(e => e.activeSelf).OrderBy(e => Vector3.Distance(e.transform.position, Hero)).First();
+                CombatTests.Await(game, foe, 3);
+                if (CombatTests.InReach(foe)) CombatTests.Swing(game, foe);
+                else CombatTests.Approach(game, foe);
             }
         }
 
@@ -229,7 +238,7 @@ namespace Game.Tests
         public void The_stairs_of_a_cleared_floor_lead_to_a_new_floor_with_the_run_kept_and_then_to_the_boss_room()
         {
             using var game = NewRun(new Game().StartNamed(saved: s =>
-                s.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card, card2 = Card_Ctrl.Flame })));
+                s.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card, card2 = Card_Ctrl.Flame })), 80);
             foreach (var floor in new[] { "1 - 2", "1 - 3" })
             {
                 ClearFloor(game);
