@@ -141,7 +141,8 @@ namespace Game.Tests
             game.Do("wait 4");
             BossTests.Kill(game, UnityEngine.Object.FindObjectOfType<Fall_manger>().DuoluoBenshen);
             Assert.False(Save.Instance.load_Data_Key());
-            game.WalkTo(Ctrl_Creat.ctrl.DiJiao_Key.transform.position).Do("wait 0.5");
+            game.WalkTo(new Vector3(Player.Instace.transform.position.x, 7)) // down from the fight, clear of the stairs at the centre
+                .WalkTo(Ctrl_Creat.ctrl.DiJiao_Key.transform.position).Do("wait 0.5");
             Assert.Equal("已解锁地窖", game.Text("mubu/Text"));
             Assert.True(Save.Instance.load_Data_Key());
             Until(game, () => server.Times.Any(e => e.Name == "小明" && e.Time == 300));

@@ -10,10 +10,11 @@ namespace Game.Tests
     /// <summary>Cards in a run: the hand, new cards, playing every card kind, the buff bar.</summary>
     public class RunCardsTests
     {
-        /// <summary>A new run from the city with these starting cards saved (Save_Data_Init_card).</summary>
-        static Game NewRun(params Card_Ctrl[] hand)
+        static Game NewRun(params Card_Ctrl[] hand) => NewRun(3, hand);
+        /// <summary>A new run from the city with these starting cards (Save_Data_Init_card) and max health saved (3 unless the sword's fights need more).</summary>
+        static Game NewRun(int health, params Card_Ctrl[] hand)
         {
-            var game = new Game().StartNamed(saved: s => s.Save_Data_Init_card(new Init_Card_Save { card1 = hand.ElementAtOrDefault(0), card2 = hand.ElementAtOrDefault(1), card3 = hand.ElementAtOrDefault(2) }));
+            var game = new Game().StartNamed(saved: s => { s.save_MaxHp(health); s.Save_Data_Init_card(new Init_Card_Save { card1 = hand.ElementAtOrDefault(0), card2 = hand.ElementAtOrDefault(1), card3 = hand.ElementAtOrDefault(2) }); });
             game.WalkTo(PlaceOf("开始游戏"));
             game.Do("click Att_button", "wait 0.5", "click Start_Game", "wait 1.5");
             return game;
@@ -47,13 +48,12 @@ namespace Game.Tests
             return room;
         }
 
-        /// <summary>Kills the room's first enemy (the weapons are the combat issue's). A kill drops a card
+        /// <summary>Kills the room's first enemy with the sword. A kill drops a card
         /// 1 time in 10 (enemydata's DiePro 1): the random state is one whose roll drops.</summary>
         static void KillWithDrop(Game game)
         {
-            var enemy = Enemies()[0].GetComponent<Enemy>();
             UnityEngine.Random.InitState(14);
-            enemy.Injurd(enemy.Heath, false);
+            CombatTests.Strike(game, Enemies()[0]);
             game.Do("wait 0.2");
         }
 
@@ -93,7 +93,7 @@ namespace Game.Tests
         [Fact]
         public void A_kills_card_flies_into_the_hand_and_over_the_limit_one_card_is_let_go()
         {
-            using var game = NewRun(Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow);
+            using var game = NewRun(21, Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow); // the enemies' hits in the fights leave 3
             EnterRoom(game, 1);
             KillWithDrop(game);
             Assert.Equal("攻击卡", game.Text("Cards_name"));
@@ -116,6 +116,7 @@ namespace Game.Tests
             Assert.Empty(Card_Manger.Instance.New_Cardslist); // nothing pending: kills drop cards again
 
             // Or a hand card dragged away makes room for it.
+            game.Do("click Card_rool_out", "wait 0.8"); // the hand closed, the hero fights
             KillWithDrop(game);
             game.Do("wait 1.2");
             Assert.True(Card_Manger.Instance.Beyond);
@@ -130,7 +131,7 @@ namespace Game.Tests
         [Fact]
         public void Timed_buffs_show_on_the_bar_count_down_end_and_carry_to_the_next_floor()
         {
-            using var game = NewRun(Card_Ctrl.TimeLow, Card_Ctrl.Giant_tanks, Card_Ctrl.Luck_sanye);
+            using var game = NewRun(40, Card_Ctrl.TimeLow, Card_Ctrl.Giant_tanks, Card_Ctrl.Luck_sanye);
             RunTests.ClearFloor(game); // a kill on the way may add a card after the three
             game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1", "drag Card(Clone) 960 800", "wait 1",
                 "drag Card(Clone) 960 800", "wait 1");
@@ -192,12 +193,14 @@ namespace Game.Tests
             Play(game, Card_Ctrl.Devil_Zhufu);
             Assert.Equal(8, Hero.Heath);
 
-            // The devil's curse plays only once five hits were taken with it in hand (the hits are
-            // the enemies': the combat issue's; they are dealt here).
+            // The devil's curse plays only once five hits were taken with it in hand: the start room's
+            // spikes strike once a second (an enemy's room would shut the hero in, away from the start room).
             Play(game, Card_Ctrl.devil);
             Assert.Equal(new[] { Card_Ctrl.devil }, Hand());
-            for (int i = 0; i < 5; i++) { Hero.Injurd(1); game.Do("wait 0.6"); }
+            game.Do("click Card_rool_out", "wait 0.8").WalkTo(new Vector3(3, 1.3f)); // the hand closed, onto the spikes
+            for (int i = 0; i < 100 && Hero.Heath > 3; i++) game.Do("wait 0.1");
             Assert.Equal(3, Hero.Heath);
+            game.WalkTo(Vector3.zero);
             game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1");
             Assert.Empty(Hand());
             Assert.True(Gm.Deviing);

@@ -14,8 +14,15 @@ namespace Game.Tests
         static MapCreat_Ctrl Map => MapCreat_Ctrl.Instance;
         static Time_manger Clocks => Time_manger.time_Manger;
         static (float, float) Time => (Clocks.ScanceTime.localTimeScale, Clocks.PlayerTime.localTimeScale);
-        /// <summary>An enemy's hit for all the hero's health, as an enemy's attack calls it (RunCombat is another part of a run).</summary>
-        static void Die() => Player.Instace.Injurd(Player.Instace.Heath);
+        /// <summary>Enemies' hits until the hero's health is down to that: with no enemy about he walks into the nearest
+        /// room not yet won, and stands while its enemies come and strike (DungeonTests.Fall).</summary>
+        static void HitTo(Game game, int health)
+        {
+            if (Ctrl_Creat.ctrl.map_list == null || Ctrl_Creat.ctrl.Get_Enemy_num_Model() == 0)
+                RunTests.WalkInto(game, Map.rooms.Where(r => r.Type == 0 && !r.LockRoom).OrderBy(r => r.stepToStart).First());
+            for (int i = 0; i < 1200 && Player.Instace.Heath > health; i++) game.Do("wait 0.05");
+        }
+        static void Die(Game game) => HitTo(game, 0);
         static void FightFirstRoom(Game game)
         {
             RunTests.WalkInto(game, Map.rooms.First(r => r.Type == 0 && r.stepToStart == 1));
@@ -35,11 +42,11 @@ namespace Game.Tests
         [Fact]
         public void Death_pauses_time_and_the_end_panel_gives_the_first_card_records_kills_and_floor_and_uploads_a_new_best()
         {
-            using var game = NewRun(new Game().StartNamed("小明"));
+            using var game = NewRun(new Game().StartNamed("小明", s => s.save_MaxHp(30))); // health for the fights down the stairs
             DownTheStairs(game);
-            int kills = Total.total.Emeny_num, score = 3 * 1 + 2 * kills;
             Assert.Equal(1, Game_Manger.game_Manger.Now_Level);
-            Die();
+            Die(game);
+            int kills = Total.total.Emeny_num, score = 3 * 1 + 2 * kills;
             Assert.Equal((0f, 0f), Time);
             Assert.True(Active("End_Panel"));
             game.Do("wait 6.5");
@@ -86,13 +93,13 @@ namespace Game.Tests
             using var game = NewRun(new Game().StartNamed());
             for (int i = 0; i < 2; i++)
             {
-                Die();
+                Die(game);
                 game.Do("wait 1.5", "click Ad_Contiune", "wait 0.1");
                 Assert.Equal((3, "3", false), (Player.Instace.Heath, game.Text("Heath"), Game_Manger.game_Manger.Die_End));
                 Assert.Equal((1f, 1f), Time);
                 game.Do("wait 3.5");
             }
-            Die();
+            Die(game);
             game.Do("wait 1.5");
             Assert.True(Active("ADEnd"));
             game.Do("click Ad_Contiune", "wait 0.1");
@@ -104,7 +111,7 @@ namespace Game.Tests
         public void With_the_ad_free_flag_saved_revive_needs_no_ad()
         {
             using var game = NewRun(new Game().StartNamed(saved: s => s.Save_V()));
-            Die();
+            Die(game);
             game.Do("wait 1.5", "click Ad_Contiune", "wait 0.1");
             Assert.Equal((3, 1), (Player.Instace.Heath, Host.Session.Find("End_Panel").GetComponent<Draw_card_Manger>().Ad_Num));
             Assert.Equal((1f, 1f), Time);
@@ -118,7 +125,7 @@ namespace Game.Tests
         {
             using var game = NewRun(new Game().StartNamed(saved: StartingHand));
             FightFirstRoom(game);
-            Die();
+            Die(game);
             game.Do("wait 1.5", "click Restart", "wait 1");
             Assert.Equal(Run, game.Session.SceneIndex);
             Assert.Equal((0, 3, false), (Total.total.Emeny_num, Player.Instace.Heath, Game_Manger.game_Manger.Die_End));
@@ -151,12 +158,12 @@ namespace Game.Tests
         [Fact]
         public void Save_and_quit_then_the_start_hotspot_loads_the_run_and_deletes_the_save()
         {
-            using var game = NewRun(new Game().StartNamed(saved: StartingHand));
+            using var game = NewRun(new Game().StartNamed(saved: s => { StartingHand(s); s.save_MaxHp(30); }));
             DownTheStairs(game);
-            Player.Instace.Injurd(1);   // an enemy's hit
+            HitTo(game, 2);
             int kills = Total.total.Emeny_num;
             var hand = Hand;
-            game.Do("wait 1", "click Save_Button");
+            game.Do("click Save_Button");
             Assert.Equal((0f, 0f), Time);
             game.Do("click yes", "wait 0.5");
             Assert.Equal(MainCity, game.Session.SceneIndex);
@@ -192,8 +199,8 @@ namespace Game.Tests
             game.Do("click Save_Button", "click no");
             Assert.Equal((1f, 1f), Time);
             Assert.Equal(Run, game.Session.SceneIndex);
-            Player.Instace.Injurd(1);
-            game.Do("wait 1", "click Save_Button", "click yes", "wait 0.5");
+            HitTo(game, 2);
+            game.Do("click Save_Button", "click yes", "wait 0.5");
 
             game.WalkTo("开始游戏").Do("click Att_button", "click Load_No", "wait 0.5", "click Start_Game", "wait 1");
             Assert.Equal(Run, game.Session.SceneIndex);

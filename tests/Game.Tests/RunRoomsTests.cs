@@ -28,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void The_shop_room_greets_and_sells_what_an_item_names_for_silver_coins_refusing_too_few()
         {
-            using var game = NewRun(new Game().StartNamed());
+            using var game = NewRun(new Game().StartNamed(), 16); // the fights on the way leave 5, below the health cap (10): a potion heals
             WalkInto(game, Special<Shop>(game));
             game.Do("wait 0.4");
             Assert.Equal(("商店", 459f), (TeShuRoom.instance.mubu.GetComponentInChildren<UnityEngine.UI.Text>().text, BannerY));
@@ -49,7 +49,6 @@ namespace Game.Tests
             Assert.True(item.gameObject.activeSelf);
 
             PlayerPrefs.SetInt("yinCoinNum", 20);
-            Player.Instace.Injurd(Player.Instace.Heath - 3); // a hit, as an enemy's: below the health cap (10) a potion heals
             int heath = Player.Instace.Heath;
             game.Do("click BuyBtn");
             var cards = new[] { Card_Ctrl.TimeLow, Card_Ctrl.Die_all, Card_Ctrl.XiuLi, Card_Ctrl.Duqi, Card_Ctrl.ChuanSong };
@@ -102,7 +101,7 @@ namespace Game.Tests
             Assert.Equal(n.ToString(), game.Text("EnemyNum_text"));
 
             var first = Ctrl_Creat.ctrl.map_list[0].enemy;
-            for (int i = 0; i < 10 && first.activeSelf; i++) { first.GetComponent<Enemy>().Injurd(1, false); game.Do("wait 0.2"); }
+            CombatTests.Strike(game, first);
             Assert.Equal((n - 1).ToString(), game.Text("EnemyNum_text"));
             Assert.All(room.Doors, d => Assert.True(d.boxCollider2D.enabled));
             WinFight(game);
@@ -123,9 +122,10 @@ namespace Game.Tests
             WalkTo(game, card.x, card.y - 2);
             Assert.False(Shown("BuyButton"));
 
-            // A sword hit (the weapons are RunCombat's): any hit breaks the jar.
+            // A sword hit: any hit breaks the jar.
             var jar = GameObject.Find("Pingzi0");
-            jar.GetComponent<Enemy>().Injurd(1, false);
+            WalkTo(game, jar.transform.position.x - 1, jar.transform.position.y);
+            CombatTests.Swing(game, jar);
             Assert.InRange(Coins, 1, 3);
             Assert.Equal("银币+" + Coins, game.Text("yinbiShow/bg/Text"));
             game.Do("wait 0.7");
@@ -136,12 +136,10 @@ namespace Game.Tests
             WalkInto(game, Map.rooms.First(r => r.Type == 0 && r.stepToStart == 1));
             game.Do("wait 1.2");
             var enemy = Ctrl_Creat.ctrl.map_list.Last().enemy;
-            foreach (var m in Ctrl_Creat.ctrl.map_list.Where(m => m.enemy != enemy))
-                for (int i = 0; i < 3; i++) { m.enemy.GetComponent<Enemy>().Injurd(1, false); game.Do("wait 0.2"); }
-            for (int i = 0; i < 2; i++) { enemy.GetComponent<Enemy>().Injurd(1, false); game.Do("wait 0.2"); }
+            foreach (var m in Ctrl_Creat.ctrl.map_list.Where(m => m.enemy != enemy)) CombatTests.Strike(game, m.enemy);
             Assert.Null(GameObject.Find("maoliang(Clone)"));
             Random.InitState(28);
-            enemy.GetComponent<Enemy>().Injurd(1, false);
+            CombatTests.Strike(game, enemy);
             var at = enemy.transform.position;
             game.Do("wait 0.2");
             Assert.InRange(Vector3.Distance(at, GameObject.Find("maoliang(Clone)").transform.position), 0, 0.5f);

@@ -72,7 +72,7 @@ namespace Game.Tests
                 if (Card_Manger.Instance.Beyond) game.Do("click Destry_Button", "wait 1.2", "click Card_rool_out", "wait 0.8");
                 if (Ctrl_Creat.ctrl.map_list == null || Ctrl_Creat.ctrl.Get_Enemy_num_Model() == 0) return;
                 var foe = Ctrl_Creat.ctrl.map_list.Select(m => m.enemy).Where(e => e.activeSelf).OrderBy(e => Vector3.Distance(e.transform.position, Hero)).First();
-                CombatTests.Await(game, foe, 3);
+                CombatTests.Await(game, foe);
                 if (CombatTests.InReach(foe)) CombatTests.Swing(game, foe);
                 else CombatTests.Approach(game, foe);
             }
