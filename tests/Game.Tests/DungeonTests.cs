@@ -28,7 +28,6 @@ namespace Game.Tests
             Assert.Equal("0", game.Text("Heath"));
         }
         static int Kills => Model_Craet_Map.ctrl.game_list.Count(e => !e.activeSelf);
-        static string At(Vector3 world) { var s = Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
 
         /// <summary>Past the 60 s deal: the attack card dealt (a new player's one unlocked card) dropped on empty
         /// ground goes back with 未发现目标; dropped on the enemy nearest the hero, it hits one enemy there.</summary>
@@ -41,7 +40,7 @@ namespace Game.Tests
             Assert.Single(Card_Manger.Instance.Cards);
             var near = foes().OrderBy(e => Vector3.Distance(e.transform.position, Player.Instace.transform.position)).ToArray();
             int health = near.Sum(e => e.GetComponent<Enemy>().Heath);
-            game.Do("drag Card(Clone) " + At(near[0].transform.position), "wait 0.5");
+            game.Do("drag Card(Clone) " + Game.At(near[0].transform.position), "wait 0.5");
             Assert.Empty(Card_Manger.Instance.Cards);
             Assert.Equal(health - 1, near.Sum(e => e.GetComponent<Enemy>().Heath));
             Assert.Empty(game.Errors);

@@ -57,6 +57,8 @@ namespace Game.Tests
             Quit();
             return Start();
         }
+        /// <summary>The screen point that a world point shows at, as `drag` takes it.</summary>
+        public static string At(UnityEngine.Vector3 world) { var s = UnityEngine.Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
         public Game Do(params string[] commands)
         {
             foreach (var c in commands) Session.Run(c);

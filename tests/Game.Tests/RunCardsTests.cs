@@ -20,7 +20,6 @@ namespace Game.Tests
             return game;
         }
         static Card_Ctrl[] Hand() => Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl).ToArray();
-        static string At(Vector3 world) { var s = Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
         static Player Hero => Player.Instace;
         static Game_Manger Gm => Game_Manger.game_Manger;
         static string Buff(Buff_UI_Type t) => Ctrl_Buff_UI.Instance.Get_Text(t)?.text;
@@ -36,7 +35,7 @@ namespace Game.Tests
         {
             Card_Manger.Instance.Add_Card(kind, true);
             game.Do("wait 0.6", "click Card_rool_out", "wait 0.8");
-            game.Do("drag Card(Clone) " + (on ? At(on.transform.position) : "960 800"), "wait 1");
+            game.Do("drag Card(Clone) " + (on ? Game.At(on.transform.position) : "960 800"), "wait 1");
         }
 
         /// <summary>Walks into a fight room that many steps from the start and waits for its enemies.</summary>
@@ -161,10 +160,10 @@ namespace Game.Tests
         {
             using var game = NewRun(Card_Ctrl.ChuanSong);
             game.Do("click Card_rool_out", "wait 0.8");
-            game.Do("drag Card(Clone) " + At(new Vector3(6, 0, 0)), "wait 1");
+            game.Do("drag Card(Clone) " + Game.At(new Vector3(6, 0, 0)), "wait 1");
             Assert.Equal(new[] { Card_Ctrl.ChuanSong }, Hand());
             Assert.Equal("未发现目标", game.Text("No_find/Text"));
-            game.Do("drag Card(Clone) " + At(new Vector3(-4, 1, 0)), "wait 1");
+            game.Do("drag Card(Clone) " + Game.At(new Vector3(-4, 1, 0)), "wait 1");
             Assert.Empty(Hand());
             Assert.InRange(Vector3.Distance(new Vector3(-4, 1, 0), Hero.transform.position), 0, 0.05f);
             Assert.Empty(game.Errors);
@@ -244,9 +243,9 @@ namespace Game.Tests
             // The flame aims only inside the start room's view; its blast goes off where it lands.
             Card_Manger.Instance.Add_Card(Card_Ctrl.Flame, true);
             game.Do("wait 0.6", "click Card_rool_out", "wait 0.8");
-            game.Do("drag Card(Clone) " + At(new Vector3(8, 0, 0)), "wait 0.5");
+            game.Do("drag Card(Clone) " + Game.At(new Vector3(8, 0, 0)), "wait 0.5");
             Assert.Equal("未发现目标", game.Text("No_find/Text"));
-            game.Do("drag Card(Clone) " + At(new Vector3(3, 0, 0)), "wait 0.1");
+            game.Do("drag Card(Clone) " + Game.At(new Vector3(3, 0, 0)), "wait 0.1");
             var blast = UnityEngine.Object.FindObjectOfType<Boom_Ctrl>();
             Assert.InRange(Vector3.Distance(new Vector3(3, 0, 0), blast.transform.position), 0, 0.05f);
             game.Do("wait 1");

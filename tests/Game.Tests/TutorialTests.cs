@@ -10,7 +10,6 @@ namespace Game.Tests
     {
         static UnityEngine.GameObject Active(string name) => Host.Session.Find(name);
         static float Details => Active("Card_Mess").transform.localScale.x;
-        static string At(UnityEngine.Vector3 world) { var s = UnityEngine.Camera.main.WorldToScreenPoint(world); return FormattableString.Invariant($"{s.x:F0} {s.y:F0}"); }
 
         [Theory]
         [InlineData(false)]
@@ -41,7 +40,7 @@ namespace Game.Tests
             game.Do("wait 8.4");
             Assert.True(Active("Gebulin2l") && Active("zz3") && !DragUI.NoDrag && Details == 0);
             // The teacher's attack card (the third) dragged onto the goblin: its 1 point kills it.
-            game.Do("drag Card(Clone)#3 " + At(Active("Gebulin2l").transform.position), "wait 7");
+            game.Do("drag Card(Clone)#3 " + Game.At(Active("Gebulin2l").transform.position), "wait 7");
             Assert.Equal((false, true, "点击这里回归正常的战斗吧！"), ((bool)Active("Gebulin2l"), (bool)Active("zz4"), game.Text("doTake")));
             Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Add_Heath_Card }, Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl));
             Assert.Empty(game.Errors);
