@@ -27,6 +27,7 @@ namespace Host
             var mess = Obj("Scane_Mess", null, typeof(Scane_Mess), typeof(Save)).GetComponent<Scane_Mess>();
             mess.MapID = mess.MapSid = 1;
             mess.Loadtype = LoadMap.Reset;
+            mess.Name = "";   // a serialized string the scene holds is empty, not null
             Obj("Music", null, typeof(Music_Ctrl));
             var canvas = Obj("Canvas", null, typeof(Canvas));
 

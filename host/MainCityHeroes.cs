@@ -58,6 +58,9 @@ namespace Host
             toast.Yes_Button = Btn("Yes_Button", toast.gameObject, "观看");
             toast.No_Button = Btn("No_Button", toast.gameObject, "取消");
             toast.text = Label("text", toast.gameObject);
+            // The loading view (View_manger.Open_Loading) is hidden until it is opened.
+            view.Loading_Obj = Obj("Loading_Obj", canvas);
+            view.Loading_Obj.SetActive(false);
 
             // The devil road panel (地下室, the dungeon's): with no ticket left its popup offers one for an ad.
             var road = view.DiXiaShi_Panel.GetComponent<DixiaShi_Start>();

@@ -20,6 +20,8 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
 
     public Text Test_Mess;
     public  Text text;
+    // Set when the button is pressed with no ad ready: the ad is shown once it has loaded.
+    bool Show_On_Load;
     // Start is called before the first frame update
     void Start()
     {
@@ -30,9 +32,10 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
 
         Yes_Button.onClick.AddListener(() =>
         {
-            // If no ad is ready, a load is started and the loading view is shown, but showAd is
-            // still called at once.
-            if (!ATRewardedVideo.Instance.hasAdReady(Ad_Id))
+            // If no ad is ready, a load is started and the loading view is shown; the ad is shown
+            // in onRewardedVideoAdLoaded once it has loaded.
+            Show_On_Load = !ATRewardedVideo.Instance.hasAdReady(Ad_Id);
+            if (Show_On_Load)
             {
                 View_manger.Instace.Open_Loading();
                 Dictionary<string, string> extraInfoDic2 = new Dictionary<string, string>();
@@ -40,7 +43,8 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
             }
 
             ATRewardedVideo.Instance.setListener(this);
-            ATRewardedVideo.Instance.showAd(Ad_Id);
+            if (!Show_On_Load)
+                ATRewardedVideo.Instance.showAd(Ad_Id);
 
 
         });
@@ -92,12 +96,22 @@ public class AD_Get_Gold : MonoBehaviour, ATRewardedVideoListener
 
     public void onRewardedVideoAdLoaded(string placementId)
     {
-      
+        if (Show_On_Load)
+        {
+            Show_On_Load = false;
+            View_manger.Instace.Loading_Obj.SetActive(false);
+            ATRewardedVideo.Instance.showAd(Ad_Id);
+        }
     }
 
     public void onRewardedVideoAdLoadFail(string placementId, string code, string message)
     {
-
+        if (Show_On_Load)
+        {
+            Show_On_Load = false;
+            View_manger.Instace.Loading_Obj.SetActive(false);
+            Test_Mess.text = message;
+        }
     }
 
     public void onRewardedVideoAdPlayClicked(string placementId, ATCallbackInfo callbackInfo)

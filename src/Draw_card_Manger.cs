@@ -353,12 +353,19 @@ public class Draw_card_Manger : MonoBehaviour,ATSDKInitListener,ATRewardedVideoL
 
     public void onRewardedVideoAdPlayFail(string placementId, string code, string message)
     {
-   
+        // No ad was loaded (or its load failed): load one so a later revive can show it.
+        Dictionary<string, string> localInfoDic = new Dictionary<string, string>();
+        ATRewardedVideo.Instance.loadVideoAd("YOUR_PLACEMENT_ID", localInfoDic);
     }
 
     public void onRewardedVideoAdPlayClosed(string placementId, bool isReward, ATCallbackInfo callbackInfo)
     {
-       
+        // Closed without the reward, onReward's load did not run: load the next ad here.
+        if (!isReward)
+        {
+            Dictionary<string, string> localInfoDic = new Dictionary<string, string>();
+            ATRewardedVideo.Instance.loadVideoAd("YOUR_PLACEMENT_ID", localInfoDic);
+        }
     }
 
     public void onRewardedVideoAdPlayClicked(string placementId, ATCallbackInfo callbackInfo)

@@ -972,6 +972,7 @@ public class Game_Manger : MonoBehaviour
     /// </summary>
     public void Updata_max()
     {
+        dic = new Dictionary<string, string>() { { "name", Scane_Mess.Instate.Name }, { "score", Scane_Mess.Instate.MaxScore + "" } };
         try
         {
             HTTP.Post(goUrl, dic);

@@ -41,7 +41,7 @@ public class NetWorkHttp : MonoBehaviour
     //初始化 解决排行榜的修改bug
     public void Init_Rank() {
 
-        string namerank = "http://203.0.113.16:80/getnamebyrank/" + Scane_Mess.Instate.Name;
+        string namerank = "http://203.0.113.16:80/getnamebyrank/" + System.Uri.EscapeDataString(Scane_Mess.Instate.Name);
         try
         {
             // This call runs synchronously, before any of the coroutines below start. An empty or
@@ -66,13 +66,13 @@ public class NetWorkHttp : MonoBehaviour
         Get(url);
 
         //获取自己的排行
-        string url2 = "http://203.0.113.16:80/Get_Myself_Rank?" + "Game_Name=" + Scane_Mess.Instate.Name;
+        string url2 = "http://203.0.113.16:80/Get_Myself_Rank?" + "Game_Name=" + System.Uri.EscapeDataString(Scane_Mess.Instate.Name);
         Get(url2);
 
         string Special_url = "http://203.0.113.16:80/getrankspecial";
         Get(Special_url);
 
-        string Special_url2 = "http://203.0.113.16:80/getmyselfrankSpecial?name="+ Scane_Mess.Instate.Name;
+        string Special_url2 = "http://203.0.113.16:80/getmyselfrankSpecial?name="+ System.Uri.EscapeDataString(Scane_Mess.Instate.Name);
         Get(Special_url2);
 
 
@@ -124,6 +124,7 @@ public class NetWorkHttp : MonoBehaviour
                 Scane_Mess.Instate.myselfSpecial = LitJson.JsonMapper.ToObject<MyselfSpecial>(s);
             }
         }
+        unityWebRequest.Dispose();
     }
     #endregion
 
@@ -141,6 +142,7 @@ public class NetWorkHttp : MonoBehaviour
         {
             Debug.Log(unityWebRequest.downloadHandler.text);
         }
+        unityWebRequest.Dispose();
     }
     public void Post(string url)
     {

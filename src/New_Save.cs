@@ -102,15 +102,15 @@ public class New_Save : MonoBehaviour
             }
             catch(WebException e)
             {
-                // Errors are matched by message text: a 500 is read as a duplicate name, and a
-                // connection failure offers direct entry. Every WebException returns here, so no
-                // name is saved.
+                // Errors are matched by message text: a 500 is read as a duplicate name, and any
+                // other failure (no connection, a timeout, a failed name lookup) offers direct
+                // entry. Every WebException returns here, so no name is saved.
                 if(e.Message.Contains("500"))
                 {
                     take.text = "";
                     take.DOText("你名字和其他人重复啦！" , 0.5f);
                 }
-                if(e.Message.Contains("ConnectFailure"))
+                else
                 {
                     take.text = "";
                     take.DOText("服务器出错，请稍后再试或直接进入！", 0.5f);
@@ -129,6 +129,7 @@ public class New_Save : MonoBehaviour
                     SceneManager.LoadScene(2);
                     gameObject.SetActive(false);
                 });
+                return;
             }
             Scane_Mess.Instate.Set_Can_List();
             Scane_Mess.Instate.Name = put_Text.text;

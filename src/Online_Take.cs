@@ -9,12 +9,22 @@ public class Online_Take : NetworkBehaviour
     public Text take_Text;
     public PLayer_Ctrl_Online player_online;
 
-    [SyncVar(hook = "OnStatusTextChanged")]
+    [SyncVar]
     public string statusText;
 
     /// <summary>
-    /// Runs on every client whenever the server changes statusText, so each status line is appended
-    /// once per client, and the full history is kept in takeall.
+    /// The server sends each status line to every client (a SyncVar hook would lose lines set
+    /// within one sync interval, and a line equal to the last one).
+    /// </summary>
+    [ClientRpc]
+    public void RpcStatusText(string newStr)
+    {
+        OnStatusTextChanged(statusText, newStr);
+    }
+
+    /// <summary>
+    /// Runs on every client for each status line the server sends, so each line is appended once
+    /// per client, and the full history is kept in takeall.
     /// </summary>
     private void OnStatusTextChanged(string oldStr,string newStr)
     {
@@ -45,7 +55,7 @@ public class Online_Take : NetworkBehaviour
     private void Start()
     {
         // The message is sent through the local player, whose command sets statusText on the
-        // server; player_online is set in OnStartLocalPlayer.
+        // server and sends the line to the clients; player_online is set in OnStartLocalPlayer.
         Send_Btn.onClick.AddListener(() =>
         {
             player_online.CmdSendPLayerMEssage(Scane_Mess.Instate.Name, inputField.text);

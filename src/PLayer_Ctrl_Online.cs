@@ -84,13 +84,14 @@ public class PLayer_Ctrl_Online : NetworkBehaviour
 
     /// <summary>
     /// Runs on the server: Player_Name syncs to all clients through its hook, and the join line is
-    /// broadcast through statusText.
+    /// sent to all clients through Online_Take.RpcStatusText.
     /// </summary>
     [Command]
     void CmdSetupPlayer(string nameValue)
     {
         Player_Name = nameValue;
         onLine_Take.statusText = Player_Name + " 加入服务器.";
+        onLine_Take.RpcStatusText(onLine_Take.statusText);
     }
 
     /// <summary>
@@ -102,6 +103,7 @@ public class PLayer_Ctrl_Online : NetworkBehaviour
         if (onLine_Take)
         {
             onLine_Take.statusText = "[" + Player_Name + "]:" + take;
+            onLine_Take.RpcStatusText(onLine_Take.statusText);
 
         }
     }

@@ -13,6 +13,8 @@ public class Rank_Reward : MonoBehaviour,AnyThinkAds.Api.ATRewardedVideoListener
     public Main_Ad_Type Dd_type;
     public Buy_Card butcard;
     public string Ad_Id = "YOUR_PLACEMENT_ID";
+    // Set when GetRea is pressed with no ad ready: the ad is shown once it has loaded.
+    bool Show_On_Load;
     /// <summary>
     /// Preloads early so an ad may be ready by the first click. Ad_Id comes from the inspector,
     /// which is applied before Awake runs.
@@ -29,7 +31,9 @@ public class Rank_Reward : MonoBehaviour,AnyThinkAds.Api.ATRewardedVideoListener
     {
         GetRea.onClick.AddListener(delegate
         {   
-            if (!AnyThinkAds.Api.ATRewardedVideo.Instance.hasAdReady(Ad_Id))
+            // With no ad ready, the ad is loaded and shown in onRewardedVideoAdLoaded.
+            Show_On_Load = !AnyThinkAds.Api.ATRewardedVideo.Instance.hasAdReady(Ad_Id);
+            if (Show_On_Load)
             {
                 Dictionary<string, string> localParams = new Dictionary<string, string>();
 
@@ -38,7 +42,8 @@ public class Rank_Reward : MonoBehaviour,AnyThinkAds.Api.ATRewardedVideoListener
             // The listener is set just before showing, so this panel's callbacks, and its Dd_type,
             // decide the reward.
             AnyThinkAds.Api.ATRewardedVideo.Instance.setListener(this);
-            AnyThinkAds.Api.ATRewardedVideo.Instance.showAd(Ad_Id);
+            if (!Show_On_Load)
+                AnyThinkAds.Api.ATRewardedVideo.Instance.showAd(Ad_Id);
 
         });
         Close.onClick.AddListener(delegate
@@ -77,6 +82,11 @@ public class Rank_Reward : MonoBehaviour,AnyThinkAds.Api.ATRewardedVideoListener
     /// </summary>
     public void onRewardedVideoAdLoaded(string placementId)
     {
+        if (Show_On_Load)
+        {
+            Show_On_Load = false;
+            AnyThinkAds.Api.ATRewardedVideo.Instance.showAd(Ad_Id);
+        }
         Dictionary<string, string> localParams = new Dictionary<string, string>();
 
         AnyThinkAds.Api.ATRewardedVideo.Instance.loadVideoAd(Ad_Id, localParams);

@@ -49,8 +49,9 @@ public class RankingManger : MonoBehaviour
 
         off.onClick.AddListener(delegate ()
         {
-            gameObject.SetActive(false);
+            // The fades start (and their coroutine) while the panel is still active.
             Hide_Ranking();
+            gameObject.SetActive(false);
             Ctrl_View_Show.Instate.Set_Type(View_Type.Close_All);
             View_manger.Instace.Hidden_UI(true);
         });
@@ -150,7 +151,7 @@ public class RankingManger : MonoBehaviour
         }
         catch (Exception ex)
         {
-
+            Debug.LogException(ex);
         }
     }
     
@@ -247,6 +248,8 @@ public class RankingManger : MonoBehaviour
         }
         catch (Exception ex)
         {
+            // null tells callers that the request failed.
+            rank = null;
         }
     }
 
@@ -264,7 +267,7 @@ public class RankingManger : MonoBehaviour
     {
         for (int i = 0; i < 30; i++)
         {
-            if(!gameObject.active)
+            if(!games[i].activeSelf)
             games[i].SetActive(true);
         }
 

@@ -65,14 +65,17 @@ public class XiaomiaomiaoPanel : MonoBehaviour,ATRewardedVideoListener
 
         adButton.onClick.AddListener(() =>
         {
-            // One ad reward per day; loads the ad first if none is ready, then shows it.
+            // One ad reward per day; if none is ready the ad is loaded first and shown once it has
+            // loaded (onRewardedVideoAdLoaded).
             if(Save.Instance.load_Data_ADTime_mao()!=DateTime.Now.ToShortDateString().ToString()){
-                if(!ATRewardedVideo.Instance.hasAdReady(Ad_Id)){
+                Show_On_Load = !ATRewardedVideo.Instance.hasAdReady(Ad_Id);
+                if(Show_On_Load){
                     Dictionary<string, string> localExtra = new Dictionary<string, string>();
                     ATRewardedVideo.Instance.loadVideoAd(Ad_Id, localExtra);
                 }
                 ATRewardedVideo.Instance.setListener(this);
-                ATRewardedVideo.Instance.showAd(Ad_Id);
+                if(!Show_On_Load)
+                    ATRewardedVideo.Instance.showAd(Ad_Id);
             }
         });
 
@@ -196,13 +199,20 @@ public class XiaomiaomiaoPanel : MonoBehaviour,ATRewardedVideoListener
 
 
      public string Ad_Id = "YOUR_PLACEMENT_ID";
+    // Set when the ad button is pressed with no ad ready: the ad is shown once it has loaded.
+    bool Show_On_Load;
 
     public void onRewardedVideoAdLoaded(string placementId)
     {
+        if(Show_On_Load){
+            Show_On_Load = false;
+            ATRewardedVideo.Instance.showAd(Ad_Id);
+        }
     }
 
     public void onRewardedVideoAdLoadFail(string placementId, string code, string message)
     {
+        Show_On_Load = false;
     }
 
     public void onRewardedVideoAdPlayStart(string placementId, ATCallbackInfo callbackInfo)

@@ -1,6 +1,7 @@
 // Stand-in for the AnyThink (TopOn) ads SDK (AnyThinkAds.Api.ATRewardedVideo and its listener):
-// sells nothing, the video plays at once. loadVideoAd makes the placement ready at once and, when it was not
-// ready yet, tells the listener onRewardedVideoAdLoaded; showAd plays a ready ad and calls play
+// sells nothing, the video plays at once. loadVideoAd loads asynchronously, as the SDK does: the placement
+// is ready LoadFrames frames later (0.3 s of game time), and then, when it was not ready yet, the listener
+// hears onRewardedVideoAdLoaded; showAd plays a ready ad and calls play
 // start, play end, onReward and closed (isReward true), in that order; with no ad ready it calls
 // onRewardedVideoAdPlayFail. Callbacks go to the listener set at the time they run, on the engine's
 // main loop (UnityEngine.EngineLoop.Post), as the SDK delivers them.
@@ -35,10 +36,22 @@ namespace AnyThinkAds.Api
 
         public bool hasAdReady(string placementId) { lock (ready) return ready.Contains(placementId); }
 
+        /// <summary>Frames a load takes (0.3 s of game time).</summary>
+        const int LoadFrames = 15;
+
         public void loadVideoAd(string placementId, Dictionary<string, string> pairs)
         {
-            lock (ready) if (!ready.Add(placementId)) return;
-            EngineLoop.Post(() => Call(() => listener?.onRewardedVideoAdLoaded(placementId)));
+            lock (ready) if (ready.Contains(placementId)) return;
+            int frames = LoadFrames;
+            Action loaded = null;
+            loaded = () =>
+            {
+                if (--frames > 0) return;
+                EngineLoop.OnFrame -= loaded;
+                lock (ready) if (!ready.Add(placementId)) return;
+                Call(() => listener?.onRewardedVideoAdLoaded(placementId));
+            };
+            EngineLoop.OnFrame += loaded;
         }
 
         public void showAd(string placementId)

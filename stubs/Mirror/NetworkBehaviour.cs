@@ -1,6 +1,6 @@
-// Stand-in for Mirror (Mirror.NetworkBehaviour and its [Command] / [SyncVar(hook)] attributes), in
-// process host mode: the server's object and the client's are the same object, so a [Command] is a
-// plain call that runs on the server's object. Mirror's weaver rewrites [SyncVar] setters; here
+// Stand-in for Mirror (Mirror.NetworkBehaviour and its [Command] / [ClientRpc] / [SyncVar(hook)] attributes),
+// in process host mode: the server's object and the client's are the same object, so a [Command] is a
+// plain call that runs on the server's object, and a [ClientRpc] one that runs on the (host) client's. Mirror's weaver rewrites [SyncVar] setters; here
 // each frame compares the [SyncVar] fields with the values last seen and calls the hook (old, new)
 // by name when one changed, as a client does when the new value arrives.
 using System;
@@ -38,6 +38,9 @@ namespace Mirror
 
     [AttributeUsage(AttributeTargets.Method)]
     public class CommandAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class ClientRpcAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SyncVarAttribute : Attribute

@@ -84,11 +84,11 @@ namespace Game.Tests
             game.Do("click Yes_Button");
             Assert.Equal("150", Save.Instance.load_Data_Gold());
             Assert.Equal("本次可得   50金币     每日刷新", game.Text("Get_Ad_Totast/text"));
-            game.Do("click Yes_Button");
+            game.Do("wait 0.5", "click Yes_Button");   // the next video has loaded
             Assert.Equal("200", Save.Instance.load_Data_Gold());
 
             var knightAd = GameObject.Find("Ad_Gameee").transform;
-            game.Do("click GetRea", "wait 0.5", "click GetRea");
+            game.Do("wait 0.5", "click GetRea", "wait 0.5", "click GetRea");
             Assert.Equal("500", Save.Instance.load_Data_Gold());
             Assert.Equal(Vector3.zero, knightAd.localScale);
             game.Do("click ALL_Close", "wait 1").WalkTo("国王").WalkTo("城堡骑士").Do("click Att_button", "wait 1");
@@ -97,6 +97,17 @@ namespace Game.Tests
             game.Do("click ALL_Close", "wait 1").WalkTo("地下室").Do("click Att_button", "wait 0.5", "click Start_Game", "click RCJ_GetRea");
             Assert.Equal("1", Save.Instance.load_Data_Devil());
             Assert.Equal("1", game.Text("RCJ_Num"));
+        }
+
+        [Fact]
+        public void The_gold_ad_pressed_before_the_next_video_has_loaded_plays_it_once_loaded()
+        {
+            using var game = new Game().StartNamed();
+            game.WalkTo("城堡骑士").Do("click Att_button", "wait 1", "click Buy_card", "click ViodeAD", "click Yes_Button", "click Yes_Button");
+            Assert.True(Shown("Loading_Obj"));
+            game.Do("wait 1");
+            Assert.Equal("200", Save.Instance.load_Data_Gold());
+            Assert.False(Shown("Loading_Obj"));
         }
     }
 }

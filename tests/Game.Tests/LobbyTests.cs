@@ -52,5 +52,13 @@ namespace Game.Tests
             for (int i = 1; i <= 6; i++) game.Do($"type ChatInput m{i}", "click Send");
             Assert.Equal(new[] { "[小明]:hello", "[小明]:m1", "[小明]:m2", "[小明]:m3", "[小明]:m4", "[小明]:m5", "[小明]:m6" }, Log(game));
         }
+
+        [Fact]
+        public void The_same_line_sent_twice_shows_twice()
+        {
+            using var game = Joined();
+            game.Do("type ChatInput hi", "click Send", "type ChatInput hi", "click Send");
+            Assert.Equal(new[] { "小明 加入服务器.", "[小明]:hi", "[小明]:hi" }, Log(game));
+        }
     }
 }
