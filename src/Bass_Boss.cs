@@ -91,8 +91,9 @@ public class Bass_Boss : MonoBehaviour, Enemy
 
 
 
-        // The boss stops within 1.7 units, but the Run flag stays set.
-        if (Vector3.Distance(gameObject.transform.position, player.transform.position) <= 1.7f)
+        // The boss stops within 1.7 units, and while an attack holds it (Canmove), but the Run
+        // flag stays set.
+        if (Vector3.Distance(gameObject.transform.position, player.transform.position) <= 1.7f || !Canmove)
         {
             return;
         }
@@ -139,11 +140,11 @@ public class Bass_Boss : MonoBehaviour, Enemy
     {
 
         this.Heath -= num;
-        // 0.275 per health point, so 10 health gives a scale of 2.75 and 0 gives 0. The buffer bar
-        // follows more slowly, over 0.5 s against 0.3 s.
-        XueTiao.GetComponent<RectTransform>().DOScaleX(0.275f * this.Heath, 0.3f);
+        // 0.275 per health point, so 10 health gives a scale of 2.75 and 0 or less gives 0. The
+        // buffer bar follows more slowly, over 0.5 s against 0.3 s.
+        XueTiao.GetComponent<RectTransform>().DOScaleX(0.275f * Mathf.Max(this.Heath, 0), 0.3f);
 
-        Huanchong.GetComponent<RectTransform>().DOScaleX(0.275f * this.Heath, 0.5f);
+        Huanchong.GetComponent<RectTransform>().DOScaleX(0.275f * Mathf.Max(this.Heath, 0), 0.5f);
 
         StartCoroutine(Injurd_Dododo());
     }

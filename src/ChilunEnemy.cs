@@ -57,11 +57,13 @@ public class ChilunEnemy : MonoBehaviour, Enemy
 
     private void Start()
     {
-        // One enemy in five spawns with Heath 2 and slightly smaller.
+        // One enemy in five spawns with Heath 2 and larger (0.9 against 0.69), the size
+        // TrunToPlayer keeps.
         if (Random.Range(0,5)==0)
         {
             Heath = 2;
             gameObject.transform.DOScale(0.9f, 0.9f);
+            size = 0.9f;
         }
 
         Playerobj = Player.Instace.Player_Obj;
@@ -76,6 +78,7 @@ public class ChilunEnemy : MonoBehaviour, Enemy
         EnemyCtrl.Instance.InitData(EnemyType,this,aipath);
     }
 
+    float size = 0.69f; // 0.9 for the larger one
     public void Defat()
     {
         CanMove = true;
@@ -227,14 +230,14 @@ public class ChilunEnemy : MonoBehaviour, Enemy
     {
         if (Playerobj!=null)
         {
-            // Faces left only while CanInjurd; otherwise always faces right at scale 0.69.
+            // Faces left only while CanInjurd; otherwise always faces right at its size.
             if (Playerobj.transform.position.x - gameObject.transform.position.x < 0&&CanInjurd)
             {
-                gameObject.transform.localScale = new Vector3(-0.69f, 0.69f, 1);
+                gameObject.transform.localScale = new Vector3(-size, size, 1);
             }
             else
             {
-                gameObject.transform.localScale = new Vector3(0.69f, 0.69f, 1);
+                gameObject.transform.localScale = new Vector3(size, size, 1);
             }
         }
     }

@@ -96,9 +96,13 @@ public class Emeny_Ghost : MonoBehaviour, Enemy {
 		{
 			Total.total.Emeny_num++;
             // The game speed goes back to normal on death, because a ghost killed during its
-            // attack never reaches the restore at the end of Wait_Time.
-            Game_Manger.game_Manger.Add_Speed = Game_Manger.game_Manger.Nor_Add_Speed;
-            Game_Manger.game_Manger.Speed = Game_Manger.game_Manger.NormSpeed;
+            // attack never reaches the restore at the end of Wait_Time; not while another ghost
+            // is still attacking.
+            if (!System.Array.Exists(FindObjectsOfType<Emeny_Ghost>(), g => g != this && !g.CandoAtt))
+            {
+                Game_Manger.game_Manger.Add_Speed = Game_Manger.game_Manger.Nor_Add_Speed;
+                Game_Manger.game_Manger.Speed = Game_Manger.game_Manger.NormSpeed;
+            }
             Destory_Enemy();
 		}
 	}
@@ -185,13 +189,18 @@ public class Emeny_Ghost : MonoBehaviour, Enemy {
         CandoAtt = true;
 		CanMove = true;
 		aipath.enabled = true;
-        Game_Manger.game_Manger.Add_Speed = Game_Manger.game_Manger.Nor_Add_Speed;
-        Game_Manger.game_Manger.Speed = Game_Manger.game_Manger.NormSpeed;
+        // The normal speed comes back once no other ghost is still attacking.
+        if (!System.Array.Exists(FindObjectsOfType<Emeny_Ghost>(), g => g != this && !g.CandoAtt))
+        {
+            Game_Manger.game_Manger.Add_Speed = Game_Manger.game_Manger.Nor_Add_Speed;
+            Game_Manger.game_Manger.Speed = Game_Manger.game_Manger.NormSpeed;
+        }
     }
 
 	public void Defet()
 	{
 		CanMove = true;
+		CandoAtt = true;
 		EnemyCtrl.Instance.InitData(EnemyType, this, aipath);
 		if (Playerobj == null)
 		{

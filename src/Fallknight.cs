@@ -116,13 +116,18 @@ public class Fallknight : MonoBehaviour, Enemy
     }
     public void Injurd(int num, bool isCard)
     {
+        // A knight already struck down takes no more hits, so it is destroyed once.
+        if (Heath <= 0)
+        {
+            return;
+        }
         Heath -= num;
         // The bar width is 0.183 per health point; at the starting 12 health that is 2.196, and it
-        // reaches 0 at 0 health.
-        XueTiao.GetComponent<RectTransform>().DOScaleX(0.183f * Heath, 0.3f);
+        // stays at 0 from 0 health down.
+        XueTiao.GetComponent<RectTransform>().DOScaleX(0.183f * Mathf.Max(Heath, 0), 0.3f);
         // The buffer bar shrinks more slowly than the main bar, leaving a trailing strip of the
         // damage taken.
-        Huanchong.GetComponent<RectTransform>().DOScaleX(0.183f * Heath, 0.5f);
+        Huanchong.GetComponent<RectTransform>().DOScaleX(0.183f * Mathf.Max(Heath, 0), 0.5f);
         StartCoroutine(Injurd_Dododo());
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using System.Collections.Generic;
 
 
 public class Icon_Find : MonoBehaviour
@@ -8,6 +9,7 @@ public class Icon_Find : MonoBehaviour
     public GameObject target;
     public bool Find_emeny; //是否查找到敌人
     public GameObject Add_Boold; //添加血量
+    readonly List<GameObject> inside = new List<GameObject>(); //范围内的敌人
 
 
 
@@ -19,6 +21,7 @@ public class Icon_Find : MonoBehaviour
             collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount",1);
             Find_emeny = true;
             target = collision.gameObject;
+            inside.Add(collision.gameObject);
         }
     }
     private void OnTriggerExit2D(Collider2D collision)
@@ -27,8 +30,9 @@ public class Icon_Find : MonoBehaviour
         {
             
             collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 0);
-            Find_emeny = false;
-            target = null;
+            inside.Remove(collision.gameObject);
+            Find_emeny = inside.Count > 0;
+            target = Find_emeny ? inside[inside.Count - 1] : null;
         }
     }
 

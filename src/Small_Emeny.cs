@@ -43,11 +43,12 @@ public class Small_Emeny : MonoBehaviour, Enemy
     void Start()
     {
         // One spawn in five (Random.Range(0,5) is 0..4) gets Heath 2 and tweens its scale to 0.9
-        // over 0.9 s.
+        // over 0.9 s, the size Update keeps.
         if (Random.Range(0, 5) == 0)
         {
             Heath = 2;
             gameObject.transform.DOScale(0.9f, 0.9f);
+            size = 0.9f;
         }
         Playerobj = Player.Instace.Player_Obj ;
         animator = GetComponent<Animator>();
@@ -58,6 +59,7 @@ public class Small_Emeny : MonoBehaviour, Enemy
         EnemyCtrl.Instance.InitData(EnemyType, this, aipath);
 
     }
+    float size = 0.69f; // 0.9 for the larger one
     public void Defat()
     {
         CanMove = true;
@@ -168,9 +170,9 @@ public class Small_Emeny : MonoBehaviour, Enemy
         Playerobj = Player.Instace.Player_Obj;
         // Facing is flipped only while CanInjurd, so an invulnerable enemy always faces right.
         if (((Playerobj.transform.position.x - gameObject.transform.position.x) < 0) && CanInjurd)
-            gameObject.transform.localScale = new Vector3(-0.69f, 0.69f, 1);
+            gameObject.transform.localScale = new Vector3(-size, size, 1);
         else
-            gameObject.transform.localScale = new Vector3(0.69f, 0.69f, 1);
+            gameObject.transform.localScale = new Vector3(size, size, 1);
         animator.SetBool("Run", true);
     }
     IEnumerator Wait_Time()

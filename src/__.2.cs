@@ -48,8 +48,9 @@ public class 毒素 : MonoBehaviour
         Gravity.y = (g *  (dTime += timeLine.fixedDeltaTime*1.7f));
         transform.Translate(speed * timeLine.fixedDeltaTime*1.7f);
         transform.Translate(Gravity * timeLine.fixedDeltaTime*1.7f);
-        // This is a 2D distance, so z is ignored. The flask bursts within 0.2 units of the target.
-        if (Vector2.Distance(gameObject.transform.position, pointB) < 0.2f)
+        // This is a 2D distance, so z is ignored. The flask bursts within 0.2 units of the target,
+        // or once it comes down to the target's height, as a landing step can be longer than 0.2.
+        if (Vector2.Distance(gameObject.transform.position, pointB) < 0.2f || (speed.y + Gravity.y < 0 && gameObject.transform.position.y <= pointB.y))
         {
             Instantiate(boom, gameObject.transform.position, Quaternion.identity);
             Destroy(gameObject);

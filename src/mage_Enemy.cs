@@ -69,13 +69,14 @@ public class mage_Enemy : MonoBehaviour, Enemy
         {
             return;
         }
-        // While the teleport fade runs, further hits are ignored, so one hit can cause at most one
-        // teleport.
+        // From a hit until its teleport fade ends, further hits are ignored, so hits close together
+        // cause one teleport, or one death.
         if (iszhuanyi)
         {
             return;
         }
         Heath -= Att;
+        iszhuanyi = true;
         StartCoroutine(Injurd_Dododo());
         CanMove = false;
         if (!isCard)
@@ -103,6 +104,8 @@ public class mage_Enemy : MonoBehaviour, Enemy
             Playerobj = Player.Instace.Player_Obj;
         }
         Now_move = false;
+        is_true = false;
+        iszhuanyi = false;
         time = 0;
         all_pos = Ctrl_Creat.ctrl.FashiPosObj;
         trs = new Transform[all_pos.transform.childCount];

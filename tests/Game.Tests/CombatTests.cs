@@ -180,6 +180,40 @@ namespace Game.Tests
             // A cow struck down mid-charge still ends its charge tween, whose coroutine Unity refuses on the hidden cow.
             Assert.DoesNotContain(game.Errors, e => type != 6 || !e.StartsWith("Coroutine couldn't be started"));
         }
+        /// <summary>
+        /// The venom's flask flies its arc to where the hero stood and bursts there into gas, also when thrown the
+        /// length of a two-cell room (a war room's venoms, the hero at its left end), where it comes down faster.
+        /// </summary>
+        [Fact]
+        public void Venom_flasks_thrown_across_a_long_room_burst_where_the_hero_stood()
+        {
+            using var game = Fight();
+            WinFight(game);
+            var room = MapCreat_Ctrl.Instance.PlayerNowMap.transform.position;
+            Assert.Equal(MapType.Two_H, MapCreat_Ctrl.Instance.PlayerNowMap.GetComponent<Room>().MapType);
+            WalkTo(game, room.x - 8, room.y - 2);
+            Ctrl_Creat.ctrl.CreatOneEnemy(5, 4);
+            game.Do("wait 6");
+            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<毒气伤害>());
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<毒素>(), f => f.transform.position.y < room.y - Host.Scenes.CellH / 2);
+            Assert.Empty(game.Errors);
+        }
+
+        /// <summary>A mage struck down on its walk to a point comes again from the pool, walks to a point and casts.</summary>
+        [Fact]
+        public void Mage_struck_down_mid_walk_walks_and_casts_again_when_it_comes_back()
+        {
+            using var game = Fight();
+            var mage = Lone(game, 2).GetComponent<mage_Enemy>();
+            for (int i = 0; i < 100 && !mage.Now_move; i++) game.Do("wait 0.1");
+            Strike(game, mage.gameObject);
+            Assert.True(mage.Now_move && !mage.gameObject.activeSelf); // died on its walk
+            Assert.Same(mage, Lone(game, 2).GetComponent<mage_Enemy>());
+            for (int i = 0; i < 100 && UnityEngine.Object.FindObjectsOfType<Fire_Move>().Any(); i++) game.Do("wait 0.1");
+            for (int i = 0; i < 250 && !UnityEngine.Object.FindObjectsOfType<Fire_Move>().Any(); i++) game.Do("wait 0.1");
+            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<Fire_Move>());
+            Assert.Empty(game.Errors);
+        }
         /// <summary>The start room's props and traps: the jar, the mine, the spikes, the flame vent, the ball and the pit.</summary>
         [Fact]
         public void Hazards_of_the_start_room_hurt_the_hero_and_the_pit_drops_him_levels()
