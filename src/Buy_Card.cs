@@ -55,7 +55,7 @@ public class Buy_Card : MonoBehaviour
     {
         // Re is cleared before every purchase so an earlier refund does not show on this card.
         Buy.onClick.AddListener(()=>{
-            Re = false;
+            if (!Buying) Re = false;
             if (Buy_type == Card_Type_buy.Normal)
             {
                 // The gold check comes before the Buying check, so a press during the reveal with
@@ -339,20 +339,22 @@ public class Buy_Card : MonoBehaviour
         Buying = true;
         Re = false;
         is_spect = is_special;
+        Card_Ture.transform.DORotate(new Vector3(0.0f, 0.0f, 0.0f), 0.0f);
+        Card_Back.transform.DORotate(new Vector3(0.0f, 0.0f, 0.0f), 0.0f);
         if (UnityEngine.Random.Range(0,100) < gail)
         {
             int indexx = UnityEngine.Random.Range(0, Card_Que.Count);
             Card_Ctrl card_Ctrl = Card_Que[indexx];
                 if (Game_Manger.game_Manger.Cheak_ISre(card_Ctrl))
                 {
-                // The redraw and the 60 refund are only applied to the first list, whatever tier
-                // that list holds.
+                // The redraw is only applied to the first list; the refund follows the card's
+                // quality, as the reveal labels it: 60, 120 or 420.
                 indexx = UnityEngine.Random.Range(0, Card_Que.Count);
                     card_Ctrl = Card_Que[indexx];
                     if (Game_Manger.game_Manger.Cheak_ISre(card_Ctrl))
                     {
                         Re = true;
-                        Game_Manger.game_Manger.Add_Gold(60);
+                        Game_Manger.game_Manger.Add_Gold(new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(card_Ctrl)]);
                     }
                     else
                     {
@@ -389,9 +391,8 @@ public class Buy_Card : MonoBehaviour
                 {
 
                     Re = true;
-                    // These refunds are fixed per branch, not per card quality; Buying_Do labels
-                    // the refund by Quall, so the shown amount can differ from what was paid.
-                    Game_Manger.game_Manger.Add_Gold(120);
+                    // The refund follows the card's quality, as Buying_Do labels it by Quall.
+                    Game_Manger.game_Manger.Add_Gold(new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(card_Ctrl)]);
 
                     
                 }

@@ -19,7 +19,8 @@ public class Buy_Player : MonoBehaviour
     void Start()
     {
         Buy_Btn.onClick.AddListener(()=>{
-
+            // A second tap during the close tween finds the hero already bought.
+            if (Game_Manger.game_Manger.Get_Player_Type((int)Change_Player_UI.Instance.type)) return;
             // Need_Gold is only set by Update_Text, so that must run when the panel opens;
             // otherwise the field's own value is used.
             if (Game_Manger.game_Manger.Get_Gold_Num() >= Need_Gold)

@@ -36,11 +36,13 @@ public class Buying : MonoBehaviour
     public Card_Manger.Card_Mess Card_mess = Card_Manger.Instance.Get_Card_enum(Card_Ctrl.Att_Card);
     public int Quaily = 0;
     public bool Is_Re = false;
+    float Re_Add_Gold_Y;
     // Start is called before the first frame update
     void Start()
     {
         // Closing resets every piece the reveal changed (rotation, colour, duplicate panel, detail
-        // scale) so the next Start_Buying begins from the same state.
+        // scale, the duplicate notice's height) so the next Start_Buying begins from the same state.
+        Re_Add_Gold_Y = Re_Add_Gold.transform.position.y;
         Close_Button.onClick.AddListener(() => {
             gameObject.transform.DOScale(new Vector3(0, 0, 0), 0.5f);
             FindObjectOfType<Cards_Main_manger>().Updata_This();
@@ -52,6 +54,7 @@ public class Buying : MonoBehaviour
             // not start transparent.
             Re_Image.gameObject.GetComponent<Image>().DOFade(1, 0.8f);
             Re_Text.GetComponent<Text>().text = "";
+            Re_Add_Gold.transform.DOMoveY(Re_Add_Gold_Y, 0f);
             Quality_Image.SetActive(false);
             gameObject.GetComponent<Image>().color = Nor_Colord;
             messss.gameObject.transform.DOScaleX(0, 0f);

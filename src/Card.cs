@@ -123,11 +123,11 @@ public class Card : MonoBehaviour
                 {
                     Teaching_Take.Instace.DoTake4();
                 }
-                // A card at or below local Y -300 counts as resting; tapping raises it by 100 and
-                // shows its details, and tapping a raised card lowers it by 100.
+                // A card at or below local Y -300 counts as resting; tapping raises it to 100 above
+                // its resting Pos and shows its details, and tapping a raised card lowers it to Pos.
                 if (gameObject.GetComponent<RectTransform>().transform.localPosition.y <= -300)
                 {
-                    gameObject.GetComponent<RectTransform>().transform.DOLocalMoveY(gameObject.GetComponent<RectTransform>().transform.localPosition.y + 100, 0.3f);
+                    gameObject.GetComponent<RectTransform>().transform.DOLocalMoveY(Pos.y + 100, 0.3f);
                     if(UI_View_Cotrl.Instace!=null)
                     {
                         UI_View_Cotrl.Instace.Set_Type(Game_View_Type.Card_Mess);
@@ -140,7 +140,7 @@ public class Card : MonoBehaviour
                 }
                 else
                 {
-                    gameObject.GetComponent<RectTransform>().transform.DOLocalMoveY(gameObject.GetComponent<RectTransform>().transform.localPosition.y - 100, 0.3f);
+                    gameObject.GetComponent<RectTransform>().transform.DOLocalMoveY(Pos.y, 0.3f);
                     // card_Mess is looked up again only on the raise path, so lowering relies on
                     // it already being found.
                     card_Mess.Card_Root();

@@ -10,6 +10,7 @@ public class Card_Canves : MonoBehaviour
     public Button off_button;
     public GameObject benti;
     public GameObject[] games;
+    bool hiding;
     
     void Start()
     {
@@ -23,6 +24,7 @@ public class Card_Canves : MonoBehaviour
     }
     public void Hidel_ALL(bool hid,float time)
     {
+        hiding = hid;
         // benti is reactivated before showing so its fades can be seen.
         if(!hid)
             benti.SetActive(true);
@@ -36,8 +38,9 @@ public class Card_Canves : MonoBehaviour
                 {
                     k_item.gameObject.GetComponent<Image>().DOFade(0, time).OnComplete(() => {
                         // Every fading child of benti deactivates this object when its tween
-                        // completes; with none that have an Image, hiding does not deactivate it.
-                        gameObject.SetActive(false);
+                        // completes, unless it was shown again meanwhile; with none that have an
+                        // Image, hiding does not deactivate it.
+                        if (hiding) gameObject.SetActive(false);
                     });
 
                 }

@@ -445,11 +445,10 @@ public class Card_Manger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The space key always fans with num 1 and animates only Cards[0], whatever the hand size.
-        // With an empty hand this indexes past the array.
+        // The space key fans out the whole hand, as the roll-out button does.
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            Card_Roll_Out(1);
+            Card_Roll_Out(Cards.Length);
         }
 
     }

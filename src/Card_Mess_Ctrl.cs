@@ -34,6 +34,7 @@ public class Card_Mess_Ctrl : MonoBehaviour
         if (Paizu_Ctrl.Type == 0)
         {
             Join.gameObject.SetActive(false);
+            Lock_This_Card_Btn.gameObject.SetActive(false);
         }
         else if (Paizu_Ctrl.Type == 1)
         {

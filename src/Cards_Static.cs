@@ -78,7 +78,7 @@ public class Cards_Static : MonoBehaviour
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[2];
-            ZhiliangTx.text = "稀有";
+            ZhiliangTx.text = "幸运";
         }
         else if (a == 4)
         {

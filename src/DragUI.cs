@@ -22,8 +22,7 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     private Vector3 offset;//偏移量
     private RectTransform rt;
     /// <summary>
-    /// Static, so setting it blocks the start of a drag for every card at once. OnDrag itself does
-    /// not check it.
+    /// Static, so setting it blocks every drag of every card at once.
     /// </summary>
     public static bool NoDrag;
     Vector3 pos;
@@ -63,9 +62,6 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     }
     void Start()
     {
-        // Every DragUI that starts resets the shared weapon type to 0. A card spawned mid-game
-        // therefore clears the weapon type set by an earlier weapon card.
-        Total.total.Weapon_type = 0;
         rt = GetComponent<RectTransform>();
         pos = rt.position;
         Player_this = Player.Instace;
@@ -111,6 +107,7 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     /// </summary>
     public void OnDrag(PointerEventData eventData)
     {
+        if (NoDrag) return;
         if (Dont_move) return;
         SetDraggedPosition(eventData);
         // Keeps the world-space Icon under the card's screen position while dragging.
@@ -272,11 +269,12 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         }
     }
     /// <summary>
-    /// Decision order matters here. The Teaking lock comes first, then a return from Dont_Die, then
-    /// the Beyond path, and only then discard or play.
+    /// Decision order matters here. NoDrag ends it at once, then the Teaking lock, then a return
+    /// from Dont_Die, then the Beyond path, and only then discard or play.
     /// </summary>
     public void OnEndDrag(PointerEventData eventData)
     {
+        if (NoDrag) return;
         if (UI_View_Cotrl.Instace != null)
         {
             UI_View_Cotrl.Instace.Set_Type(Game_View_Type.Show_Card_UI);
@@ -286,6 +284,9 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         if (Card.isTeaking && gameObject.GetComponent<Card>().card_Catrl != Card_Ctrl.Att_Card)
         {
             GetComponent<Card>().back_cards();
+            Card_Manger.Instance.Show_Delet_Obj(false, false);
+            only_one = false;
+            Is_TuoZhuai = false;
             return;
         }
         if (Dont_Die)
@@ -293,6 +294,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
             Dont_move = false;
             Dont_Die = false;
             Is_TuoZhuai = false;
+            // The return in OnDrag fades the titles out over 0.5 s when the icon has found an
+            // enemy (back_cards restores the image), so they fade back in over as long here.
+            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.5f);
+            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.5f);
             // OnEndDrag sets Show_Card_UI right away at its start. For a Beyond card this
             // coroutine sets it again one second later.
             if (Card_Manger.Instance.Beyond)

@@ -40,7 +40,7 @@ public class JinxingJiuShuPanel : MonoBehaviour
             {
                 maxhp1 = int.Parse(Save.Instance.load_maxHp());
                 nowNeedGold1 = Get_Mushi_GOld(maxhp1);
-                tipText.text = "需要花费" + nowNeedGold1 + "金币升级最高血量上限？";
+                tipText.text = maxhp1 >= 10 ? "你已经达到最大血量上线" : "需要花费" + nowNeedGold1 + "金币升级最高血量上限？";
                 isSucess = false;
             }
             else

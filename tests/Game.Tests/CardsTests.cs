@@ -115,8 +115,8 @@ namespace Game.Tests
             UnityEngine.Random.InitState(2);
             game.WalkTo("城堡骑士").Do("click Att_button", "click Buy_card");
             // Each pack: the page it is on, its price, and the refund for a duplicate by the drawn quality.
-            var packs = new[] { (new string[0], 100, new[] { 60, 120, 420 }, 0), (new[] { "click Left" }, 300, new[] { 120, 60, 420 }, 1),
-                (new[] { "click Right", "click Right" }, 600, new[] { -1, 120, 60 }, 2) };
+            var packs = new[] { (new string[0], 100, new[] { 60, 120, 420 }, 0), (new[] { "click Left" }, 300, new[] { 60, 120, 420 }, 1),
+                (new[] { "click Right", "click Right" }, 600, new[] { -1, 120, 420 }, 2) };
             foreach (var (page, price, refund, main) in packs)
             {
                 game.Do(page);
@@ -135,6 +135,30 @@ namespace Game.Tests
                 }
                 Assert.Equal(drawn.Max(), drawn[main]);
                 if (main == 2) Assert.Equal(0, drawn[0]);
+            }
+        }
+
+        [Fact]
+        public void A_duplicate_from_the_rare_or_epic_pack_refunds_the_gold_its_label_shows()
+        {
+            // Owned: every card, so that each draw is a duplicate.
+            using var game = new Game().StartNamed(saved: s =>
+            {
+                s.Save_Data(Owned(Enumerable.Range(1, 31).Select(i => (Card_Ctrl)i).ToArray()));
+                s.Save_Data_Gold(10000);
+            });
+            UnityEngine.Random.InitState(2);
+            game.WalkTo("城堡骑士").Do("click Att_button", "click Buy_card");
+            foreach (var (page, price) in new[] { (new[] { "click Left" }, 300), (new[] { "click Right", "click Right" }, 600) })
+            {
+                game.Do(page);
+                for (int i = 0; i < 3; i++)
+                {
+                    int gold = Scane_Mess.Instate.Gold;
+                    game.Do("click Buy", "wait 7");
+                    Assert.Equal(gold - price + int.Parse(game.Text("Re_Add_Text")), Scane_Mess.Instate.Gold);
+                    game.Do("click Close_Button");
+                }
             }
         }
 

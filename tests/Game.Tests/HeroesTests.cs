@@ -39,6 +39,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_second_tap_on_buy_while_its_panel_closes_charges_once()
+        {
+            using var game = new Game().StartNamed(saved: s => s.Save_Data_Gold(1200));
+            game.WalkTo("火堆").Do("click Att_button", "click Bow_Btn", "click Change_Btn", "wait 0.5", "click Buy_Btn", "wait 0.1", "click Buy_Btn", "wait 0.5");
+            Assert.Equal("600", Save.Instance.load_Data_Gold());
+            Assert.Equal(new[] { 0, 1 }, Save.Instance.load_Player_list());
+        }
+
+        [Fact]
         public void The_cat_eats_takes_a_daily_ad_and_follows_at_14_hearts_until_Mao()
         {
             using var game = new Game().StartNamed(saved: s => { s.save_MaoXin(12); s.save_Food(1); });

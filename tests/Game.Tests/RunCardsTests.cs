@@ -90,6 +90,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_space_key_fans_out_the_whole_hand_and_an_empty_one()
+        {
+            using var game = NewRun(Card_Ctrl.Att_Card, Card_Ctrl.Flame, Card_Ctrl.Duqi);
+            game.Do("key Space", "wait 1");
+            Assert.True(Card_Manger.Instance.Now_Roll_Out);
+            Assert.Equal(new[] { (-406, -384), (-258, -336), (-101, -373) }, new[] { Local(0), Local(1), Local(2) });
+            Discard(game);
+            game.Do("key Space", "wait 1");
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
+        public void A_card_dragged_back_down_while_its_aim_is_on_an_enemy_comes_back_to_the_hand_visible()
+        {
+            using var game = NewRun(40, Card_Ctrl.Att_Card);
+            EnterRoom(game, 1);
+            var card = Card_Manger.Instance.Cards[0].GetComponent<Card>();
+            // Dropped on the hero, the card goes back and its aim rests there; the closing enemies step onto it.
+            game.Do("click Card_rool_out", "wait 0.8");
+            game.Do("drag Card(Clone) " + Game.At(Hero.transform.position), "wait 1", "click Card_rool_out");
+            var aim = card.GetComponent<DragUI>().Icon.GetComponent<Icon_Find>();
+            for (int i = 0; i < 100 && !aim.Find_emeny; i++) game.Do("wait 0.1");
+            Assert.True(aim.Find_emeny);
+            game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 100", "wait 1");
+            Assert.Same(card.gameObject, Card_Manger.Instance.Cards.Single());
+            Assert.Equal((1f, 1f, 1f), (card.GetComponent<UnityEngine.UI.Image>().color.a, card.Tile_text.color.a, card.Tile_text2.color.a));
+        }
+
+        [Fact]
         public void A_kills_card_flies_into_the_hand_and_over_the_limit_one_card_is_let_go()
         {
             using var game = NewRun(21, Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card, Card_Ctrl.TimeLow); // the enemies' hits in the fights leave 3
@@ -167,6 +196,18 @@ namespace Game.Tests
             Assert.Empty(Hand());
             Assert.InRange(Vector3.Distance(new Vector3(-4, 1, 0), Hero.transform.position), 0, 0.05f);
             Assert.Empty(game.Errors);
+        }
+
+        [Fact]
+        public void A_weapon_card_keeps_its_weapon_when_new_cards_come_into_the_hand()
+        {
+            using var game = NewRun(Card_Ctrl.Gold_Sword, Card_Ctrl.Supplement);
+            game.Do("click Card_rool_out", "wait 0.8", "drag Card(Clone) 960 800", "wait 1", "drag Card(Clone) 960 800", "wait 2.5");
+            Assert.Equal(4, Hand().Length);
+            game.Do("click Card_rool_out", "wait 0.8", "click Card_rool_out", "wait 0.8"); // the new cards' drag wakes with the hand
+            Assert.Equal(1, Total.total.Weapon_type);
+            game.Do("click Att_button", "wait 0.5");
+            Assert.Equal(59, WeaponNaiJiuManger.instante.NaijiuDu);
         }
 
         [Fact]

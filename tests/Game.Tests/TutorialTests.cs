@@ -34,11 +34,17 @@ namespace Game.Tests
             Assert.Equal(new[] { Card_Ctrl.Att_Card, Card_Ctrl.Add_Heath_Card, Card_Ctrl.Att_Card }, Card_Manger.Instance.Cards.Select(c => c.GetComponent<Card>().card_Catrl));
             game.Do("click Card_rool_out", "wait 4");
             Assert.True(Active("ZHizhen2") && DragUI.NoDrag);
+            // While the teacher blocks dragging, a card dragged onto the discard zone stays in the hand.
+            game.Do("drag Card(Clone) 150 300");
+            Assert.Equal(3, Card_Manger.Instance.Cards.Length);
             // A tap on a card opens its details; the teacher closes them before the goblin comes.
             game.Do("click Card_Button", "wait 0.6");
             Assert.True(Details > 0.4f);
             game.Do("wait 8.4");
             Assert.True(Active("Gebulin2l") && Active("zz3") && !DragUI.NoDrag && Details == 0);
+            // Only the attack card plays here: the heal card dragged out goes back, and the discard zone with it.
+            game.Do("drag Card(Clone)#2 960 800", "wait 0.6");
+            Assert.Equal(0, Card_Manger.Instance.Delete_obj.color.a);
             // The teacher's attack card (the third) dragged onto the goblin: its 1 point kills it.
             game.Do("drag Card(Clone)#3 " + Game.At(Active("Gebulin2l").transform.position), "wait 7");
             Assert.Equal((false, true, "点击这里回归正常的战斗吧！"), ((bool)Active("Gebulin2l"), (bool)Active("zz4"), game.Text("doTake")));
