@@ -60,9 +60,9 @@ public class Boom : MonoBehaviour
             foreach (var col in cols2)
             {
 
-                // vec points from the object back to the bomb; adding up gives an upward push.
-                // Objects above are pushed by bei times that sum, and objects below by its
-                // negative.
+                // vec points from the object back to the bomb, so -vec points away from it.
+                // Objects above are pushed by bei times -vec plus up, and objects below by bei
+                // times vec plus up taken away: away from the bomb and down.
                 Vector3 vec = transform.position - col.transform.position;
 
                 if(gameObject.transform.position.y <= col.transform.position.y)
@@ -71,7 +71,7 @@ public class Boom : MonoBehaviour
                 }
                 else
                 {
-                    col.transform.DOMove(new Vector3((col.transform.position.x - (-vec.x + Vector3.up.x) * bei), (col.transform.position.y - (-vec.y + Vector3.up.y) * bei), 0), 0.5f);
+                    col.transform.DOMove(new Vector3((col.transform.position.x - (vec.x + Vector3.up.x) * bei), (col.transform.position.y - (vec.y + Vector3.up.y) * bei), 0), 0.5f);
 
                 }
 

@@ -17,6 +17,7 @@ public class Bow : MonoBehaviour
     public GameObject Lock_Enemy;
     public GameObject bow_One;
     public bool Bow_Buff;
+    Coroutine coroutine;
     public void OnDrawGizmos()
     {
         Gizmos.DrawWireSphere(transform.position, radius);
@@ -79,7 +80,6 @@ public class Bow : MonoBehaviour
     }
     public void Att()
     {
-        Coroutine coroutine = null;
         if (We_type == Weaspon_Far_Type.弓箭)
         {
             if (!Bow_Buff)

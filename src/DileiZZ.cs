@@ -76,9 +76,9 @@ public class DileiZZ : MonoBehaviour
                 }
                 else
                 {
-                    // Target below the mine: the same offset is subtracted, moving it downward
-                    // instead.
-                    d.transform.DOMove(new Vector3(d.transform.position.x - (-tP.x + Vector3.up.x), d.transform.position.y - (-tP.y + Vector3.up.y), 0), 0.5f, false);
+                    // Target below the mine: pushed away from it and one unit down; e.g. mine at
+                    // (0,0), target at (1,-2): tP=(-1,2), target tweens to (2,-5).
+                    d.transform.DOMove(new Vector3(d.transform.position.x - (tP.x + Vector3.up.x), d.transform.position.y - (tP.y + Vector3.up.y), 0), 0.5f, false);
                 }
                 if (d.CompareTag("Player"))
                 {

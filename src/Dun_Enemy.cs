@@ -304,6 +304,10 @@ public class Dun_Enemy : MonoBehaviour,Enemy
     public void Defet()
     {
         Dun.gameObject.SetActive(true);
+        NowDun = true;
+        dun[0].gameObject.SetActive(true);
+        dun[1].gameObject.SetActive(true);
+        dun[2].gameObject.SetActive(true);
         CanMove = true;
         // Toggling off then on restarts the path follower from its current position.
         aipath.enabled = false;

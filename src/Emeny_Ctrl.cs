@@ -89,13 +89,14 @@ public class Emeny_Ctrl : MonoBehaviour,Enemy
         }
 
         //击退效果----------------
-        CanMove = false;
-        aipath.enabled = false;
         //牌的击退
         if (!isCard)
             {
-                // Only CanMove is restored here; aipath stays disabled until something else, such
-                // as CanMove_emeny, Defet or Wait_Sleep_No, enables it.
+                CanMove = false;
+                aipath.enabled = false;
+                // Card damage has no knockback and leaves the enemy moving. Only CanMove is
+                // restored here; aipath stays disabled until something else, such as
+                // CanMove_emeny, Defet or Wait_Sleep_No, enables it.
                 gameObject.transform.DOMoveX(gameObject.transform.position.x - 1 * gameObject.transform.localScale.x, 0.3f).OnComplete(() =>
                 {
                     CanMove = true;

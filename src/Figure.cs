@@ -65,8 +65,8 @@ public class Figure : MonoBehaviour
             gameObject.transform.localScale = new Vector3(1, 1, 1);
             take_Take_obj.localScale = new Vector3(0.01877663f, 0.01877663f, 0);
         }
-        // Arriving within 1 unit starts one random pause; wait_bool stays set, so this fires only
-        // on the first arrival.
+        // Arriving within 1 unit starts one random pause; wait_bool stays set until the next
+        // target is picked, so this fires once per arrival.
         if (Now_move && Vector3.Distance(trs[Move_type].position, gameObject.transform.position) <= 1 &&!wait_bool)
         {
             CanMove = false;
@@ -83,6 +83,7 @@ public class Figure : MonoBehaviour
                 // A new target is picked only after a pause ends, since Wait clears is_true.
                 Move_type = Random.Range(0, trs.Length);
                 is_true = true;
+                wait_bool = false;
             }
             gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, trs[Move_type].position, Time.deltaTime * speed);
         }

@@ -109,6 +109,9 @@ public class MushroomBoom : MonoBehaviour, Enemy {
 
 	public void Defet()
 	{
+		// A reused mushroom starts unexploded, with no blast left pending from its last life.
+		iszbBoom = false;
+		CancelInvoke("baoz");
 		// Toggling off and on re-initialises the path follower when the enemy is reused.
 		aipath.enabled = false;
 		aipath.enabled = true;

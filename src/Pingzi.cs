@@ -25,7 +25,11 @@ public class Pingzi : MonoBehaviour, Enemy
 
     public void Injurd(int num, bool isCard)
     {
-        // Each call drops coins again, so repeated hits before it hides add coins again.
+        // Only the first hit breaks it and drops coins; later hits before it hides find it broken.
+        if (GetComponent<Animator>().GetBool("sui"))
+        {
+            return;
+        }
         Dropluo();
         GetComponent<Animator>().SetBool("sui", true);
     }

@@ -25,15 +25,15 @@ public class footBall : MonoBehaviour
     {
         if (collision.collider.name.Contains("Player"))
         {
-            // Push is away from the player's side: to the right when the ball is left of the
+            // Push is away from the player's side: to the left when the ball is left of the
             // player.
             if ((gameObject.transform.position.x - Player.transform.position.x) < 0)
             {
-                rigidbody2D.AddForce(new Vector2(10, 0));
+                rigidbody2D.AddForce(new Vector2(-10, 0));
             }
             else
             {
-                rigidbody2D.AddForce(new Vector2(-10, 0));
+                rigidbody2D.AddForce(new Vector2(10, 0));
             }
         }
     }

@@ -180,6 +180,47 @@ namespace Game.Tests
             // A cow struck down mid-charge still ends its charge tween, whose coroutine Unity refuses on the hidden cow.
             Assert.DoesNotContain(game.Errors, e => type != 6 || !e.StartsWith("Coroutine couldn't be started"));
         }
+        /// <summary>A shielded enemy killed and called again comes back from the pool with its shield up: it blocks a frontal hit.</summary>
+        [Fact]
+        public void Enemies_a_shielded_enemy_back_from_the_pool_blocks_frontal_hits_again()
+        {
+            using var game = Fight();
+            var foe = Lone(game, 7);
+            Strike(game, foe);
+            Assert.Same(foe, Lone(game, 7));
+            var shielded = foe.GetComponent<Dun_Enemy>();
+            Await(game, foe);
+            Swing(game, foe);
+            Assert.Equal((3, 9), (shielded.Heath, shielded.Dun_num));
+            Assert.True(shielded.dun[0].gameObject.activeSelf);
+        }
+        /// <summary>The sleeper, hit by a card, sleeps its 3 s and then comes at the hero and strikes again.</summary>
+        [Fact]
+        public void Enemies_the_sleeper_hit_by_a_card_wakes_and_strikes_again()
+        {
+            using var game = Fight(saved: s => s.Save_Data_Init_card(new Init_Card_Save { card1 = Card_Ctrl.Att_Card }));
+            var foe = Lone(game, 3);
+            game.Do("click Card_rool_out", "wait 0.8"); // the hand rolls out in slow motion
+            game.Do("drag Card(Clone) " + Game.At(foe.transform.position), "wait 1");
+            Assert.Equal(2, foe.GetComponent<Enemy>().Heath);
+            int health = Health;
+            for (int i = 0; i < 50 && Health == health; i++) game.Do("wait 0.2");
+            Assert.True(Health < health);
+        }
+        /// <summary>The mushroom bomb's blast throws a hero standing below it away from it.</summary>
+        [Fact]
+        public void Enemies_the_mushroom_blast_throws_a_hero_below_it_away()
+        {
+            using var game = Fight();
+            var foe = Lone(game, 11);
+            for (int i = 0; i < 60 && !foe.GetComponent<MushroomBoom>().iszbBoom; i++) game.Do("wait 0.1"); // it walks up to the hero and swells
+            game.Do("move 0 -1 0.5"); // a step down, below it
+            var bomb = foe.transform.position;
+            float near = Vector3.Distance(Hero, bomb);
+            game.Do("wait 1");
+            Assert.False(foe.activeSelf);
+            Assert.True(Hero.y < bomb.y && Vector3.Distance(Hero, bomb) > near + 0.5f);
+        }
         /// <summary>The start room's props and traps: the jar, the mine, the spikes, the flame vent, the ball and the pit.</summary>
         [Fact]
         public void Hazards_of_the_start_room_hurt_the_hero_and_the_pit_drops_him_levels()
@@ -209,8 +250,8 @@ namespace Game.Tests
             for (int i = 0; i < 30 && Health == health - 2; i++) game.Do("wait 0.2");
             Assert.Equal(health - 3, Health);
 
-            game.WalkTo(new Vector3(-3.3f, 3)); // against the ball, which the touch pushes
-            Assert.True(ball.GetComponent<Rigidbody2D>().velocity.x > 0);
+            game.WalkTo(new Vector3(-3.3f, 3)); // against the ball from its right, which the touch pushes away
+            Assert.True(ball.GetComponent<Rigidbody2D>().velocity.x < 0);
 
             int level = Gm.Now_Level;
             game.WalkTo(new Vector3(-3.3f, 0)).WalkTo(new Vector3(-6, -1.7f)); // up to the pit, and a step in
