@@ -38,6 +38,7 @@ public class Ctrl_View_Show : MonoBehaviour
     /// </summary>
     public void Set_Type(View_Type type)
     {
+        Book.SetActive(false);
         switch (type)
         {
             case View_Type.Take:
@@ -280,7 +281,7 @@ public class Ctrl_View_Show : MonoBehaviour
                 RankSpecial.SetActive(false);
                 BossTujian.SetActive(true);
                 break;
-            // Only this case activates Book, and no case ever hides it.
+            // Only this case activates Book; every other case leaves it hidden from above.
             case View_Type.ShuGui:
                 // 显示 Book 相关的视图
                 Take.SetActive(false);
@@ -550,9 +551,8 @@ public class DataTool : MonoBehaviour
                 var num3 = ProbabilityRandomRumber(obj.DataPro);
                 if (num3 >= 0)
                 {
-                    // The enemy index is drawn uniformly over all of Emenys; DataPro only gates
-                    // the draw and does not pick the enemy.
-                    nums[0] = UnityEngine.Random.Range(0, Ctrl_Creat.ctrl.Emenys.Length);
+                    // DataPro weights pick the enemy index out of Dataidx.
+                    nums[0] = obj.Dataidx[num3];
                     // The upper bound is exclusive, so EnemyNum [1, 4] gives 1 to 3 enemies.
                     nums[1] = UnityEngine.Random.Range(obj.EnemyNum[0], obj.EnemyNum[1]);
                 }

@@ -393,8 +393,8 @@ public class MapCreat_Ctrl : MonoBehaviour
     /// <param name="maptype"></param>
     public void ChangePointPos(MapType maptype)
     {
-        // Moves only the world point, not local_x or local_y, so the occupancy check below tests
-        // the same cell each time round.
+        // Moves the world point and local_x or local_y by the same i cells, so the occupancy check
+        // below tests the cell it lands on.
         do
         {
             direction = (Direction)Random.Range(0, 4);
@@ -412,6 +412,7 @@ public class MapCreat_Ctrl : MonoBehaviour
                     {
                         i = 1;
                     }
+                    local_y += i;
                     generatorPoint.position += new Vector3(0, i * yOffset, 0);
                     break;
                 case Direction.down:
@@ -424,6 +425,7 @@ public class MapCreat_Ctrl : MonoBehaviour
                     {
                         i = 1;
                     }
+                    local_y -= i;
                     generatorPoint.position += new Vector3(0, -yOffset * i, 0);
                     break;
                 case Direction.left:
@@ -436,7 +438,8 @@ public class MapCreat_Ctrl : MonoBehaviour
                     {
                         i = 1;
                     }
-                    generatorPoint.position += new Vector3(-xOffset, 0, 0);
+                    local_x -= i;
+                    generatorPoint.position += new Vector3(-xOffset * i, 0, 0);
                     break;
                 case Direction.right:
                     if (maptype == MapType.Two_H)
@@ -448,6 +451,7 @@ public class MapCreat_Ctrl : MonoBehaviour
                     {
                         i = 1;
                     }
+                    local_x += i;
                     generatorPoint.position += new Vector3(xOffset * i, 0, 0);
                     break;
             }

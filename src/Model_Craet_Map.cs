@@ -133,8 +133,9 @@ public class Model_Craet_Map : MonoBehaviour
     public void Cload()
     {
         Time_manger.time_Manger.Time_Cold(true);
-        // After 30 seconds WaitEnd turns the cold effect back off; calling again stacks another
+        // After 30 seconds WaitEnd turns the cold effect back off; calling again restarts the
         // timer.
+        CancelInvoke("WaitEnd");
         Invoke("WaitEnd", 30);
     }
 

@@ -426,7 +426,7 @@ public class Ctrl_Creat : MonoBehaviour
         {
             var num = UnityEngine.Random.Range(0, posArr.Length);
             var game = PoolManger.Release(Emenys[type], posArr[num].position, Quaternion.identity);
-            Find_Defet(0, game);
+            Find_Defet(type, game);
             if (game.GetComponent<Enemy>() != null)
             {
                 game.GetComponent<Enemy>().Defet();

@@ -112,6 +112,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_war_room_spawns_the_enemy_its_table_row_weights()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            WalkInto(game, Map.rooms.Single(r => r.Type == 2));
+            game.Do("wait 1.4");
+            // warroom's one row weights Dataidx [0] alone: every enemy is the 骷髅兵 of Emenys[0].
+            Assert.NotEmpty(Ctrl_Creat.ctrl.map_list);
+            Assert.All(Ctrl_Creat.ctrl.map_list, m => Assert.Equal(0, m.type));
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void Coin_buff_cards_show_the_buy_button_jars_give_coins_and_enemies_past_level_8_drop_cat_food()
         {
             using var game = NewRun(new Game().StartNamed()).Do("wait 0.5");
