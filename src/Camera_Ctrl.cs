@@ -22,9 +22,7 @@ public class Camera_Ctrl : MonoBehaviour
     void Start()
     {
         instance = this;
-        // The saved value is written to 0 just before being read, so a is always false here and
-        // dang then applies the size-6 view.
-        Save.Instance.save_Suofang(0);
+        // The saved value (0 when none is saved) picks a, and dang then applies the saved view.
         if(Save.Instance.load_Suofang().Equals("0"))
         {
             a = false;
@@ -33,8 +31,8 @@ public class Camera_Ctrl : MonoBehaviour
         {
             a = true;
         }
-        dang();
         camera = GetComponent<Camera>();
+        dang();
        // camPOS is the rest position that shake offsets from; call UpdatecamPos after moving the
        // camera or shaking will snap it back.
        camPOS = transform.localPosition;
@@ -53,6 +51,8 @@ public class Camera_Ctrl : MonoBehaviour
         // itself.
         if (started)
         {
+            // Stops the earlier shake's timer, so that it cannot end this shake early.
+            StopAllCoroutines();
             StartCoroutine(WaitForSecond(seconds));
             started = false;
         }

@@ -123,7 +123,7 @@ public class Game_Manger : MonoBehaviour
 
     public void ReduceSpeedData(float data)
     {
-        this.Speed -= this.DefetSpeed;
+        this.Speed -= data;
         this.NowSpeed = this.Speed;
     }
 
@@ -409,8 +409,8 @@ public class Game_Manger : MonoBehaviour
         }
 
         // Keyboard input runs after the joystick and each key returns, so only the first held key
-        // in the order D, A, S, W, J, T acts. Keys use Time.deltaTime and ignore the Can_ flags
-        // and the Timeline.
+        // in the order D, A, S, W, J, T acts, T only on the frame it goes down. Keys use
+        // Time.deltaTime and ignore the Can_ flags and the Timeline.
         if (Input.GetKey(KeyCode.D))
         {
             this.Player.transform.localScale = new Vector3(1, 1, 1);
@@ -444,7 +444,7 @@ public class Game_Manger : MonoBehaviour
             return;
         }
 
-        if (Input.GetKey(KeyCode.T))
+        if (Input.GetKeyDown(KeyCode.T))
         {
             this.End_Game();
         }

@@ -135,10 +135,12 @@ public class TYXC_Dotake : MonoBehaviour
     void Start()
     {
         
-        // The skip button does not kill the running DOText chain; the remaining callbacks keep
-        // firing and can call Hide and Set_Type again.
+        // The skip button kills the scale-in and the running DOText chain, so their remaining
+        // callbacks never call Hide and Set_Type again.
         TiaoGuoBTn.onClick.AddListener((()=>
         {
+            gameObject.transform.DOKill();
+            TYXC_Take_Text.DOKill();
             //至少获得卡牌UI
             if (UI_View_Cotrl.Instace != null)
             {

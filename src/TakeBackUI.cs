@@ -43,6 +43,8 @@ public class TakeBackUI : MonoBehaviour
     {
         foreach (GameObject ui in uis)
         {
+            // A collapse still sliding is stopped, so its end no longer hides the button.
+            ui.transform.DOKill();
             ui.SetActive(true);
             // Expanded x positions are chosen by name substring; a button matching none is shown
             // but not moved.

@@ -110,7 +110,7 @@ public class Take_Story : MonoBehaviour
             // Range(0, Length) gives 0 to 3, always a valid index into texts.
             int sj = Random.Range(0, texts.Length);
             // While a meow is still typing, a new request is dropped. The buttons below are also
-            // skipped, so no extra listeners are added.
+            // skipped, so their listeners stay as they are.
             if (isMiaotake) return;
             else
             {
@@ -136,8 +136,8 @@ public class Take_Story : MonoBehaviour
         Yes_button.gameObject.SetActive(true);
         No_button.gameObject.SetActive(true);
         this.qishitype = type;
-        // AddListener is called on every DoTake, so each call stacks another listener. One Yes
-        // click then runs every stacked copy.
+        // Each DoTake replaces the listeners of the call before, so one Yes click runs the action once.
+        Yes_button.onClick.RemoveAllListeners();
         Yes_button.onClick.AddListener(delegate ()
         {
             if (this.gameObject.name.Contains("骑士卡组") && Player_main_Ctiy.CBqs)
@@ -161,7 +161,7 @@ public class Take_Story : MonoBehaviour
             }
             else if (this.gameObject.name.Contains("小喵喵") && Player_main_Ctiy.Xiaomiaomiao)
             {
-                // Re-entering DoTake from the click adds one more listener to both buttons.
+                // Re-entering DoTake from the click sets both buttons' listeners afresh.
                 DoTake(7);
             }
             else if (Player_main_Ctiy.Now_Take)
@@ -170,9 +170,10 @@ public class Take_Story : MonoBehaviour
             }
 
         });
-        // The No listener also accumulates per call. It fades the labels, hides the buttons and
+        // The No listener is replaced the same way. It fades the labels, hides the buttons and
         // shrinks the parent to zero, and the GameObject is deactivated after the last fade
         // finishes.
+        No_button.onClick.RemoveAllListeners();
         No_button.onClick.AddListener(delegate ()
         {
             this.tile_Text.DOText("", 0f);

@@ -25,7 +25,7 @@ public class TimeOut : MonoBehaviour
 
         hour = (int)timeSpend / 3600;
         // Example: timeSpend 7385 gives hour 2 and minute 3. Then time = 2 + 3/60 = 2.05 hours.
-        minute = ((int)timeSpend - hour * 3600) / 60;
+        minute = ((int)timeSpend - (int)hour * 3600) / 60;
         time = hour + minute / 60;
 
         // Saves on every frame whose whole second is a multiple of 3, so many writes can happen

@@ -96,7 +96,7 @@ public class Time_manger : MonoBehaviour
         {
             coldtime = false;
             // An active hourglass still applies after unfreezing, so the scene returns to half
-            // speed.
+            // speed, and so does a later resume from the stored speed.
             if (!ShaLou)
             {
                 this.ScanceTime.localTimeScale = 1;
@@ -107,7 +107,7 @@ public class Time_manger : MonoBehaviour
             }
             
             this.PlayerTime.localTimeScale = 1;
-            Nor_mal_time = 1;
+            Nor_mal_time = ShaLou ? 0.5f : 1;
         }
     }
 

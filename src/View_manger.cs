@@ -774,7 +774,7 @@ public class View_manger : MonoBehaviour
                 if (!Game_Manger.FixJoy)
                 {
                     All_Views[i].SetActive(true);
-                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[0];
+                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[1];
                 }
             }
             else if (i == 5)
@@ -782,7 +782,7 @@ public class View_manger : MonoBehaviour
                 if (Game_Manger.FixJoy)
                 {
                     All_Views[i].SetActive(true);
-                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[1];
+                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[0];
                 }
             }
             else

@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): the Transform and Camera shortcuts the game calls
 // (move, local move, scale, rotate, orthographic size). Each returns a running Tweener.
+// DOKill stops the running tweens of a component (DOKill without complete).
 using UnityEngine;
 
 namespace DG.Tweening
@@ -44,6 +45,8 @@ namespace DG.Tweening
 
         public static Tweener DOOrthoSize(this Camera target, float endValue, float duration) =>
             new Tweener(target, duration, () => { var s = target.orthographicSize; return t => target.orthographicSize = Tweener.Lerp(s, endValue, t); });
+
+        public static int DOKill(this Component target) => Tweener.Kill(target);
 
         static float Snap(float v, bool snapping) => snapping ? (float)System.Math.Round(v) : v;
     }

@@ -3,7 +3,7 @@
 // scaled frame time (Time.deltaTime), with DOTween's default ease (OutQuad). The start value is
 // read on the tween's first frame; the end value is set exactly on its last frame, then the
 // OnComplete callback runs once. A duration of 0 completes on the next frame. A tween whose
-// target has been destroyed stops silently (no OnComplete).
+// target has been destroyed, or that DOKill stopped, stops silently (no OnComplete).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +24,7 @@ namespace DG.Tweening
         Action<float> apply;
         float elapsed;
         TweenCallback onComplete;
+        bool killed;
 
         internal Tweener(UnityEngine.Object target, float duration, Func<Action<float>> begin)
         {
@@ -38,6 +39,15 @@ namespace DG.Tweening
 
         public Tweener OnComplete(TweenCallback action) { onComplete = action; return this; }
 
+        /// <summary>Stops every live tween of target where it is, without OnComplete; returns how many.</summary>
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int n = 0;
+            foreach (var t in live.ToArray())
+                if (ReferenceEquals(t.target, target)) { t.killed = true; live.Remove(t); n++; }
+            return n;
+        }
+
         static void Tick()
         {
             float dt = Time.deltaTime;
@@ -48,7 +58,7 @@ namespace DG.Tweening
         /// <summary>Advances by dt; false when the tween is over.</summary>
         bool Step(float dt)
         {
-            if (target == null) return false;   // destroyed (or never there): stop silently
+            if (killed || target == null) return false;   // killed, or destroyed (or never there): stop silently
             bool done;
             try
             {

@@ -30,10 +30,10 @@ namespace UnityEngine
         static readonly Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();
         static readonly Dictionary<KeyCode, int> downFrame = new Dictionary<KeyCode, int>();
         static float axisX, axisY;
-        /// <summary>Stand-in: the start holds a key down for a number of frames.</summary>
+        /// <summary>Stand-in: the start holds a key down for a number of frames; a key up before goes down anew.</summary>
         public static void HoldKey(KeyCode key, int frames)
         {
-            if (!held.ContainsKey(key)) downFrame[key] = Time.frameCount;
+            if (!GetKey(key)) downFrame[key] = Time.frameCount;
             held[key] = Time.frameCount + Math.Max(1, frames);
         }
         /// <summary>Stand-in: the start sets the Horizontal and Vertical axes (the arrow keys).</summary>

@@ -92,6 +92,11 @@ namespace Game.Tests
             Assert.Equal(Vector3.zero, UI_View_Cotrl.Instace.DuiHua.transform.localScale);
             Assert.Equal(1, Time_manger.time_Manger.ScanceTime.localTimeScale);
             Assert.True(clown.enabled);
+            // The skipped monologue types no more and never resumes a pause.
+            string shown = game.Text("TYXC_Take_Text");
+            game.Do("click Stop_Button", "wait 22");
+            Assert.Equal((0f, shown), (Time_manger.time_Manger.ScanceTime.localTimeScale, game.Text("TYXC_Take_Text")));
+            game.Do("click Stop_Button");
 
             // Every 6 s: four notes around it (types 1 and 2) or, by its Att2 clip, notes at the hero (type 3).
             var seen = new System.Collections.Generic.HashSet<int>();

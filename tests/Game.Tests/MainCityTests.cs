@@ -70,6 +70,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void After_two_talks_the_kings_yes_tells_one_long_tale()
+        {
+            using var game = new Game().StartNamed().WalkTo("国王");
+            // With this seed both talks offer the choice and the tale drawn next is 弱小的骑士; a Yes run twice draws another.
+            Random.InitState(6);
+            game.Do("click Att_button", "wait 1", "click No", "wait 1", "click Att_button", "wait 1", "click Yes", "wait 0.6");
+            Assert.Equal("-弱小的骑士-", game.Text("Mess"));
+        }
+
+        [Fact]
         public void The_priest_refuses_at_the_health_cap()
         {
             using var game = new Game().StartNamed(saved: s => { s.Save_Data_Gold(5000); s.save_MaxHp(10); });

@@ -63,6 +63,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Holding_the_end_key_ends_the_run_once()
+        {
+            using var game = NewRun(new Game().StartNamed());
+            int owned = Save.Instance.load().Count;
+            game.Do("key T 0.5", "wait 6.5");
+            // The first run's draw gives the health card, once.
+            Assert.Equal(owned + 1, Save.Instance.load().Count);
+            Assert.Empty(game.Errors);
+        }
+
+        [Fact]
         public void After_the_first_run_a_lost_draw_adds_the_runs_gold_and_a_won_draw_turns_an_owned_card_into_gold()
         {
             var all = Enumerable.Range(1, 30).Select(i => new Cards_Type { card_type = (Card_Ctrl)i }).ToList();
