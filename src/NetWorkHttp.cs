@@ -46,8 +46,8 @@ public class NetWorkHttp : MonoBehaviour
         {
             // This call runs synchronously, before any of the coroutines below start. An empty or
             // null reply is taken to mean the player is not yet listed.
-            var res2 = HTTP.GetHttpResponse(namerank);
-            if (res2 == "" || res2 == null)
+            var reply = HTTP.GetHttpResponse(namerank);
+            if (reply == "" || reply == null)
             {
                 // The best time is sent as text, for example 42.5 becomes "42.5".
                 HTTP.Post("http://203.0.113.16:80/addspecialrank"

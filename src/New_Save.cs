@@ -159,6 +159,5 @@ public class New_Save : MonoBehaviour
 
     private void Update()
     {
-        bool wll = pdwl;
     }
 }

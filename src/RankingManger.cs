@@ -136,12 +136,12 @@ public class RankingManger : MonoBehaviour
 
             if (phb == PHB_TYpe.DiJiao)
             {
-                var dd = Scane_Mess.Instate.myselfSpecial.time;
+                var seconds = Scane_Mess.Instate.myselfSpecial.time;
                 // Integer division splits seconds into hours, then the remaining minutes, then the
                 // leftover seconds.
-                var hh = (int)dd / 3600;
-                var mm = ((int)dd - hh * 3600)/60;
-                var ss = (int)dd - hh * 3600 - mm * 60;
+                var hh = seconds / 3600;
+                var mm = (seconds - hh * 3600)/60;
+                var ss = seconds - hh * 3600 - mm * 60;
                 Mysoce.text = string.Format("{0:D2}:{1:D2}:{2:D2}", hh, mm, ss);
                 MyRand.text = Scane_Mess.Instate.myselfSpecial.rowno.ToString();
                 MyName.text = Myname;
