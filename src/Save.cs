@@ -130,14 +130,14 @@ public class Save : MonoBehaviour
     /// <summary>
     /// 最大层
     /// </summary>
-    /// <param name="jsEmenySum"></param>
-    public void save_MaxCeng(int jsEmenySum)
+    /// <param name="maxCeng"></param>
+    public void save_MaxCeng(int maxCeng)
     {
         path = Application.persistentDataPath + "/SaveData_Ce.dat";
 
         FileStream fileStream = new FileStream(path, FileMode.Create);
         BinaryWriter binaryWriter = new BinaryWriter(fileStream);
-        string en = RijndaelEncrypt(jsEmenySum.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
+        string en = RijndaelEncrypt(maxCeng.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
         binaryWriter.Write(en);
         fileStream.Close();
     }
@@ -190,14 +190,14 @@ public class Save : MonoBehaviour
     /// <summary>
     /// 存储健康食品数量
     /// </summary>
-    /// <param name="maxHp"></param>
-    public void save_Food(int maxHp)
+    /// <param name="food"></param>
+    public void save_Food(int food)
     {
         path = Application.persistentDataPath + "/SaveData_Food.dat";
 
         FileStream fileStream = new FileStream(path, FileMode.Create);
         BinaryWriter binaryWriter = new BinaryWriter(fileStream);
-        string en = RijndaelEncrypt(maxHp.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
+        string en = RijndaelEncrypt(food.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
         binaryWriter.Write(en);
         fileStream.Close();
     }
@@ -205,14 +205,14 @@ public class Save : MonoBehaviour
     /// <summary>
     /// 猫跟随
     /// </summary>
-    /// <param name="maxHp"></param>
-    public void save_MaoGensui(int maxHp)
+    /// <param name="gensui"></param>
+    public void save_MaoGensui(int gensui)
     {
         path = Application.persistentDataPath + "/SaveData_MaoGensui.dat";
 
         FileStream fileStream = new FileStream(path, FileMode.Create);
         BinaryWriter binaryWriter = new BinaryWriter(fileStream);
-        string en = RijndaelEncrypt(maxHp.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
+        string en = RijndaelEncrypt(gensui.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
         binaryWriter.Write(en);
         fileStream.Close();
     }
@@ -220,14 +220,14 @@ public class Save : MonoBehaviour
     /// <summary>
     /// 猫信次数
     /// </summary>
-    /// <param name="maxHp"></param>
-    public void save_MaoXin(int maxHp)
+    /// <param name="xin"></param>
+    public void save_MaoXin(int xin)
     {
         path = Application.persistentDataPath + "/SaveData_Mao.dat";
 
         FileStream fileStream = new FileStream(path, FileMode.Create);
         BinaryWriter binaryWriter = new BinaryWriter(fileStream);
-        string en = RijndaelEncrypt(maxHp.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
+        string en = RijndaelEncrypt(xin.ToString(), "REPLACE_WITH_32_CHAR_SECRET_KEY!");
         binaryWriter.Write(en);
         fileStream.Close();
     }

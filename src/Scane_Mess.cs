@@ -186,17 +186,17 @@ public class Scane_Mess : MonoBehaviour , ATSDKInitListener
     //获取锁卡的数量
     public int Get_Lock_num() 
     {
-        int a = 0;
+        int count = 0;
         if (card_type_list == null)
-            return a;
+            return count;
         foreach (Cards_Type card in card_type_list)
         {
             if (card.locking) 
             {
-                a += 1;
+                count += 1;
             }
         }
-        return a;
+        return count;
     }
     public int Get_ALL_Num() 
     {
@@ -215,34 +215,34 @@ public class Scane_Mess : MonoBehaviour , ATSDKInitListener
     /// </summary>
     public int FS_NUm() 
     {
-        int a = 0;
+        int fsNum = 0;
         // Throws if card_type_list is null, unlike the other lookups.
-        int n = Get_ALL_Num();
-        if (n >= 10 && n < 12)
+        int cardNum = Get_ALL_Num();
+        if (cardNum >= 10 && cardNum < 12)
         {
-            a = 1;
+            fsNum = 1;
         }
-        else if (n >= 12 && n < 15)
+        else if (cardNum >= 12 && cardNum < 15)
         {
-            a = 2;
+            fsNum = 2;
         }
-        else if (n >= 15 && n < 17)
+        else if (cardNum >= 15 && cardNum < 17)
         {
-            a = 3;
+            fsNum = 3;
         }
-        else if (n >= 17 && n < 18)
+        else if (cardNum >= 17 && cardNum < 18)
         {
-            a = 4;
+            fsNum = 4;
         }
-        else if (n >= 18 && n < 20)
+        else if (cardNum >= 18 && cardNum < 20)
         {
-            a = 5;
+            fsNum = 5;
         }
-        else if (n >= 20)
+        else if (cardNum >= 20)
         {
-            a = 6;
+            fsNum = 6;
         }
-        return a;
+        return fsNum;
     }
 
     /// <summary>
@@ -250,10 +250,10 @@ public class Scane_Mess : MonoBehaviour , ATSDKInitListener
     /// </summary>
     public void SetBuffData(Buff_UI_Type type,int time)
     {
-        BuffData bg = new BuffData();
-        bg.type = type;
-        bg.time = time;
-        BuffdataList.Add(bg);
+        BuffData buffData = new BuffData();
+        buffData.type = type;
+        buffData.time = time;
+        BuffdataList.Add(buffData);
     }
     /// <summary>
     /// 广告

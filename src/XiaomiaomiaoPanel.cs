@@ -34,10 +34,10 @@ public class XiaomiaomiaoPanel : MonoBehaviour,ATRewardedVideoListener
     public Sprite banXin;
     public Sprite shiXin;
     
-    public void AddMaoliang(int s)
+    public void AddMaoliang(int count)
     {
         // The saved count is a string; a non-numeric value makes int.Parse throw.
-        int have = int.Parse(Save.Instance.load_Food()) + s;
+        int have = int.Parse(Save.Instance.load_Food()) + count;
         Save.Instance.save_Food(have);
     }
 
