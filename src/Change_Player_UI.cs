@@ -122,9 +122,9 @@ public class Change_Player_UI : MonoBehaviour
     /// <summary>
     /// Maps the hero to the index Get_Player_Type checks; types not listed count as 0, the knight.
     /// </summary>
-    public int Get_Type_int(Player_Type type_list)
+    public int Get_Type_int(Player_Type player_Type)
     {
-        switch (type_list)
+        switch (player_Type)
         {
             case Player_Type.NorMal_Player:
                 return 0;

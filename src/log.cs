@@ -15,9 +15,9 @@ public class log : MonoBehaviour
     public void DoThis()
     {
         // Fades every child Text; each completed fade turns Game on, so it is set once per child.
-        foreach (RectTransform VARIABLE in game.GetComponent<RectTransform>())
+        foreach (RectTransform child in game.GetComponent<RectTransform>())
         {
-            VARIABLE.GetComponent<Text>().DOFade(0, 1).OnComplete(() =>
+            child.GetComponent<Text>().DOFade(0, 1).OnComplete(() =>
             {
                 Game.SetActive(true);
             });

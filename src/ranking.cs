@@ -119,13 +119,13 @@ public class ranking : MonoBehaviour
                 Change_Player_UI = true;
             }
             // Opening and closing panels run for every matched object type.
-            foreach (GameObject VARIABLE in ups)
+            foreach (GameObject up in ups)
             {
-                VARIABLE.transform.DOScaleY(1.7485f, 0.5f);
+                up.transform.DOScaleY(1.7485f, 0.5f);
             }
-            foreach (GameObject VARIABLE in lefts)
+            foreach (GameObject left in lefts)
             {
-                VARIABLE.transform.DOScaleX(0.0621f, 0.5f);
+                left.transform.DOScaleX(0.0621f, 0.5f);
             }
         }
     }
@@ -174,14 +174,14 @@ public class ranking : MonoBehaviour
                 kaisimage.DOFade(0,0.0f);
                 text_Tishi.DOFade(0,0.0f);
             }
-            foreach (GameObject VARIABLE in ups)
+            foreach (GameObject up in ups)
             {
-                VARIABLE.transform.DOScaleY(0, 0.5f);
+                up.transform.DOScaleY(0, 0.5f);
             }
 
-            foreach (GameObject VARIABLE in lefts)
+            foreach (GameObject left in lefts)
             {
-                VARIABLE.transform.DOScaleX(0, 0.5f);
+                left.transform.DOScaleX(0, 0.5f);
             }
         }
     }
