@@ -70,13 +70,13 @@ public class Bass_Boss : MonoBehaviour, Enemy
         {
             Timee = 0;
 
-            int typett = Random.Range(0, 10);
+            int roll = Random.Range(0, 10);
 
-            if (typett < 3)
+            if (roll < 3)
             {
                 Att_Two(1);
             }
-            else if (typett < 6)
+            else if (roll < 6)
             {
                 Att_Two(2);
             }
@@ -202,38 +202,30 @@ public class Bass_Boss : MonoBehaviour, Enemy
     {
         animator.SetTrigger("Att");
         Canmove = false;
-        GameObject lockChoicea = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0, 0, 0));
+        GameObject rightNote = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0, 0, 0));
 
-        var b = lockChoicea.GetComponent<Move_Yinfu>();
+        rightNote.GetComponent<Move_Yinfu>().type = type;
 
-        b.type = type;
-
-        lockChoicea.transform.parent = gameObject.transform;
+        rightNote.transform.parent = gameObject.transform;
 
         //左边的
-        GameObject lockChoicef = Instantiate(Yinfus[1], gameObject.transform.position + new Vector3(-1.4f, 0, 0), Quaternion.Euler(0, 0, 120));
+        GameObject leftNote = Instantiate(Yinfus[1], gameObject.transform.position + new Vector3(-1.4f, 0, 0), Quaternion.Euler(0, 0, 120));
 
-        var bf = lockChoicef.GetComponent<Move_Yinfu>();
+        leftNote.GetComponent<Move_Yinfu>().type = type;
 
-        bf.type = type;
-
-        lockChoicef.transform.parent = gameObject.transform;
+        leftNote.transform.parent = gameObject.transform;
 
         //上面的
-        GameObject lockChoicea3 = Instantiate(Yinfus[2], gameObject.transform.position + new Vector3(0, 1.4f, 0), Quaternion.Euler(0, 0, 60));
-        var b3 = lockChoicea3.GetComponent<Move_Yinfu>();
+        GameObject topNote = Instantiate(Yinfus[2], gameObject.transform.position + new Vector3(0, 1.4f, 0), Quaternion.Euler(0, 0, 60));
+        topNote.GetComponent<Move_Yinfu>().type = type;
 
-        b3.type = type;
+        topNote.transform.parent = gameObject.transform;
 
-        lockChoicea3.transform.parent = gameObject.transform;
+        GameObject bottomNote = Instantiate(Yinfus[3], gameObject.transform.position + new Vector3(0, -1.4f, 0), Quaternion.Euler(0, 0, 180));
 
-        GameObject lockChoicef4 = Instantiate(Yinfus[3], gameObject.transform.position + new Vector3(0, -1.4f, 0), Quaternion.Euler(0, 0, 180));
+        bottomNote.GetComponent<Move_Yinfu>().type = type;
 
-        var bf4 = lockChoicef4.GetComponent<Move_Yinfu>();
-
-        bf4.type = type;
-
-        lockChoicef4.transform.parent = gameObject.transform;
+        bottomNote.transform.parent = gameObject.transform;
 
 
     }
@@ -253,11 +245,9 @@ public class Bass_Boss : MonoBehaviour, Enemy
     {
         for (int i = 0; i < 3; i++)
         {
-            GameObject lockChoicea3 = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0, 0, 0));
+            GameObject note = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0, 0, 0));
 
-            var b3 = lockChoicea3.GetComponent<Move_Yinfu>();
-
-            b3.type = 3;
+            note.GetComponent<Move_Yinfu>().type = 3;
 
             yield return new WaitForSeconds(1);
 
