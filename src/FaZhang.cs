@@ -28,10 +28,10 @@ public class FaZhang : MonoBehaviour
         if (We_type == Weaspon_Far_Type.Fazhang)
         {
             WeaponNaiJiuManger.instante.ReduceNaiJiu();
-            float aa = View_manger.Instace.GetRightAngle();
-            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, aa + 10));
-            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, aa));
-            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, aa - 10));
+            float angle = View_manger.Instace.GetRightAngle();
+            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, angle + 10));
+            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, angle));
+            Instantiate(bow_One, gameObject.transform.position, Quaternion.Euler(gameObject.transform.localEulerAngles.x, gameObject.transform.localEulerAngles.y, angle - 10));
         }
     }
 }

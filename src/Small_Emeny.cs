@@ -115,10 +115,10 @@ public class Small_Emeny : MonoBehaviour, Enemy
             if (Random.Range(0, 15) < 1)
             {
                 List<Cards_Type> can_card_list = Scane_Mess.Instate.Can_card_list;
-                Card_Ctrl aa = can_card_list[Random.Range(0, can_card_list.Count)].card_type;
-                if (!Game_Manger.game_Manger.Get_Luck(aa))
+                Card_Ctrl card_type = can_card_list[Random.Range(0, can_card_list.Count)].card_type;
+                if (!Game_Manger.game_Manger.Get_Luck(card_type))
                 {
-                    Card_Manger.Instance.Add_New_Card(gameObject, aa);
+                    Card_Manger.Instance.Add_New_Card(gameObject, card_type);
                 }
             }
 

@@ -210,22 +210,22 @@ public class mage_Enemy : MonoBehaviour, Enemy
     }
     public void Creat_Fire()
     {
-        GameObject aa = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
-        GameObject bb = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
-        GameObject cc = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
+        GameObject fire = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
+        GameObject fireUp = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
+        GameObject fireDown = PoolManger.Release(Fire, gameObject.transform.position, Quaternion.identity);
         // The -90 makes the sprite's up axis point at the player; the side shots are fanned ±10°
         // and spaced 1 unit above and below Creat_pos.
         Vector2 dir = Playerobj.transform.position - base.transform.position;
         float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
         Quaternion targetRotation = Quaternion.AngleAxis(angle, base.transform.forward);
-        aa.transform.rotation = Quaternion.AngleAxis(angle, base.transform.forward);
-        aa.transform.position = Creat_pos.position;
+        fire.transform.rotation = Quaternion.AngleAxis(angle, base.transform.forward);
+        fire.transform.position = Creat_pos.position;
 
-        bb.transform.rotation = Quaternion.AngleAxis(angle + 10, base.transform.forward);
-        bb.transform.position = Creat_pos.position + new Vector3(0, 1, 0);
+        fireUp.transform.rotation = Quaternion.AngleAxis(angle + 10, base.transform.forward);
+        fireUp.transform.position = Creat_pos.position + new Vector3(0, 1, 0);
 
-        cc.transform.rotation = Quaternion.AngleAxis(angle - 10, base.transform.forward);
-        cc.transform.position = Creat_pos.position + new Vector3(0, -1, 0);
+        fireDown.transform.rotation = Quaternion.AngleAxis(angle - 10, base.transform.forward);
+        fireDown.transform.position = Creat_pos.position + new Vector3(0, -1, 0);
     }
 
     public void Destory_Enemy()

@@ -39,7 +39,7 @@ public class venom : MonoBehaviour, Enemy
     public int Heath { get; set; }
 
     public int[] YinBiNum { get; set; }
-    int num = 0;
+    int attackCount = 0;
     void Awake()
     {
         Attack = At;
@@ -50,11 +50,11 @@ public class venom : MonoBehaviour, Enemy
         animator = GetComponent<Animator>();
         material = GetComponent<SpriteRenderer>().material;
         // Needs a scene object with this exact name; Find returns null otherwise and Start throws.
-        Transform aa = GameObject.Find("毒液移动点选择").transform;
-        trs = new Transform[aa.gameObject.transform.childCount];
-        for (int i = 0; i < aa.gameObject.transform.childCount; i++)
+        Transform points = GameObject.Find("毒液移动点选择").transform;
+        trs = new Transform[points.gameObject.transform.childCount];
+        for (int i = 0; i < points.gameObject.transform.childCount; i++)
         {
-            trs[i] = aa.GetChild(i);
+            trs[i] = points.GetChild(i);
         }
         AIdestination.target = Playerobj.transform;
         EnemyCtrl.Instance.InitData(EnemyType, this, aipath);
@@ -88,10 +88,10 @@ public class venom : MonoBehaviour, Enemy
                 if (Random.Range(0, 10) < Ran_Num)
                 {
                     List<Cards_Type> can_card_list = Scane_Mess.Instate.Can_card_list;
-                    Card_Ctrl aa = can_card_list[Random.Range(0, can_card_list.Count)].card_type;
-                    if (!Game_Manger.game_Manger.Get_Luck(aa))
+                    Card_Ctrl card_type = can_card_list[Random.Range(0, can_card_list.Count)].card_type;
+                    if (!Game_Manger.game_Manger.Get_Luck(card_type))
                     {
-                        Card_Manger.Instance.Add_New_Card(gameObject, aa);
+                        Card_Manger.Instance.Add_New_Card(gameObject, card_type);
                     }
                 }
             }
@@ -127,13 +127,13 @@ public class venom : MonoBehaviour, Enemy
         // Cycle: the first attack may start at 2 s; CanAtt reopens at 6 s, and at End_Time (7–9 s
         // after the first cycle, which is 5 s) everything resets.
         Time_time += timeline.deltaTime;
-        // num only grows once per cycle while CanAtt stays false until 6 s, so the num <= 6 cap is
+        // attackCount only grows once per cycle while CanAtt stays false until 6 s, so its <= 6 cap is
         // rarely reached.
-        if (Time_time >= 2 && CanAtt && num <= 6)
+        if (Time_time >= 2 && CanAtt && attackCount <= 6)
         {
             CanAtt = false;
             animator.SetTrigger("Att");
-            num++;
+            attackCount++;
 
         }
         if (Time_time >= 6)
@@ -142,7 +142,7 @@ public class venom : MonoBehaviour, Enemy
         }
         if (Time_time >= End_Time)
         {
-            num = 0;
+            attackCount = 0;
             Time_time = 0;
             End_Time = Random.Range(7, 10);
         }
