@@ -35,7 +35,7 @@ public class Boom : MonoBehaviour
     /// </summary>
     public void Boom2()
     {
-        GameObject go = Instantiate(boomXG, transform.position, Quaternion.identity);
+        Instantiate(boomXG, transform.position, Quaternion.identity);
 
         transform.GetComponent<SpriteRenderer>().DOFade(0, 0.02f);
         if (aroundObjects2 != null)

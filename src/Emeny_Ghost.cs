@@ -179,7 +179,7 @@ public class Emeny_Ghost : MonoBehaviour, Enemy {
 			// scale is 0 during the pulse.
 			base.gameObject.transform.DOScale(new Vector3(1.1f *dir, 1.1f, 0f), 0.5f).OnComplete(delegate
 			{
-				base.gameObject.transform.DOScale(new Vector3((float)dir, 1f, 0f), 0.5f);
+				base.gameObject.transform.DOScale(new Vector3(dir, 1f, 0f), 0.5f);
 			});
 			yield return new WaitForSeconds(1.2f);
 		}

@@ -108,8 +108,8 @@ public class NormalEmenyJingying : MonoBehaviour, Enemy {
 		material.SetFloat("_FlashAmount", 0f);
 		// Both bars grow in x by a fixed 0.0012857142 each hit, whatever the damage. The buffer
 		// bar follows over 0.2 s against 0.1 s for the main bar.
-		boold.GetComponent<RectTransform>().DOScaleX(boold.GetComponent<RectTransform>().localScale.x + 1.2857142E-3f, 0.1f);
-		boold_huanchong.GetComponent<RectTransform>().DOScaleX(boold_huanchong.GetComponent<RectTransform>().localScale.x + 1.2857142E-3f, 0.2f).OnComplete(delegate
+		boold.GetComponent<RectTransform>().DOScaleX(boold.GetComponent<RectTransform>().localScale.x + 0.0012857142f, 0.1f);
+		boold_huanchong.GetComponent<RectTransform>().DOScaleX(boold_huanchong.GetComponent<RectTransform>().localScale.x + 0.0012857142f, 0.2f).OnComplete(delegate
 		{
 			boold.GetComponent<Image>().DOFade(1f, 0f);
 			boold_huanchong.GetComponent<Image>().DOFade(1f, 0f);
@@ -167,7 +167,7 @@ public class NormalEmenyJingying : MonoBehaviour, Enemy {
 		}
 		else
 		{
-			name.transform.localScale = new Vector3(2.612652E-3f, 0.002612652f, 0f);
+			name.transform.localScale = new Vector3(0.002612652f, 0.002612652f, 0f);
 			base.gameObject.transform.localScale = new Vector3(1f, 1.080544f, 1f);
 		}
 		// Attack range is 5.1 units, and only while the enemy can be hurt.
@@ -226,7 +226,7 @@ public class NormalEmenyJingying : MonoBehaviour, Enemy {
 			else
 			{
 				base.gameObject.transform.localScale = new Vector3(1f, 1.080544f, 1f);
-				name.transform.localScale = new Vector3(2.612652E-3f, 0.002612652f, 0f);
+				name.transform.localScale = new Vector3(0.002612652f, 0.002612652f, 0f);
 			}
 		}
 	}

@@ -17,7 +17,7 @@ public class XuKongXianjing : MonoBehaviour
     {
         if (collision.gameObject.tag.Equals("Player"))
         {
-            GameObject playerobj = collision.gameObject; ;
+            GameObject playerobj = collision.gameObject;
             isAnim = true;
             playerobj.transform.DOLocalRotate(new Vector3(0, 0, 180f), 0.4f,RotateMode.Fast);
             playerobj.transform.DOScale(new Vector3(0.2f, 0.2f, 0), 0.5f).OnComplete(() =>
