@@ -44,10 +44,10 @@ public class Bow_Move : MonoBehaviour
         // lock changes.
         if (Player.Instace.player_Type == Player_Type.Bow_Player)
         {
-            GameObject game = Bow.Instance.Lock_Enemy;
+            GameObject target = Bow.Instance.Lock_Enemy;
             if (Bow.Instance.Lock_Enemy != null)
             {
-                Vector2 fingerVector = game.transform.position - transform.position;
+                Vector2 fingerVector = target.transform.position - transform.position;
                 float thetaAngle = Mathf.Atan2(fingerVector.y, fingerVector.x) * Mathf.Rad2Deg;
                 Quaternion.AngleAxis(thetaAngle, transform.forward);
                 transform.rotation = Quaternion.AngleAxis(thetaAngle, transform.forward);

@@ -39,12 +39,12 @@ public class DileiZZ : MonoBehaviour
     {
         // Runs every frame, so the animator flag is set again each frame while an enemy stays in
         // range.
-        Collider2D[] obj = Physics2D.OverlapCircleAll(transform.position, boomr, targetLayer);//检测圆范围内指定图层的碰撞体
-        if (obj != null)
+        Collider2D[] hits = Physics2D.OverlapCircleAll(transform.position, boomr, targetLayer);//检测圆范围内指定图层的碰撞体
+        if (hits != null)
         {
-            foreach (var d1 in obj)
+            foreach (var hit in hits)
             {
-                if (d1.CompareTag("Emeny") == true)
+                if (hit.CompareTag("Emeny") == true)
                 {
                     animator.SetBool("startboom", true);
                 }
@@ -54,33 +54,33 @@ public class DileiZZ : MonoBehaviour
     public void Explosion()
     {
         // Blast reach is radius plus 0.6, wider than the gizmo circle drawn above.
-        Collider2D[] obj = Physics2D.OverlapCircleAll(transform.position, radius + 0.6f, targetLayer);//检测圆范围内指定图层的碰撞体
-        if (obj != null)
+        Collider2D[] hits = Physics2D.OverlapCircleAll(transform.position, radius + 0.6f, targetLayer);//检测圆范围内指定图层的碰撞体
+        if (hits != null)
         {
-            foreach (var d in obj)
+            foreach (var hit in hits)
             {
-                Vector3 tP = transform.position - d.transform.position;//目标点指向爆炸中心的矢量
+                Vector3 tP = transform.position - hit.transform.position;//目标点指向爆炸中心的矢量
                 // Colliders without a Rigidbody2D are skipped before the effect spawns, so they
                 // get no push and no damage.
-                if (d.GetComponent<Rigidbody2D>() == null)
+                if (hit.GetComponent<Rigidbody2D>() == null)
                 {
                     continue;
                 }
                 // One effect spawns per pushed body, plus one more after the loop.
                 Instantiate(boom, gameObject.transform.position, Quaternion.identity);
-                if (gameObject.transform.position.y <= d.transform.position.y)
+                if (gameObject.transform.position.y <= hit.transform.position.y)
                 {
                     // Pushes the target one unit up from its mirrored offset; e.g. mine at (0,0),
                     // target at (1,2): tP=(-1,-2), target tweens to (2,5).
-                    d.transform.DOMove(new Vector3(d.transform.position.x + (-tP.x + Vector3.up.x), d.transform.position.y + (-tP.y + Vector3.up.y), 0), 0.5f, false);
+                    hit.transform.DOMove(new Vector3(hit.transform.position.x + (-tP.x + Vector3.up.x), hit.transform.position.y + (-tP.y + Vector3.up.y), 0), 0.5f, false);
                 }
                 else
                 {
                     // Target below the mine: pushed away from it and one unit down; e.g. mine at
                     // (0,0), target at (1,-2): tP=(-1,2), target tweens to (2,-5).
-                    d.transform.DOMove(new Vector3(d.transform.position.x - (tP.x + Vector3.up.x), d.transform.position.y - (tP.y + Vector3.up.y), 0), 0.5f, false);
+                    hit.transform.DOMove(new Vector3(hit.transform.position.x - (tP.x + Vector3.up.x), hit.transform.position.y - (tP.y + Vector3.up.y), 0), 0.5f, false);
                 }
-                if (d.CompareTag("Player"))
+                if (hit.CompareTag("Player"))
                 {
                     // Hero damage is a flat 1, whatever bombForce or Force hold.
                     Player.Instace.Injurd(1);

@@ -29,16 +29,16 @@ public class Do_Rote : MonoBehaviour
 
         Image_Obj.transform.DOLocalRotate(new Vector3(0,0,-180), 0.5f).OnComplete(()=> {
 
-            // Random.Range with ints excludes the upper bound, so Nums is 0..4: heal on 0-1, speed
+            // Random.Range with ints excludes the upper bound, so roll is 0..4: heal on 0-1, speed
             // on 2-3, damage on 4 (2/5, 2/5, 1/5).
-            int Nums = Random.Range(0,5);
-            if (Nums <= 1)
+            int roll = Random.Range(0,5);
+            if (roll <= 1)
             {
                 Text_Obj.text = "恢复2点生命";
                 
                 View_manger.Instace.Add_Heath(2);
             }
-            else if (Nums <= 3 && Nums > 1)
+            else if (roll <= 3 && roll > 1)
             {
                 Text_Obj.text = "移动速度增加";
                 // Overwrites all four speed values with fixed numbers, so repeated wins do not

@@ -58,10 +58,10 @@ public class EnemyCtrl : MonoBehaviour
     //敌人受伤公共方法
     public void EnemyInjure(int Pro, int Att, Vector3 Pos)
     {
-        GameObject Tet = GameObject.Instantiate(Text_Shanghai, Pos, Quaternion.identity);
+        GameObject damageText = GameObject.Instantiate(Text_Shanghai, Pos, Quaternion.identity);
         // Looks the canvas up by name on every hit, so renaming that object breaks damage numbers.
-        Tet.transform.parent = GameObject.Find("数字伤害Cavn").transform;
-        Tet.GetComponent<Text>().text = "-" + Att;
+        damageText.transform.parent = GameObject.Find("数字伤害Cavn").transform;
+        damageText.GetComponent<Text>().text = "-" + Att;
     }
 
     //Enemy方法里面调用

@@ -91,11 +91,11 @@ public class Figure : MonoBehaviour
     IEnumerator Wait()
     {
         // The integer range excludes 10, so the pause is 0 to 9 whole seconds.
-        int a = Random.Range(0, 10);
-        yield return new WaitForSeconds(a);
+        int seconds = Random.Range(0, 10);
+        yield return new WaitForSeconds(seconds);
         is_true = false;
         CanMove = true;
-        a = 0;
+        seconds = 0;
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {

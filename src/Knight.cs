@@ -59,8 +59,8 @@ public class Knight : MonoBehaviour
         {
             take_Time = 0;
 
-            int ss = Random.Range(0, 10);
-            if (ss<5)
+            int roll = Random.Range(0, 10);
+            if (roll<5)
             {
                 
                 int index = Random.Range(0, 6);
@@ -104,8 +104,8 @@ public class Knight : MonoBehaviour
 
     IEnumerator Wait() {
      
-            int index = Random.Range(0,3);
-            yield return new WaitForSeconds(index);
+            int seconds = Random.Range(0,3);
+            yield return new WaitForSeconds(seconds);
             //开启
             is_true = false;
             CanMove = true;

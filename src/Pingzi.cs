@@ -37,10 +37,10 @@ public class Pingzi : MonoBehaviour, Enemy
     {
         yinbiShow.transform.position = gameObject.transform.position;
         // Upper bound is exclusive: 1 to 3 coins.
-        int num = Random.Range(1, 4);
+        int coins = Random.Range(1, 4);
         yinbiShow.SetActive(true);
-        yinbiShow.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "银币+" + num;
-        YinCoinManger.instance.AddYinCoin(num);
+        yinbiShow.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "银币+" + coins;
+        YinCoinManger.instance.AddYinCoin(coins);
         // Upgaodu is set in Start as spawn height plus 0.8, so the popup rises to a fixed height.
         yinbiShow.transform.DOMoveY(Upgaodu, 0.6f, false).OnComplete(() =>
         {

@@ -110,11 +110,11 @@ public class 地刺 : MonoBehaviour
     /// <summary>
     /// Linear scan using Unity's GameObject equality; true if the object appears anywhere in list.
     /// </summary>
-    public bool GetNow_injurd(GameObject thisgame)
+    public bool GetNow_injurd(GameObject target)
     {
         foreach (var item in list)
         {
-            if(item==thisgame)
+            if(item==target)
             {
                 return true;
             }
