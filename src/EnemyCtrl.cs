@@ -89,12 +89,12 @@ public class EnemyCtrl : MonoBehaviour
             {
                 List<Cards_Type> Random_Card_list = Scane_Mess.Instate.Can_card_list;
                 int index = Random.Range(0, Random_Card_list.Count);
-                Card_Ctrl card_cts = Random_Card_list[index].card_type;
+                Card_Ctrl card_type = Random_Card_list[index].card_type;
                 // A card that Get_Luck reports true for is not given, so the roll can succeed and
                 // still drop nothing.
-                if (!Game_Manger.game_Manger.Get_Luck(card_cts))
+                if (!Game_Manger.game_Manger.Get_Luck(card_type))
                 {
-                    Card_Manger.Instance.Add_New_Card(obj, card_cts);
+                    Card_Manger.Instance.Add_New_Card(obj, card_type);
                 }
             }
         }

@@ -36,10 +36,10 @@ public class Icon_Find : MonoBehaviour
         }
     }
 
-    public void Injuer_This(int boold) { 
+    public void Injuer_This(int damage) { 
         if(target!=null)
         {
-            target.GetComponent<Enemy>().Injurd(boold,true);
+            target.GetComponent<Enemy>().Injurd(damage,true);
 
         } 
     }
