@@ -217,7 +217,6 @@ public class mage_Enemy : MonoBehaviour, Enemy
         // and spaced 1 unit above and below Creat_pos.
         Vector2 dir = Playerobj.transform.position - base.transform.position;
         float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
-        Quaternion targetRotation = Quaternion.AngleAxis(angle, base.transform.forward);
         fire.transform.rotation = Quaternion.AngleAxis(angle, base.transform.forward);
         fire.transform.position = Creat_pos.position;
 
