@@ -58,10 +58,10 @@ public class EnemyCtrl : MonoBehaviour
     //敌人受伤公共方法
     public void EnemyInjure(int Pro, int Att, Vector3 Pos)
     {
-        GameObject Tet = GameObject.Instantiate(Text_Shanghai, Pos, Quaternion.identity);
+        GameObject damageText = GameObject.Instantiate(Text_Shanghai, Pos, Quaternion.identity);
         // Looks the canvas up by name on every hit, so renaming that object breaks damage numbers.
-        Tet.transform.parent = GameObject.Find("数字伤害Cavn").transform;
-        Tet.GetComponent<Text>().text = "-" + Att;
+        damageText.transform.parent = GameObject.Find("数字伤害Cavn").transform;
+        damageText.GetComponent<Text>().text = "-" + Att;
     }
 
     //Enemy方法里面调用
@@ -89,12 +89,12 @@ public class EnemyCtrl : MonoBehaviour
             {
                 List<Cards_Type> Random_Card_list = Scane_Mess.Instate.Can_card_list;
                 int index = Random.Range(0, Random_Card_list.Count);
-                Card_Ctrl card_cts = Random_Card_list[index].card_type;
+                Card_Ctrl card_type = Random_Card_list[index].card_type;
                 // A card that Get_Luck reports true for is not given, so the roll can succeed and
                 // still drop nothing.
-                if (!Game_Manger.game_Manger.Get_Luck(card_cts))
+                if (!Game_Manger.game_Manger.Get_Luck(card_type))
                 {
-                    Card_Manger.Instance.Add_New_Card(obj, card_cts);
+                    Card_Manger.Instance.Add_New_Card(obj, card_type);
                 }
             }
         }
