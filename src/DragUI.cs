@@ -144,18 +144,18 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                     // Otherwise the card stays semi-visible.
                     if (Icon.GetComponent<Find_Scance>().NowCanSee)
                     {
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0, 0.3f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 0, 0.5f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 0, 0.5f);
+                        gameObject.GetComponent<Image>().DOFade(0, 0.3f);
+                        gameObject.GetComponent<Card>().Tile_text.DOFade(0, 0.5f);
+                        gameObject.GetComponent<Card>().Tile_text2.DOFade(0, 0.5f);
 
 
                     }
                     else
                     {
-                        DOTweenModuleSprite.DOFade(Icon.gameObject.GetComponent<SpriteRenderer>(), 0, 0f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                        Icon.gameObject.GetComponent<SpriteRenderer>().DOFade(0, 0f);
+                        gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                        gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                        gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
              
 
                     }
@@ -164,22 +164,22 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                 {
                     // Resets the child marker instantly before choosing its alpha. This way it is
                     // only shown while an enemy is found.
-                    DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0, 0f);
+                    Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0, 0f);
                     if (Icon.GetComponent<Icon_Find>().Find_emeny)
                     {
-                        DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0.8f, 0.3f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0, 0.3f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 0, 0.5f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 0, 0.5f);
+                        Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.8f, 0.3f);
+                        gameObject.GetComponent<Image>().DOFade(0, 0.3f);
+                        gameObject.GetComponent<Card>().Tile_text.DOFade(0, 0.5f);
+                        gameObject.GetComponent<Card>().Tile_text2.DOFade(0, 0.5f);
                        
 
                     }
                     else
                     {
-                        DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0f, 0f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                        Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, 0f);
+                        gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                        gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                        gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
                     }
                 }
                    
@@ -206,7 +206,7 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         if (!Is_TuoZhuai)
         {
             Is_TuoZhuai = true;
-            DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
+            gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
             gameObject.transform.DOScale(new Vector3(3f,4f,0), 0.5f);
             gameObject.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 0), 0.6f);
             // Runs once per drag, right after the lift.
@@ -232,18 +232,18 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                 if (Icon.GetComponent<Icon_Find>().Find_emeny)
                 {
 
-                    DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0.8f, 0.3f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0, 0.3f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 0, 0.5f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 0, 0.5f);
+                    Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.8f, 0.3f);
+                    gameObject.GetComponent<Image>().DOFade(0, 0.3f);
+                    gameObject.GetComponent<Card>().Tile_text.DOFade(0, 0.5f);
+                    gameObject.GetComponent<Card>().Tile_text2.DOFade(0, 0.5f);
 
                 }
                 else
                 {
-                    DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0f, 0f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                    DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                    Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, 0f);
+                    gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                    gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                    gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
                 }
                 
             }
@@ -296,8 +296,8 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
             Is_TuoZhuai = false;
             // The return in OnDrag fades the titles out over 0.5 s when the icon has found an
             // enemy (back_cards restores the image), so they fade back in over as long here.
-            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.5f);
-            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.5f);
+            gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.5f);
+            gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.5f);
             // OnEndDrag sets Show_Card_UI right away at its start. For a Beyond card this
             // coroutine sets it again one second later.
             if (Card_Manger.Instance.Beyond)
@@ -334,9 +334,9 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                             Card_Manger.Instance.Card_Des(GetComponent<Card>().Card_index, gameObject, false);
                             Card_Manger.Instance.Cards_Set(Camera.main.ScreenToWorldPoint(gameObject.transform.position));
                             Icon.gameObject.GetComponent<Find_Scance>().Boom_Do_This();
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0f, 0.3f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 0, 0.5f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 0, 0.5f);
+                            gameObject.GetComponent<Image>().DOFade(0f, 0.3f);
+                            gameObject.GetComponent<Card>().Tile_text.DOFade(0, 0.5f);
+                            gameObject.GetComponent<Card>().Tile_text2.DOFade(0, 0.5f);
 
                             if (UI_View_Cotrl.Instace != null)
                             {
@@ -359,10 +359,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                             Dont_move = false;
                             Dont_Die = false;
                             Is_TuoZhuai = false;
-                            DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0f, 0f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(),0.7f, 0.3f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                            Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, 0f);
+                            gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                            gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                            gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
                             if (UI_View_Cotrl.Instace != null)
                             {
                                 UI_View_Cotrl.Instace.Set_Type(Game_View_Type.Show_Card_UI);
@@ -382,10 +382,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                             Icon.GetComponent<Icon_Find>().Set_Parse();
                             Icon.GetComponent<Icon_Find>().Injuer_This(1);
 
-                            DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0.8f, 0.3f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0, 0.3f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 0, 0.5f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 0, 0.5f);
+                            Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0.8f, 0.3f);
+                            gameObject.GetComponent<Image>().DOFade(0, 0.3f);
+                            gameObject.GetComponent<Card>().Tile_text.DOFade(0, 0.5f);
+                            gameObject.GetComponent<Card>().Tile_text2.DOFade(0, 0.5f);
 
                             if (UI_View_Cotrl.Instace != null)
                             {
@@ -411,9 +411,9 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                             Dont_move = false;
                             Dont_Die = false;
                             Is_TuoZhuai = false;
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(),0.7f, 0.3f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                            DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                            gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                            gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                            gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
                             return;
                         }    
                     }
@@ -431,9 +431,9 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
                                 Dont_move = false;
                                 Dont_Die = false;
                                 Is_TuoZhuai = false;
-                                DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
-                                DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-                                DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+                                gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+                                gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+                                gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
                                 Card_Manger.Instance.Dont_Find(CT == Card_Ctrl.ChuanSong ? 1 : 2);
                                 return;
                             }
@@ -643,10 +643,10 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
         Dont_move = false;
         Dont_Die = false;
         Is_TuoZhuai = false;
-        DOTweenModuleSprite.DOFade(Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>(), 0f, 0f);
-        DOTweenModuleUI.DOFade(gameObject.GetComponent<Image>(), 0.7f, 0.3f);
-        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text, 1, 0.2f);
-        DOTweenModuleUI.DOFade(gameObject.GetComponent<Card>().Tile_text2, 1, 0.2f);
+        Icon.gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, 0f);
+        gameObject.GetComponent<Image>().DOFade(0.7f, 0.3f);
+        gameObject.GetComponent<Card>().Tile_text.DOFade(1, 0.2f);
+        gameObject.GetComponent<Card>().Tile_text2.DOFade(1, 0.2f);
     }
     public void ShowIcon(bool show= true)
     {
