@@ -113,10 +113,10 @@ public class Buy_Card : MonoBehaviour
                             // Quall decides the refund label and colour that Buying_Do shows
                             // later, so it must be set before the reveal starts.
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite = pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite = card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             // The 100 gold is taken after any refund was added, so a duplicate
                             // nets 40 gold spent.
                             Game_Manger.game_Manger.Remove_Gold(100);
@@ -147,10 +147,10 @@ public class Buy_Card : MonoBehaviour
                                 Save.Instance.Save_Data(vs);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite = pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite = card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             Game_Manger.game_Manger.Remove_Gold(100);
 
 
@@ -176,10 +176,10 @@ public class Buy_Card : MonoBehaviour
                                 Save.Instance.Save_Data(vs);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite =pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite =card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             Game_Manger.game_Manger.Remove_Gold(100);
 
                         }
@@ -377,10 +377,10 @@ public class Buy_Card : MonoBehaviour
                 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                ZZ_Card_Image.sprite = pOP.image;
+                Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                ZZ_Card_Image.sprite = card_Mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                buying.Start_Buying(pOP, Re, Quall);
+                buying.Start_Buying(card_Mess, Re, Quall);
         }
 
         else if (UnityEngine.Random.Range(0,10) < gail2)
@@ -407,17 +407,17 @@ public class Buy_Card : MonoBehaviour
 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                ZZ_Card_Image.sprite = pOP.image;
+                Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                ZZ_Card_Image.sprite = card_Mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                buying.Start_Buying(pOP, Re, Quall);
+                buying.Start_Buying(card_Mess, Re, Quall);
         }
 
         else
         {
             int indexx = UnityEngine.Random.Range(0, Card_Que3.Count);
             Card_Ctrl card_Ctrl = Card_Que3[indexx];
-            Card_Manger.Card_Mess pOP;
+            Card_Manger.Card_Mess card_Mess;
             if (Game_Manger.game_Manger.Cheak_ISre(card_Ctrl))
             {
                 Re = true;
@@ -434,10 +434,10 @@ public class Buy_Card : MonoBehaviour
             }
 
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-            pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-            ZZ_Card_Image.sprite = pOP.image;
+            card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+            ZZ_Card_Image.sprite = card_Mess.image;
             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-            buying.Start_Buying(pOP, Re, Quall);
+            buying.Start_Buying(card_Mess, Re, Quall);
         }
 
     }

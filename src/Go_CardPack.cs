@@ -30,16 +30,16 @@ public class Go_CardPack : MonoBehaviour
         
     }
 
-    public void Go_Cards(Vector3 v3,Card_Ctrl ctrl_Type)
+    public void Go_Cards(Vector3 screen_pos,Card_Ctrl ctrl_Type)
     {
-        gameObject.GetComponent<RectTransform>().position = v3;
+        gameObject.GetComponent<RectTransform>().position = screen_pos;
 
-        Card_Manger.Card_Mess b = Card_Manger.Instance.Get_Card_enum(ctrl_Type);
-        Card_image.sprite = b.image;
-        mingc.text =b.Tile; //命格
-        nr.text = b.Tile; //标题
-        Cards_name.text = b.Cards_Name;
-        Cards_Mess.text = b.Card_mess;
+        Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(ctrl_Type);
+        Card_image.sprite = card_Mess.image;
+        mingc.text =card_Mess.Tile; //命格
+        nr.text = card_Mess.Tile; //标题
+        Cards_name.text = card_Mess.Cards_Name;
+        Cards_Mess.text = card_Mess.Card_mess;
 
 
 
