@@ -1158,10 +1158,10 @@ public class Card_Manger : MonoBehaviour
         }
     }
 
-    public void Cards_Set(Vector3 vector3)
+    public void Cards_Set(Vector3 world_pos)
     {
         // Only x and y are copied, so z is forced to 0.
-        Card222.transform.position = new Vector3(vector3.x, vector3.y, 0);
+        Card222.transform.position = new Vector3(world_pos.x, world_pos.y, 0);
     }
 
     /// <summary>

@@ -20,16 +20,16 @@ public class Cards_Main_manger : MonoBehaviour
         Card_All_Mess = new List<Card_Manger.Card_Mess>();
         Cards_list = Save.Instance.load();
 
-        string a = Save.Instance.load_Data_Name();
+        string saved_name = Save.Instance.load_Data_Name();
         // A null saved name means no player name exists yet, so the name-entry object is shown
         // instead.
-        if(a == null)
+        if(saved_name == null)
         {
             Creat_Name.SetActive(true);
         }
         else
         {
-            Scane_Mess.Instate.Name = a;
+            Scane_Mess.Instate.Name = saved_name;
         }
         //读取金币
         string gold = Save.Instance.load_Data_Gold();

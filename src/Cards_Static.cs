@@ -55,32 +55,32 @@ public class Cards_Static : MonoBehaviour
         Open = true;
 
         //卡片品质
-        var a = Card_Manger.Instance.Get_Card_Quality(cards_Type.card_type);
-        if(a==0)
+        var quality = Card_Manger.Instance.Get_Card_Quality(cards_Type.card_type);
+        if(quality==0)
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[0];
             ZhiliangTx.text = "普通";
         }
-        else if(a == 1)
+        else if(quality == 1)
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[1];
             ZhiliangTx.text = "稀有";
         }
-        else if(a == 2)
+        else if(quality == 2)
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[2];
             ZhiliangTx.text = "史诗";
         }
-        else if (a == 3)
+        else if (quality == 3)
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[2];
             ZhiliangTx.text = "幸运";
         }
-        else if (a == 4)
+        else if (quality == 4)
         {
             ZhiLiangObj.SetActive(true);
             ZhiliangImg.sprite = zhiliangsSp[2];

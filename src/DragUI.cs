@@ -249,12 +249,12 @@ public class DragUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
             }
         }
     }
-    public void SetWorldPos(Vector3 vector3)
+    public void SetWorldPos(Vector3 screen_pos)
     {
 
-        Vector3 vecto2 = Camera.main.ScreenToWorldPoint(vector3);
+        Vector3 world_pos = Camera.main.ScreenToWorldPoint(screen_pos);
 
-        if(Icon!=null) Icon.transform.position = new Vector3(vecto2.x, vecto2.y, 0);
+        if(Icon!=null) Icon.transform.position = new Vector3(world_pos.x, world_pos.y, 0);
     }
     /// <summary>
     /// Waits one second before restoring the card UI after a Beyond card returns, so the Beyond
