@@ -146,8 +146,7 @@ public class Shop : MonoBehaviour
                 case 11://银币回馈
                 // Integer range gives 1 to 19 coins, added before the price is taken. The net
                 // change is that amount minus need.
-                int need_need = Random.Range(1, 20);
-                YinCoinManger.instance.AddYinCoin(need_need);
+                YinCoinManger.instance.AddYinCoin(Random.Range(1, 20));
                 break;
         }
         YinCoinManger.instance.ReduceYinCoin(need);

@@ -58,24 +58,21 @@ public class YinCoinManger : MonoBehaviour
     }
     public void AddYinCoin(int num)
     {
-        int nn = GetYinCoin()+num;
-        SetYinCoin(nn);
+        SetYinCoin(GetYinCoin()+num);
         // Refreshes again even in the main city, so adding coins always updates the text.
         UpdateShow();
     }
     public void ReduceYinCoin(int num)
     {
         // No floor: the count can go below zero.
-        int nn = GetYinCoin() - num;
-        SetYinCoin(nn);
+        SetYinCoin(GetYinCoin() - num);
         UpdateShow();
     }
     public void UpdateShow()
     {
         try
         {
-            int s = GetYinCoin();
-            transform.GetChild(0).GetComponent<Text>().text = s + "";
+            transform.GetChild(0).GetComponent<Text>().text = GetYinCoin() + "";
         }
         catch
         {
