@@ -411,12 +411,12 @@ public class Card_Manger : MonoBehaviour
             // The world position of pos is converted to screen space so the card flies from the
             // source object on screen.
             Vector3 pos_screen = Camera.main.WorldToScreenPoint(pos.transform.position);
-            GameObject newb = Instantiate(this.New_Card);
+            GameObject new_card = Instantiate(this.New_Card);
             // The new card is parented next to this manager rather than under it, so it is kept
             // out of the Cards layout.
-            newb.transform.parent = transform.parent.transform;
-            newb.GetComponent<Go_CardPack>().Go_Cards(pos_screen, type);
-            New_Cardslist.Add(newb);
+            new_card.transform.parent = transform.parent.transform;
+            new_card.GetComponent<Go_CardPack>().Go_Cards(pos_screen, type);
+            New_Cardslist.Add(new_card);
             beyond_card = type;
         }
 
@@ -433,11 +433,11 @@ public class Card_Manger : MonoBehaviour
             //禁用顶部打开功能
             Card_rool_out.gameObject.SetActive(false);
             Vector3 pos_screen = Camera.main.WorldToScreenPoint(pos.transform.position);
-            GameObject newb = Instantiate(this.New_Card);
-            newb.transform.parent = transform.parent.transform;
-            newb.GetComponent<Go_CardPack>().Go_Cards(pos_screen, type);
+            GameObject new_card = Instantiate(this.New_Card);
+            new_card.transform.parent = transform.parent.transform;
+            new_card.GetComponent<Go_CardPack>().Go_Cards(pos_screen, type);
             beyond_card = type;
-            New_Cardslist.Add(newb);
+            New_Cardslist.Add(new_card);
         }
     }
 
@@ -774,11 +774,11 @@ public class Card_Manger : MonoBehaviour
     public void Add_Card(Card_Ctrl card_Ctrl, bool No_Anim = false)
     {
         GameObject new_card = Instantiate(Card_Perfet);
-        GameObject[] newCards = Cards;
+        GameObject[] oldCards = Cards;
         Cards = new GameObject[Cards.Length + 1];
-        for (int i = 0; i < newCards.Length; i++)
+        for (int i = 0; i < oldCards.Length; i++)
         {
-            Cards[i] = newCards[i];
+            Cards[i] = oldCards[i];
         }
 
         new_card.GetComponent<Card>().card_Catrl = card_Ctrl;
@@ -804,11 +804,11 @@ public class Card_Manger : MonoBehaviour
     public void Add_Card_Re(Card_Ctrl card_Ctrl, int num)
     {
         GameObject new_card = Instantiate(Card_Perfet);
-        GameObject[] newCards = Cards;
+        GameObject[] oldCards = Cards;
         Cards = new GameObject[Cards.Length + 1];
-        for (int i = 0; i < newCards.Length; i++)
+        for (int i = 0; i < oldCards.Length; i++)
         {
-            Cards[i] = newCards[i];
+            Cards[i] = oldCards[i];
         }
 
         new_card.GetComponent<Card>().card_Catrl = card_Ctrl;
@@ -888,17 +888,17 @@ public class Card_Manger : MonoBehaviour
     /// <param name="dex">下标</param>
     public void Update_Cards(int dex, bool Re = false)
     {
-        GameObject[] newCards = Cards;
+        GameObject[] oldCards = Cards;
         Cards = new GameObject[Cards.Length - 1];
-        for (int i = 0; i < newCards.Length; i++)
+        for (int i = 0; i < oldCards.Length; i++)
         {
             if (i < dex)
             {
-                Cards[i] = newCards[i];
+                Cards[i] = oldCards[i];
             }
             if (i > dex)
             {
-                Cards[i - 1] = newCards[i];
+                Cards[i - 1] = oldCards[i];
             }
         }
         //卡片属性更新
@@ -1505,16 +1505,16 @@ public class Card_Manger : MonoBehaviour
         // Returns the position of the enum name in Card_type_list, which Start fills from
         // Enum.GetNames in declaration order. A name that is not found gives 0. If a name appears
         // twice, the last match wins because the loop does not break.
-        int open = 0;
+        int index = 0;
         string mess = card.ToString();
         for (int i = 0; i < Card_type_list.Count; i++)
         {
             if (Card_type_list[i].Equals(mess))
             {
-                open = i;
+                index = i;
             }
         }
-        return open;
+        return index;
     }
     /// <summary>
     /// 根据弱势类别获取下标
@@ -1525,16 +1525,16 @@ public class Card_Manger : MonoBehaviour
     {
         // This string overload matches the name exactly and case-sensitively. An unknown name
         // gives 0, which GetQua treats as quality 0.
-        int open = 0;
+        int index = 0;
         string mess = card.ToString();
         for (int i = 0; i < Card_type_list.Count; i++)
         {
             if (Card_type_list[i].Equals(mess))
             {
-                open = i;
+                index = i;
             }
         }
-        return open;
+        return index;
     }
 
     public void Init_Card()
