@@ -130,14 +130,14 @@ public class Ctrl_Buff_UI : MonoBehaviour
     }
     public void ReMove_Buff_UI(Buff_UI_Type type)
     {
-        foreach (GameObject bufff in Buff_Uis)
+        foreach (GameObject slot in Buff_Uis)
         {
 
-            if (bufff.activeSelf)
+            if (slot.activeSelf)
             {
-                if (bufff.GetComponent<Buff_UI_Set>().type == type)
+                if (slot.GetComponent<Buff_UI_Set>().type == type)
                 {
-                    bufff.SetActive(false);
+                    slot.SetActive(false);
                     
                 }
             }
@@ -146,12 +146,12 @@ public class Ctrl_Buff_UI : MonoBehaviour
     }
     public bool Buff_Have(Buff_UI_Type type)
     {
-        foreach (GameObject bufff in Buff_Uis)
+        foreach (GameObject slot in Buff_Uis)
         {
 
-            if (bufff.activeSelf)
+            if (slot.activeSelf)
             {
-                if (bufff.GetComponent<Buff_UI_Set>().type == type)
+                if (slot.GetComponent<Buff_UI_Set>().type == type)
                 {
                     return true;
                 }
@@ -163,12 +163,12 @@ public class Ctrl_Buff_UI : MonoBehaviour
     public Text Get_Text(Buff_UI_Type type)
     {
         Buff_UI_Set buff_ = null;
-        foreach (GameObject bufff in Buff_Uis)
+        foreach (GameObject slot in Buff_Uis)
         {
 
-            if (bufff.activeSelf)
+            if (slot.activeSelf)
             {
-                buff_ = bufff.GetComponent<Buff_UI_Set>();
+                buff_ = slot.GetComponent<Buff_UI_Set>();
                 if (buff_.type == type)
                 {
                    return buff_.Get_Text_Obj();
@@ -183,12 +183,12 @@ public class Ctrl_Buff_UI : MonoBehaviour
     /// </summary>
     public Buff_UI Get_This(Buff_UI_Type type)
     {
-        foreach (Buff_UI bufff in Buff_UI_List)
+        foreach (Buff_UI buff_UI in Buff_UI_List)
         {
 
-            if (bufff.type == type)
+            if (buff_UI.type == type)
             {
-                return bufff;
+                return buff_UI;
             }
 
         }
@@ -196,12 +196,12 @@ public class Ctrl_Buff_UI : MonoBehaviour
     }
     public GameObject Find_False()
     {
-        foreach (GameObject bufff in Buff_Uis)
+        foreach (GameObject slot in Buff_Uis)
         {
 
-            if (bufff.activeSelf == false)
+            if (slot.activeSelf == false)
             {
-                return bufff;
+                return slot;
             }
 
         }

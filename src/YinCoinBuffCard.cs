@@ -37,20 +37,20 @@ public class YinCoinBuffCard : MonoBehaviour
     public void CloseAnim()
     {
         int i = 0;
-        foreach(var a in Buffcard)
+        foreach(var card in Buffcard)
         {
-            a.transform.GetChild(0).gameObject.SetActive(false);
-            a.transform.DORotate(new Vector3(0,180f,0),0.6f).OnComplete(() => 
+            card.transform.GetChild(0).gameObject.SetActive(false);
+            card.transform.DORotate(new Vector3(0,180f,0),0.6f).OnComplete(() => 
             {
-                a.transform.DOMoveX(0.22f, 0.6f, false).OnComplete(() =>
+                card.transform.DOMoveX(0.22f, 0.6f, false).OnComplete(() =>
                 {
-                    a.transform.GetComponent<SpriteRenderer>().DOFade(0, 0.5f).OnComplete(() =>
+                    card.transform.GetComponent<SpriteRenderer>().DOFade(0, 0.5f).OnComplete(() =>
                     {
                         // i is read when each card's last tween ends, so cards are sent home in
                         // finish order, not array order.
-                        a.transform.DOLocalMove(yuanPos[i], 0.3f, false);
-                        a.transform.DORotate(new Vector3(0,0,0),0.01f);
-                        a.SetActive(false);
+                        card.transform.DOLocalMove(yuanPos[i], 0.3f, false);
+                        card.transform.DORotate(new Vector3(0,0,0),0.01f);
+                        card.SetActive(false);
                         i++;
 
                     });
