@@ -94,9 +94,9 @@ public class Buy_Card : MonoBehaviour
                                     cards_Type.locking = false;
                                     // The new card goes into the shared list, and the whole list
                                     // is saved at once.
-                                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                    vs.Add(cards_Type);
-                                    Save.Instance.Save_Data(vs);
+                                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                    owned.Add(cards_Type);
+                                    Save.Instance.Save_Data(owned);
                                 }
                             }
                             else
@@ -104,9 +104,9 @@ public class Buy_Card : MonoBehaviour
                                    Cards_Type cards_Type = new Cards_Type();
                                     cards_Type.card_type = card_Ctrl;
                                     cards_Type.locking = false;
-                                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                    vs.Add(cards_Type);
-                                    Save.Instance.Save_Data(vs);
+                                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                    owned.Add(cards_Type);
+                                    Save.Instance.Save_Data(owned);
 
                             }
                          
@@ -142,9 +142,9 @@ public class Buy_Card : MonoBehaviour
                                 Cards_Type cards_Type = new Cards_Type();
                                 cards_Type.card_type = card_Ctrl;
                                 cards_Type.locking = false;
-                                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                vs.Add(cards_Type);
-                                Save.Instance.Save_Data(vs);
+                                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                owned.Add(cards_Type);
+                                Save.Instance.Save_Data(owned);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
                             Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
@@ -171,9 +171,9 @@ public class Buy_Card : MonoBehaviour
                                 Cards_Type cards_Type = new Cards_Type();
                                 cards_Type.card_type = card_Ctrl;
                                 cards_Type.locking = false;
-                                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                vs.Add(cards_Type);
-                                Save.Instance.Save_Data(vs);
+                                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                owned.Add(cards_Type);
+                                Save.Instance.Save_Data(owned);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
                             Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
@@ -361,9 +361,9 @@ public class Buy_Card : MonoBehaviour
                     Cards_Type cards_Type = new Cards_Type();
                     cards_Type.card_type = card_Ctrl;
                     cards_Type.locking = false;
-                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                    vs.Add(cards_Type);
-                    Save.Instance.Save_Data(vs);
+                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                    owned.Add(cards_Type);
+                    Save.Instance.Save_Data(owned);
                 }
                 }
                 else
@@ -371,9 +371,9 @@ public class Buy_Card : MonoBehaviour
                  Cards_Type cards_Type = new Cards_Type();
                     cards_Type.card_type = card_Ctrl;
                     cards_Type.locking = false;
-                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                    vs.Add(cards_Type);
-                    Save.Instance.Save_Data(vs);
+                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                    owned.Add(cards_Type);
+                    Save.Instance.Save_Data(owned);
                 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
@@ -401,9 +401,9 @@ public class Buy_Card : MonoBehaviour
                 Cards_Type cards_Type = new Cards_Type();
                 cards_Type.card_type = card_Ctrl;
                 cards_Type.locking = false;
-                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                vs.Add(cards_Type);
-                Save.Instance.Save_Data(vs);
+                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                owned.Add(cards_Type);
+                Save.Instance.Save_Data(owned);
 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
@@ -428,9 +428,9 @@ public class Buy_Card : MonoBehaviour
                 Cards_Type cards_Type = new Cards_Type();
                 cards_Type.card_type = card_Ctrl;
                 cards_Type.locking = false;
-                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                vs.Add(cards_Type);
-                Save.Instance.Save_Data(vs);
+                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                owned.Add(cards_Type);
+                Save.Instance.Save_Data(owned);
             }
 
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
