@@ -94,9 +94,9 @@ public class Buy_Card : MonoBehaviour
                                     cards_Type.locking = false;
                                     // The new card goes into the shared list, and the whole list
                                     // is saved at once.
-                                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                    vs.Add(cards_Type);
-                                    Save.Instance.Save_Data(vs);
+                                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                    owned.Add(cards_Type);
+                                    Save.Instance.Save_Data(owned);
                                 }
                             }
                             else
@@ -104,19 +104,19 @@ public class Buy_Card : MonoBehaviour
                                    Cards_Type cards_Type = new Cards_Type();
                                     cards_Type.card_type = card_Ctrl;
                                     cards_Type.locking = false;
-                                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                    vs.Add(cards_Type);
-                                    Save.Instance.Save_Data(vs);
+                                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                    owned.Add(cards_Type);
+                                    Save.Instance.Save_Data(owned);
 
                             }
                          
                             // Quall decides the refund label and colour that Buying_Do shows
                             // later, so it must be set before the reveal starts.
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite = pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite = card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             // The 100 gold is taken after any refund was added, so a duplicate
                             // nets 40 gold spent.
                             Game_Manger.game_Manger.Remove_Gold(100);
@@ -142,15 +142,15 @@ public class Buy_Card : MonoBehaviour
                                 Cards_Type cards_Type = new Cards_Type();
                                 cards_Type.card_type = card_Ctrl;
                                 cards_Type.locking = false;
-                                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                vs.Add(cards_Type);
-                                Save.Instance.Save_Data(vs);
+                                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                owned.Add(cards_Type);
+                                Save.Instance.Save_Data(owned);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite = pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite = card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             Game_Manger.game_Manger.Remove_Gold(100);
 
 
@@ -171,15 +171,15 @@ public class Buy_Card : MonoBehaviour
                                 Cards_Type cards_Type = new Cards_Type();
                                 cards_Type.card_type = card_Ctrl;
                                 cards_Type.locking = false;
-                                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                                vs.Add(cards_Type);
-                                Save.Instance.Save_Data(vs);
+                                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                                owned.Add(cards_Type);
+                                Save.Instance.Save_Data(owned);
                             }
                             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                            Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                            ZZ_Card_Image.sprite =pOP.image;
+                            Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                            ZZ_Card_Image.sprite =card_Mess.image;
                             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                            buying.Start_Buying(pOP, Re, Quall);
+                            buying.Start_Buying(card_Mess, Re, Quall);
                             Game_Manger.game_Manger.Remove_Gold(100);
 
                         }
@@ -361,9 +361,9 @@ public class Buy_Card : MonoBehaviour
                     Cards_Type cards_Type = new Cards_Type();
                     cards_Type.card_type = card_Ctrl;
                     cards_Type.locking = false;
-                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                    vs.Add(cards_Type);
-                    Save.Instance.Save_Data(vs);
+                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                    owned.Add(cards_Type);
+                    Save.Instance.Save_Data(owned);
                 }
                 }
                 else
@@ -371,16 +371,16 @@ public class Buy_Card : MonoBehaviour
                  Cards_Type cards_Type = new Cards_Type();
                     cards_Type.card_type = card_Ctrl;
                     cards_Type.locking = false;
-                    List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                    vs.Add(cards_Type);
-                    Save.Instance.Save_Data(vs);
+                    List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                    owned.Add(cards_Type);
+                    Save.Instance.Save_Data(owned);
                 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                ZZ_Card_Image.sprite = pOP.image;
+                Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                ZZ_Card_Image.sprite = card_Mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                buying.Start_Buying(pOP, Re, Quall);
+                buying.Start_Buying(card_Mess, Re, Quall);
         }
 
         else if (UnityEngine.Random.Range(0,10) < gail2)
@@ -401,23 +401,23 @@ public class Buy_Card : MonoBehaviour
                 Cards_Type cards_Type = new Cards_Type();
                 cards_Type.card_type = card_Ctrl;
                 cards_Type.locking = false;
-                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                vs.Add(cards_Type);
-                Save.Instance.Save_Data(vs);
+                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                owned.Add(cards_Type);
+                Save.Instance.Save_Data(owned);
 
             }
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-                Card_Manger.Card_Mess pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-                ZZ_Card_Image.sprite = pOP.image;
+                Card_Manger.Card_Mess card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+                ZZ_Card_Image.sprite = card_Mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-                buying.Start_Buying(pOP, Re, Quall);
+                buying.Start_Buying(card_Mess, Re, Quall);
         }
 
         else
         {
             int indexx = UnityEngine.Random.Range(0, Card_Que3.Count);
             Card_Ctrl card_Ctrl = Card_Que3[indexx];
-            Card_Manger.Card_Mess pOP;
+            Card_Manger.Card_Mess card_Mess;
             if (Game_Manger.game_Manger.Cheak_ISre(card_Ctrl))
             {
                 Re = true;
@@ -428,16 +428,16 @@ public class Buy_Card : MonoBehaviour
                 Cards_Type cards_Type = new Cards_Type();
                 cards_Type.card_type = card_Ctrl;
                 cards_Type.locking = false;
-                List<Cards_Type> vs = Scane_Mess.Instate.card_type_list;
-                vs.Add(cards_Type);
-                Save.Instance.Save_Data(vs);
+                List<Cards_Type> owned = Scane_Mess.Instate.card_type_list;
+                owned.Add(cards_Type);
+                Save.Instance.Save_Data(owned);
             }
 
             Quall = Card_Manger.Instance.Get_Card_Quality(card_Ctrl);
-            pOP = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
-            ZZ_Card_Image.sprite = pOP.image;
+            card_Mess = Card_Manger.Instance.Get_Card_enum(card_Ctrl);
+            ZZ_Card_Image.sprite = card_Mess.image;
             buying.gameObject.transform.DOScale(new Vector3(1.0f, 1.0f, 0.0f), 0.3f);
-            buying.Start_Buying(pOP, Re, Quall);
+            buying.Start_Buying(card_Mess, Re, Quall);
         }
 
     }
