@@ -396,26 +396,26 @@ public class DataTool : MonoBehaviour
                     if (Level == Mdata.Level)
                     {
                         var roomdata = Mdata.Room;
-                        var numshuliang = ProbabilityRandomRumber(roomdata.SecRoomMaxPro);
-                        var leftnum = roomdata.SecRoomMax[numshuliang];
-                        if (leftnum > 0)
+                        var countPick = ProbabilityRandomRumber(roomdata.SecRoomMaxPro);
+                        var roomCount = roomdata.SecRoomMax[countPick];
+                        if (roomCount > 0)
                         {
-                            int[] numarr = new int[leftnum];
-                            for (int i = 0; i < leftnum; i++)
+                            int[] rooms = new int[roomCount];
+                            for (int i = 0; i < roomCount; i++)
                             {
-                                var num3 = ProbabilityRandomRumber(roomdata.SecRoomPro);
-                                if (num3 >= 0)
+                                var pick = ProbabilityRandomRumber(roomdata.SecRoomPro);
+                                if (pick >= 0)
                                 {
-                                    numarr[i] = roomdata.SecRoomIdx[num3];
+                                    rooms[i] = roomdata.SecRoomIdx[pick];
                                 }
                             }
                             // With SecBuffRoom set, the first slot is overwritten with 0 or 1,
                             // because Range(0, 2) excludes 2.
                             if (roomdata.SecBuffRoom == true)
                             {
-                                numarr[0] = UnityEngine.Random.Range(0, 2);
+                                rooms[0] = UnityEngine.Random.Range(0, 2);
                             }
-                            return numarr;
+                            return rooms;
                         }
                         return new int[] { };
                     }
@@ -441,20 +441,20 @@ public class DataTool : MonoBehaviour
     public int[] GetSecLastData(MapData data)
     {
         var roomdata = data.Room;
-        var numshuliang = ProbabilityRandomRumber(roomdata.SecRoomMaxPro);
-        var leftnum = roomdata.SecRoomMax[numshuliang];
-        if (leftnum > 0)
+        var countPick = ProbabilityRandomRumber(roomdata.SecRoomMaxPro);
+        var roomCount = roomdata.SecRoomMax[countPick];
+        if (roomCount > 0)
         {
-            int[] numarr = new int[leftnum];
-            for (int i = 0; i < leftnum; i++)
+            int[] rooms = new int[roomCount];
+            for (int i = 0; i < roomCount; i++)
             {
-                var num3 = ProbabilityRandomRumber(roomdata.SecRoomPro);
-                if (num3 >= 0)
+                var pick = ProbabilityRandomRumber(roomdata.SecRoomPro);
+                if (pick >= 0)
                 {
-                    numarr[i] = roomdata.SecRoomIdx[num3];
+                    rooms[i] = roomdata.SecRoomIdx[pick];
                 }
             }
-            return numarr;
+            return rooms;
         }
         return new int[] { };
     }
@@ -476,20 +476,20 @@ public class DataTool : MonoBehaviour
                     if (Level == Mdata.Level)
                     {
                         var roomdata = Mdata.Room;
-                        var numshuliang = ProbabilityRandomRumber(roomdata.WarRoomMaxPro);
-                        var leftnum = roomdata.WarRoomMax[numshuliang];
-                        if (leftnum > 0)
+                        var countPick = ProbabilityRandomRumber(roomdata.WarRoomMaxPro);
+                        var roomCount = roomdata.WarRoomMax[countPick];
+                        if (roomCount > 0)
                         {
-                            int[] numarr = new int[leftnum];
-                            for (int i = 0; i < leftnum; i++)
+                            int[] rooms = new int[roomCount];
+                            for (int i = 0; i < roomCount; i++)
                             {
-                                var num3 = ProbabilityRandomRumber(roomdata.WarRoomPro);
-                                if (num3 >= 0)
+                                var pick = ProbabilityRandomRumber(roomdata.WarRoomPro);
+                                if (pick >= 0)
                                 {
-                                    numarr[i] = roomdata.WarRoomIdx[num3];
+                                    rooms[i] = roomdata.WarRoomIdx[pick];
                                 }
                             }
-                            return numarr;
+                            return rooms;
                         }
                         return new int[] { };
                     }
@@ -514,20 +514,20 @@ public class DataTool : MonoBehaviour
     public int[] GetLastWarData(MapData data)
     {
         var roomdata = data.Room;
-        var numshuliang = ProbabilityRandomRumber(roomdata.WarRoomMaxPro);
-        var leftnum = roomdata.WarRoomMax[numshuliang];
-        if (leftnum > 0)
+        var countPick = ProbabilityRandomRumber(roomdata.WarRoomMaxPro);
+        var roomCount = roomdata.WarRoomMax[countPick];
+        if (roomCount > 0)
         {
-            int[] numarr = new int[leftnum];
-            for (int i = 0; i < leftnum; i++)
+            int[] rooms = new int[roomCount];
+            for (int i = 0; i < roomCount; i++)
             {
-                var num3 = ProbabilityRandomRumber(roomdata.WarRoomPro);
-                if (num3 >= 0)
+                var pick = ProbabilityRandomRumber(roomdata.WarRoomPro);
+                if (pick >= 0)
                 {
-                    numarr[i] = roomdata.WarRoomIdx[num3];
+                    rooms[i] = roomdata.WarRoomIdx[pick];
                 }
             }
-            return numarr;
+            return rooms;
         }
         return new int[] { };
     }
@@ -548,11 +548,11 @@ public class DataTool : MonoBehaviour
         {
             if (Type == obj.Type)
             {
-                var num3 = ProbabilityRandomRumber(obj.DataPro);
-                if (num3 >= 0)
+                var pick = ProbabilityRandomRumber(obj.DataPro);
+                if (pick >= 0)
                 {
                     // DataPro weights pick the enemy index out of Dataidx.
-                    nums[0] = obj.Dataidx[num3];
+                    nums[0] = obj.Dataidx[pick];
                     // The upper bound is exclusive, so EnemyNum [1, 4] gives 1 to 3 enemies.
                     nums[1] = UnityEngine.Random.Range(obj.EnemyNum[0], obj.EnemyNum[1]);
                 }
@@ -567,16 +567,16 @@ public class DataTool : MonoBehaviour
     /// </summary>
     public EnemyTable GetEnemyData(int type)
     {
-        var ss = LoadTable<List<EnemyTable>>("enemydata");
-        EnemyTable mm = null;
-        foreach (var obj in ss)
+        var rows = LoadTable<List<EnemyTable>>("enemydata");
+        EnemyTable found = null;
+        foreach (var obj in rows)
         {
             if (obj.Type == type)
             {
-                mm = obj;
+                found = obj;
             }
         }
-        return mm;
+        return found;
     }
 
     /// <summary>
@@ -586,44 +586,41 @@ public class DataTool : MonoBehaviour
     /// </summary>
     public List<RoomBuff> GetRoomBuff()
     {
-        var ss = LoadTable<List<RoomBuff>>("roombuff");
-        List<RoomBuff> roombuff1 = new List<RoomBuff>();
-        List<RoomBuff> list = ss;
-        List<int> PutNum = new List<int>();
-        var numacrr2 = new int[list.Count];
-        for (int i = 0; i < list.Count; i++)
+        var rows = LoadTable<List<RoomBuff>>("roombuff");
+        List<RoomBuff> buffs = new List<RoomBuff>();
+        List<int> picked = new List<int>();
+        var weights = new int[rows.Count];
+        for (int i = 0; i < rows.Count; i++)
         {
-            numacrr2[i] = list[i].Pro;
+            weights[i] = rows[i].Pro;
         }
         // The duplicate check needs at least three rows with nonzero Pro, or the re-roll loop
         // cannot find a new index.
         for (int j = 0; j < 3; j++)
         {
-            var num = ProbabilityRandomRumber(numacrr2);
-            var num3 = num;
-            if (num3 >= 0)
+            var index = ProbabilityRandomRumber(weights);
+            if (index >= 0)
             {
                 if (j == 0)
                 {
-                    PutNum.Add(num);
+                    picked.Add(index);
                 }
                 else
                 {
-                    while (IsResple(num3, PutNum))
+                    while (IsResple(index, picked))
                     {
-                        num = ProbabilityRandomRumber(numacrr2);
-                        num3 = num;
+                        index = ProbabilityRandomRumber(weights);
                     }
-                    PutNum.Add(num);
+                    picked.Add(index);
                 }
             }
         }
 
-        foreach (var num in PutNum)
+        foreach (var index in picked)
         {
-            roombuff1.Add(GetRoomBuffData(num));
+            buffs.Add(GetRoomBuffData(index));
         }
-        return roombuff1;
+        return buffs;
     }
 
     /// <summary>
@@ -631,48 +628,45 @@ public class DataTool : MonoBehaviour
     /// </summary>
     public List<RoomShop> GetRoomShop()
     {
-        var ss = LoadTable<List<RoomShop>>("roomshop");
-        List<RoomShop> roombuff1 = new List<RoomShop>();
-        List<RoomShop> list = ss;
-        List<int> PutNum = new List<int>();
-        var numacrr2 = new int[list.Count];
-        for (int i = 0; i < list.Count; i++)
+        var rows = LoadTable<List<RoomShop>>("roomshop");
+        List<RoomShop> shops = new List<RoomShop>();
+        List<int> picked = new List<int>();
+        var weights = new int[rows.Count];
+        for (int i = 0; i < rows.Count; i++)
         {
-            numacrr2[i] = list[i].Pro;
+            weights[i] = rows[i].Pro;
         }
         for (int j = 0; j < 4; j++)
         {
-            var num = ProbabilityRandomRumber(numacrr2);
-            var num3 = num;
-            if (num3 >= 0)
+            var index = ProbabilityRandomRumber(weights);
+            if (index >= 0)
             {
                 if (j == 0)
                 {
-                    PutNum.Add(num);
+                    picked.Add(index);
                 }
                 else
                 {
-                    while (IsResple(num3, PutNum))
+                    while (IsResple(index, picked))
                     {
-                        num = ProbabilityRandomRumber(numacrr2);
-                        num3 = num;
+                        index = ProbabilityRandomRumber(weights);
                     }
-                    PutNum.Add(num);
+                    picked.Add(index);
                 }
             }
         }
 
-        foreach (var num in PutNum)
+        foreach (var index in picked)
         {
-            roombuff1.Add(GetRoomShopData(num));
+            shops.Add(GetRoomShopData(index));
         }
-        return roombuff1;
+        return shops;
     }
 
     public RoomBuff GetRoomBuffData(int type)
     {
-        var ss = LoadTable<List<RoomBuff>>("roombuff");
-        foreach (var obj in ss)
+        var rows = LoadTable<List<RoomBuff>>("roombuff");
+        foreach (var obj in rows)
         {
             if (obj.Type == type)
             {
@@ -684,8 +678,8 @@ public class DataTool : MonoBehaviour
 
     public RoomShop GetRoomShopData(int type)
     {
-        var ss = LoadTable<List<RoomShop>>("roomshop");
-        foreach (var obj in ss)
+        var rows = LoadTable<List<RoomShop>>("roomshop");
+        foreach (var obj in rows)
         {
             if (obj.Type == type)
             {
