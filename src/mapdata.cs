@@ -207,12 +207,12 @@ public class Ctrl_Creat : MonoBehaviour
                     if (greade == Mdata.Level)
                     {
                         var roomdata = Mdata.Room;
-                        var num1 = roomdata.RoomNum[0];
-                        var num2 = roomdata.RoomNum[1];
+                        var minRooms = roomdata.RoomNum[0];
+                        var maxRooms = roomdata.RoomNum[1];
                         // Random.Range with ints excludes the upper bound, so RoomNum [3, 6] gives
                         // 3, 4 or 5 rooms.
-                        var num = UnityEngine.Random.Range(num1, num2);
-                        MapCreat_Ctrl.Instance.CreatMap(num);
+                        var roomCount = UnityEngine.Random.Range(minRooms, maxRooms);
+                        MapCreat_Ctrl.Instance.CreatMap(roomCount);
                         return;
                     }
                 }
@@ -225,10 +225,10 @@ public class Ctrl_Creat : MonoBehaviour
             if (greade == Mdata.Level)
             {
                 var roomdata = Mdata.Room;
-                var num1 = roomdata.RoomNum[0];
-                var num2 = roomdata.RoomNum[1];
-                var num = UnityEngine.Random.Range(num1, num2);
-                MapCreat_Ctrl.Instance.CreatMap(num);
+                var minRooms = roomdata.RoomNum[0];
+                var maxRooms = roomdata.RoomNum[1];
+                var roomCount = UnityEngine.Random.Range(minRooms, maxRooms);
+                MapCreat_Ctrl.Instance.CreatMap(roomCount);
             }
         }
     }
@@ -259,20 +259,20 @@ public class Ctrl_Creat : MonoBehaviour
                     {
                         foreach (RoomEmenyData RMdata in Mdata.RoomEnemy)
                         {
-                            foreach(var b in RMdata.roomdis)
+                            foreach(var roomDis in RMdata.roomdis)
                             {
-                                if(b == Dis)
+                                if(roomDis == Dis)
                                 {
                                     var enemydata = RMdata.Enemy;
-                                    var num1 = enemydata.EnemyNum[0];
-                                    var num2 = enemydata.EnemyNum[1];
+                                    var minEnemies = enemydata.EnemyNum[0];
+                                    var maxEnemies = enemydata.EnemyNum[1];
                                     // The upper bound is exclusive, so EnemyNum [2, 5] spawns 2 to
                                     // 4 enemies. Each one rolls its own type.
-                                    var num = UnityEngine.Random.Range(num1, num2);
-                                    for (int j = 0; j < num; j++)
+                                    var enemyCount = UnityEngine.Random.Range(minEnemies, maxEnemies);
+                                    for (int j = 0; j < enemyCount; j++)
                                     {
-                                        var a3 = Get_Pro(enemydata.EnemyType, enemydata.EnemyPro);
-                                        Creat_Enemy(a3);
+                                        var enemyType = Get_Pro(enemydata.EnemyType, enemydata.EnemyPro);
+                                        Creat_Enemy(enemyType);
                                     }
                                     return;
                                 }
@@ -296,18 +296,18 @@ public class Ctrl_Creat : MonoBehaviour
             {
                 foreach (RoomEmenyData RMdata in Mdata.RoomEnemy)
                 {
-                    foreach(var a in RMdata.roomdis)
+                    foreach(var roomDis in RMdata.roomdis)
                     {
-                        if(a == Dis)
+                        if(roomDis == Dis)
                         {
                             var enemydata = RMdata.Enemy;
-                            var num1 = enemydata.EnemyNum[0];
-                            var num2 = enemydata.EnemyNum[1];
-                            var num = UnityEngine.Random.Range(num1, num2);
-                            for (int j = 0; j < num; j++)
+                            var minEnemies = enemydata.EnemyNum[0];
+                            var maxEnemies = enemydata.EnemyNum[1];
+                            var enemyCount = UnityEngine.Random.Range(minEnemies, maxEnemies);
+                            for (int j = 0; j < enemyCount; j++)
                             {
-                                var a3 = Get_Pro(enemydata.EnemyType, enemydata.EnemyPro);
-                                Creat_Enemy(a3);
+                                var enemyType = Get_Pro(enemydata.EnemyType, enemydata.EnemyPro);
+                                Creat_Enemy(enemyType);
                             }
                             return;
                         }
@@ -321,11 +321,9 @@ public class Ctrl_Creat : MonoBehaviour
     {
         Clear_All_map();
         map_list = new List<Map_Games>();
-        var type = Type ;
         for (int i = 0; i < Num; i++)
         {
-            var a3 = type;
-            Creat_Enemy(a3);
+            Creat_Enemy(Type);
         }
     }
 
@@ -335,10 +333,10 @@ public class Ctrl_Creat : MonoBehaviour
     /// </summary>
     public int Get_Pro(int[] nums, int[] pro)
     {
-        var num = ProbabilityRandomRumber(pro);
-        if (num >= 0 && num < nums.Length)
+        var index = ProbabilityRandomRumber(pro);
+        if (index >= 0 && index < nums.Length)
         {
-            return nums[num];
+            return nums[index];
         }
         return 0;
     }
@@ -367,7 +365,7 @@ public class Ctrl_Creat : MonoBehaviour
         }
         return 0;
     }
-    int j;
+    int spawned;
     /// <summary>
     /// Each spawn takes a random free point out of can_pos, so points are not reused while any
     /// remain. Once can_pos is empty, spawns fall back to any point in Pos, and several enemies can
@@ -375,7 +373,7 @@ public class Ctrl_Creat : MonoBehaviour
     /// </summary>
     public void Creat_Enemy(int etype)
     {
-        j++;
+        spawned++;
         int RandomRum = 0;
         GameObject Enemy;
         if (can_pos.Count > 0)
@@ -418,14 +416,14 @@ public class Ctrl_Creat : MonoBehaviour
     {
         map_list = new List<Map_Games>();
         var posArr = teshuPos.transform.GetComponentsInChildren<Transform>();
-        var ggg = new int[] {0,4,5,6,7,};
+        var types = new int[] {0,4,5,6,7,};
 
-        var num1 = UnityEngine.Random.Range(0, 5);
-        var type = ggg[num1];
+        var typePick = UnityEngine.Random.Range(0, 5);
+        var type = types[typePick];
         for (int i = 0; i < 6; i++)
         {
-            var num = UnityEngine.Random.Range(0, posArr.Length);
-            var game = PoolManger.Release(Emenys[type], posArr[num].position, Quaternion.identity);
+            var posIndex = UnityEngine.Random.Range(0, posArr.Length);
+            var game = PoolManger.Release(Emenys[type], posArr[posIndex].position, Quaternion.identity);
             Find_Defet(type, game);
             if (game.GetComponent<Enemy>() != null)
             {
@@ -433,7 +431,7 @@ public class Ctrl_Creat : MonoBehaviour
             }
             map_game = new Map_Games();
             map_game.enemy = game;
-            map_game.Pos = posArr[num];
+            map_game.Pos = posArr[posIndex];
             map_game.type = type;
             map_list.Add(map_game);
             can_pos.RemoveAt(0);
