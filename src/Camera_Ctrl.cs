@@ -59,19 +59,19 @@ public class Camera_Ctrl : MonoBehaviour
     }
 
     /// <summary>
-    /// a is the duration in seconds and b the shake radius; a new call while shaking restarts the
-    /// timer.
+    /// duration is in seconds and radius is the shake radius; a new call while shaking restarts
+    /// the timer.
     /// </summary>
-    public static void ShakeFor(float a, float b)
+    public static void ShakeFor(float duration, float radius)
     {
-        seconds = a;
+        seconds = duration;
         started = true;
         startShake = true;
-        quake = b;
+        quake = radius;
     }
-    IEnumerator WaitForSecond(float a)
+    IEnumerator WaitForSecond(float duration)
     {
-        yield return new WaitForSeconds(a);
+        yield return new WaitForSeconds(duration);
         startShake = false;
         transform.localPosition = camPOS;
     }
