@@ -252,7 +252,7 @@ public class Game_Manger : MonoBehaviour
             // it.
             try
             {
-                var sss = Instantiate(xiaomao, this.Player.transform.position, this.Player.transform.rotation);
+                Instantiate(xiaomao, this.Player.transform.position, this.Player.transform.rotation);
             }
             catch (Exception e)
             {
@@ -614,8 +614,8 @@ public class Game_Manger : MonoBehaviour
             xianzhi2.SetActive(false);
             // This gives 0 to 2, so the check below always passes. Scance needs at least three
             // entries.
-            var rad = UnityEngine.Random.Range(0, 3);
-            if (rad <= 2)
+            var sceneIndex = UnityEngine.Random.Range(0, 3);
+            if (sceneIndex <= 2)
             {
                 foreach (var sance in this.Scance)
                 {
@@ -627,15 +627,15 @@ public class Game_Manger : MonoBehaviour
 
                 // A repeated pick moves to the next scene, wrapping 2 to 0, so the same scene
                 // never appears twice in a row.
-                if (lowindex == rad)
+                if (lowindex == sceneIndex)
                 {
                     if (lowindex < 2)
                     {
-                        rad = lowindex + 1;
+                        sceneIndex = lowindex + 1;
                     }
                     else
                     {
-                        rad = 0;
+                        sceneIndex = 0;
                     }
                 }
 
@@ -645,7 +645,7 @@ public class Game_Manger : MonoBehaviour
                     this.Scan = this.Scance[this.lowindex];
                     this.Scan.SetActive(false);
                 }
-                lowindex = rad;
+                lowindex = sceneIndex;
                 this.Scan = this.Scance[lowindex];
                 this.Scan.SetActive(true);
             }
@@ -901,18 +901,18 @@ public class Game_Manger : MonoBehaviour
             End_Panel.GetComponent<Draw_card_Manger>()
                 .SetProGess(Total.total.Get_pro(), Total.total.Get_Scorce());
             int score = Total.total.Get_Scorce();
-            int jieshaenmeycounn = Total.total.Get_Enemy_Die_Num();
-            int chengshucout = Total.total.Get_ChengShu();
+            int killCount = Total.total.Get_Enemy_Die_Num();
+            int floorCount = Total.total.Get_ChengShu();
             // Records are saved as strings and int.Parse throws on a non-numeric value. They are
             // only written when the new value is higher.
-            if (jieshaenmeycounn > int.Parse(Save.Instance.load_jsEenyCount()))
+            if (killCount > int.Parse(Save.Instance.load_jsEenyCount()))
             {
-                Save.Instance.save_JsEmenyCount(jieshaenmeycounn);
+                Save.Instance.save_JsEmenyCount(killCount);
             }
 
-            if (chengshucout > int.Parse(Save.Instance.load_MaxCeng()))
+            if (floorCount > int.Parse(Save.Instance.load_MaxCeng()))
             {
-                Save.Instance.save_MaxCeng(chengshucout);
+                Save.Instance.save_MaxCeng(floorCount);
             }
 
             if (score > Scane_Mess.Instate.MaxScore)
@@ -1008,10 +1008,10 @@ public class Game_Manger : MonoBehaviour
     public void Add_Devil(int num)
     {
         // Throws if the saved value is not numeric.
-        int num2 = int.Parse(Save.Instance.load_Data_Devil());
+        int devils = int.Parse(Save.Instance.load_Data_Devil());
 
-        num2 += num;
-        Save.Instance.Save_Data_Devile(num2);
+        devils += num;
+        Save.Instance.Save_Data_Devile(devils);
     }
 
 
@@ -1126,9 +1126,9 @@ public class Game_Manger : MonoBehaviour
     /// </summary>
     public bool Get_Player_Type(int player_Type)
     {
-        foreach (var num in unlock_Player)
+        foreach (var unlocked in unlock_Player)
         {
-            if (num==player_Type)
+            if (unlocked==player_Type)
             {
                 return true;
             }
