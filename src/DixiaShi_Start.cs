@@ -63,9 +63,9 @@ public class DixiaShi_Start : MonoBehaviour
 
         // One free ticket per day: the saved string is compared with today's short date, whose
         // format depends on the culture.
-        string s1 = DateTime.Now.ToShortDateString();
-        string s2 = Save.Instance.load_Data_Devil_ADTime();
-        if (s2 != s1)
+        string today = DateTime.Now.ToShortDateString();
+        string ticketDay = Save.Instance.load_Data_Devil_ADTime();
+        if (ticketDay != today)
         {
             RuChangJuan = 1;
             RCJ_Num.text = RuChangJuan + "";

@@ -189,29 +189,29 @@ public class MapCreat_Ctrl : MonoBehaviour
     /// <summary>
     /// Random walk: each room is placed one free cell away from the last one. Rough odds are One
     /// 6/10, Two_H 2/10 and Two_V 2/10. Random.Range with int bounds excludes the upper bound, so
-    /// num is never 10.
+    /// typeRoll is never 10.
     /// </summary>
     public void CreatMap(int roomnum)
     {
         for (int i = 0; i < roomnum; i++)
         {
-            int num = Random.Range(0, 10);
+            int typeRoll = Random.Range(0, 10);
             int index = 0;
             //随机选一个类型,1
             MapType maptype = MapType.One;
-            if (num <= 5)
+            if (typeRoll <= 5)
             {
                 maptype = MapType.One;
                 index = Random.Range(0, one.Length);
                 roomPrefab = one[index];
             }
-            else if (num <= 7)
+            else if (typeRoll <= 7)
             {
                 maptype = MapType.Two_H;
                 index = Random.Range(0, two_H.Length);
                 roomPrefab = two_H[index];
             }
-            else if (num <= 10)
+            else if (typeRoll <= 10)
             {
                 maptype = MapType.Two_V;
                 index = Random.Range(0, two_V.Length);

@@ -80,9 +80,9 @@ public class Model_Craet_Map : MonoBehaviour
             {
 
 
-                int pos_manger = Random.Range(0, can_pos.Count);
-                GameObject Eny = Instantiate(Emenys[Random.Range(0, Emenys.Length)], can_pos[pos_manger].position, Quaternion.identity);
-                game_list.Add(Eny);
+                int posIndex = Random.Range(0, can_pos.Count);
+                GameObject enemy = Instantiate(Emenys[Random.Range(0, Emenys.Length)], can_pos[posIndex].position, Quaternion.identity);
+                game_list.Add(enemy);
                 Time_go = 0;
 
                 // Integer Random.Range excludes the max, so waits are 2-6 s under 60 s, 2-4 s

@@ -63,12 +63,12 @@ public class Timer : MonoBehaviour
             {
                 // 占时设置为随机添加卡牌 的情况
                 List<Cards_Type> can_list = Scane_Mess.Instate.Can_card_list;
-                Card_Ctrl typess = can_list[Random.Range(0, can_list.Count)].card_type;
+                Card_Ctrl cardType = can_list[Random.Range(0, can_list.Count)].card_type;
                 // Go_next is swapped for an attack card so a timed drop is never a next-level
                 // card.
-                if (typess == Card_Ctrl.Go_next)
-                    typess = Card_Ctrl.Att_Card;
-                Card_Manger.Instance.Add_Card(typess, false);
+                if (cardType == Card_Ctrl.Go_next)
+                    cardType = Card_Ctrl.Att_Card;
+                Card_Manger.Instance.Add_Card(cardType, false);
             }
             Now_Start();
         });

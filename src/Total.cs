@@ -68,18 +68,18 @@ public class Total : MonoBehaviour
     /// </summary>
     public int Get_Gold()
     {
-        int jb_num = 0;
+        int gold = 0;
         if (!Game_Manger.game_Manger.Luck_Sanyecao)
         {
             // Integer division happens per term. For score 25: 8+5 = 13 without the clover, 8+6 =
             // 14 with it.
-            jb_num = Get_Scorce() / 3 + Get_Scorce() / 5;
+            gold = Get_Scorce() / 3 + Get_Scorce() / 5;
         }
         else
         {
-            jb_num = Get_Scorce() / 3 + Get_Scorce() / 4;
+            gold = Get_Scorce() / 3 + Get_Scorce() / 4;
         }
-        return jb_num;
+        return gold;
     }
 
     /// <summary>
