@@ -61,10 +61,10 @@ public class Key_Show : MonoBehaviour
 
     }
 
-    public void ShowKey_UI(bool b)
+    public void ShowKey_UI(bool pickedUp)
     {
 
-        if (b)
+        if (pickedUp)
         {
             Thread thread = new Thread(delegate ()
             {

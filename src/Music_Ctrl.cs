@@ -28,8 +28,8 @@ public class Music_Ctrl : MonoBehaviour
         Played.Add(index);
     }
 
-    public void Mute_model(bool b)
+    public void Mute_model(bool mute)
     {
-        Mute = b;
+        Mute = mute;
     }
 }

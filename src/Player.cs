@@ -333,13 +333,13 @@ public class Player : MonoBehaviour
     /// Extending giant form adds 30 s to any remaining time, and the old countdown is stopped so
     /// only one coroutine ever ticks it.
     /// </summary>
-    public void doTank(bool t = true)
+    public void doTank(bool on = true)
     {
         if (TakC != null)
         {
             StopCoroutine(TakC);
         }
-        if (t)
+        if (on)
         {
             transform.DOScale(new Vector3(3, 3, 3), 1f);
             CanInjurd = false;
@@ -386,14 +386,14 @@ public class Player : MonoBehaviour
         TakC = StartCoroutine(Time_Dount());
     }
 
-    public void doTime_Low(bool t = true)
+    public void doTime_Low(bool on = true)
     {
         if (shalou_c != null)
         {
             StopCoroutine(shalou_c);
         }
 
-        if (t)
+        if (on)
         {
             timeLow += 30;
             Time_manger.time_Manger.Time_Low(true);
@@ -455,14 +455,14 @@ public class Player : MonoBehaviour
         timeLow = 0;
     }
 
-    public void doNoJury_Time_Low(bool t = true)
+    public void doNoJury_Time_Low(bool on = true)
     {
         if (c != null)
         {
             StopCoroutine(c);
         }
 
-        if (t)
+        if (on)
         {
             Nojury_tinme += 30;
             Ctrl_Buff_UI.Instance.Add_Buff_UI(Buff_UI_Type.Wudi);
@@ -547,14 +547,14 @@ public class Player : MonoBehaviour
     /// Soul invincibility has its own counter Time, but it shares CanInjurd and WuDi with the other
     /// invincibility buff, so whichever ends first makes the player damageable again.
     /// </summary>
-    public void doNoJury_Time_Low(int num, bool t = true)
+    public void doNoJury_Time_Low(int num, bool on = true)
     {
         if (Nojury_Linghun != null)
         {
             StopCoroutine(Nojury_Linghun);
         }
 
-        if (t)
+        if (on)
         {
             Time += num;
             Ctrl_Buff_UI.Instance.Add_Buff_UI(Buff_UI_Type.LingHun);

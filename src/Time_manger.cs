@@ -82,8 +82,8 @@ public class Time_manger : MonoBehaviour
         this.ScanceTime.localTimeScale = oder_Time;
     }
 
-    public void Time_Cold(bool b) {
-        if (b)
+    public void Time_Cold(bool freeze) {
+        if (freeze)
         {
             this.ScanceTime.localTimeScale = 0;
             this.PlayerTime.localTimeScale = 1;

@@ -77,11 +77,11 @@ public class View_manger : MonoBehaviour
     public GameObject Move_Supper;
     public GameObject Lucking;
 
-    public void SetShopBuyUiActive(bool b,Sprite sp=null)
+    public void SetShopBuyUiActive(bool active,Sprite icon=null)
     {
-        ShopBuyUi.SetActive(b);
-        if(sp!=null)
-        ShopBuyUi.GetComponent<ShopBuyUI>().SetIcon(sp);
+        ShopBuyUi.SetActive(active);
+        if(icon!=null)
+        ShopBuyUi.GetComponent<ShopBuyUI>().SetIcon(icon);
     }
     public void Card_Do_Yaoji()
     {
@@ -674,9 +674,9 @@ public class View_manger : MonoBehaviour
     /// <summary>
     /// AutoUiType.Noon means "leave the type unchanged".
     /// </summary>
-    public void SetAutoUI(bool x,AutoUiType type=AutoUiType.Noon)
+    public void SetAutoUI(bool active,AutoUiType type=AutoUiType.Noon)
     {
-        AutoUi.SetActive(x);
+        AutoUi.SetActive(active);
         if(type!=AutoUiType.Noon)
       AutoUi.GetComponent<AutoUI>().SetType(type);
     }
@@ -895,9 +895,9 @@ public class View_manger : MonoBehaviour
         Mao_button.gameObject.SetActive(false);
     }
 
-    public void Set_Luck(bool b)
+    public void Set_Luck(bool active)
     {
-        Lucking.SetActive(b);
+        Lucking.SetActive(active);
     }
 
     public void showMiaoliangShow()
