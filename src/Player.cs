@@ -186,7 +186,7 @@ public class Player : MonoBehaviour
 
     public bool WuDi;
 
-    private Coroutine c;
+    private Coroutine nojury_c;
 
 
     public int Nojury_tinme;
@@ -457,9 +457,9 @@ public class Player : MonoBehaviour
 
     public void doNoJury_Time_Low(bool on = true)
     {
-        if (c != null)
+        if (nojury_c != null)
         {
-            StopCoroutine(c);
+            StopCoroutine(nojury_c);
         }
 
         if (on)
@@ -470,7 +470,7 @@ public class Player : MonoBehaviour
             CanInjurd = false;
             WuDi = true;
             Nojury_Time.text = "" + Nojury_tinme;
-            c = StartCoroutine(NoJure_Time_Low());
+            nojury_c = StartCoroutine(NoJure_Time_Low());
         }
         else
         {
@@ -482,9 +482,9 @@ public class Player : MonoBehaviour
 
     public void doNoJuryDudiTime_Low(int time)
     {
-        if (c != null)
+        if (nojury_c != null)
         {
-            StopCoroutine(c);
+            StopCoroutine(nojury_c);
         }
         Nojury_tinme = time;
         Ctrl_Buff_UI.Instance.Add_Buff_UI(Buff_UI_Type.Wudi);
@@ -492,7 +492,7 @@ public class Player : MonoBehaviour
         CanInjurd = false;
         WuDi = true;
         Nojury_Time.text = "" + Nojury_tinme;
-        c = StartCoroutine(NoJure_Time_Low());
+        nojury_c = StartCoroutine(NoJure_Time_Low());
     }
 
     IEnumerator Time_Dount()

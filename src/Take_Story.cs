@@ -53,11 +53,11 @@ public class Take_Story : MonoBehaviour
             string text3 = "至少我们能够留下那些感动的瞬间吧";
             string text4 = "活在自己世界中的人也一定是孤独的吧";
 
-            // Random.Range with ints excludes the upper bound, so sj is 1 to 4 and always hits one
+            // Random.Range with ints excludes the upper bound, so pick is 1 to 4 and always hits one
             // of the four cases.
-            int sj = Random.Range(1, 5);
+            int pick = Random.Range(1, 5);
             tile_Text.text = "";
-            switch (sj)
+            switch (pick)
             {
                 case 1:
                     this.tile_Text.DOText(text1, 0.5f);
@@ -108,7 +108,7 @@ public class Take_Story : MonoBehaviour
         {
             string[] texts = new string[] { "喵喵喵", "喵~喵~", "喵呜", "喵！喵！" };
             // Range(0, Length) gives 0 to 3, always a valid index into texts.
-            int sj = Random.Range(0, texts.Length);
+            int pick = Random.Range(0, texts.Length);
             // While a meow is still typing, a new request is dropped. The buttons below are also
             // skipped, so their listeners stay as they are.
             if (isMiaotake) return;
@@ -116,7 +116,7 @@ public class Take_Story : MonoBehaviour
             {
                 isMiaotake = true;
                 this.tile_Text.text = "";
-                this.tile_Text.DOText(texts[sj], 0.3f).OnComplete(delegate ()
+                this.tile_Text.DOText(texts[pick], 0.3f).OnComplete(delegate ()
                 {
                     isMiaotake = false;
                 });
