@@ -227,11 +227,11 @@ public class View_manger : MonoBehaviour
               Take_Panel.transform.DOScale(new Vector3(0.84f, 0.2f, 0), 0.5f);
                 Hidden_UI(false);
                 Take_Panel.GetComponent<Take>().Show_Take_Y_ir_N(1);
-                string DateTime_Now = Save.Instance.load_Data_ADTime();
+                string adDay = Save.Instance.load_Data_ADTime();
                 gameObject.transform.DOScale(new Vector3(0.35f, 0.35f, 0), 0.4f);
                 // The ad panel shows only when the stored date string differs from today's short
                 // date. That limits it to once per day, in the same culture format that was saved.
-                if (DateTime_Now != System.DateTime.Now.ToShortDateString().ToString())
+                if (adDay != System.DateTime.Now.ToShortDateString())
                 {
                     Ad_Gameee.transform.DOScale(new Vector3(0.37f,  0.37f, 0), 0.4f);
                 }
