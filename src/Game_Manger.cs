@@ -791,7 +791,7 @@ public class Game_Manger : MonoBehaviour
                 if (add_num <= (768 * (Total.total.Get_pro() / 100f)))
                 {
                     int card_num = 1;
-                    var diiecard = Card_Ctrl.Att_Card;
+                    var drawnCard = Card_Ctrl.Att_Card;
                     // At level 20 and below the card is drawn from the full table, skipping index
                     // 0. Levels 21 to 50 give rare 80% and epic 20%, and higher levels give rare
                     // 40% and epic 60%. The rare and epic lists must already be filled, or
@@ -800,7 +800,7 @@ public class Game_Manger : MonoBehaviour
                     {
                         card_num = Random.Range(1, game_Manger.Card_all_list.Count);
 
-                        diiecard = GetCard_Ctrl(card_num);
+                        drawnCard = GetCard_Ctrl(card_num);
                     }
                     else if (this.Now_Level > 20 && this.Now_Level <= 50
                     )
@@ -810,14 +810,14 @@ public class Game_Manger : MonoBehaviour
                             card_num = Random.Range(0,
                                 game_Manger.RareList.Count
                             );
-                            diiecard = RareList[card_num];
+                            drawnCard = RareList[card_num];
                         }
                         else
                         {
                             card_num = Random.Range(0,
 
                                 game_Manger.Epic_list.Count);
-                            diiecard = Epic_list[card_num];
+                            drawnCard = Epic_list[card_num];
                         }
                     }
                     else
@@ -828,12 +828,12 @@ public class Game_Manger : MonoBehaviour
 
                                 game_Manger.RareList.Count);
 
-                            diiecard = RareList[card_num];
+                            drawnCard = RareList[card_num];
                         }
                         else
                         {
                             card_num = Random.Range(0, game_Manger.Epic_list.Count);
-                            diiecard = Epic_list[card_num];
+                            drawnCard = Epic_list[card_num];
                         }
                     }
 
@@ -845,15 +845,15 @@ public class Game_Manger : MonoBehaviour
                     {
                         card_num = 1;
                     }
-                    Card_Manger.Card_Mess card = Card_Manger.Instance.Get_Card_enum(diiecard);
+                    Card_Manger.Card_Mess card = Card_Manger.Instance.Get_Card_enum(drawnCard);
 
                     ZZcard.sprite = card.image;
 
                     // A card already owned turns into gold: 50, 100 or 400 for quality 0, 1 or 2.
                     // Other qualities give nothing.
-                    if (Cheak_ISre(diiecard))
+                    if (Cheak_ISre(drawnCard))
                     {
-                        switch (Card_Manger.Instance.Get_Card_Quality(diiecard))
+                        switch (Card_Manger.Instance.Get_Card_Quality(drawnCard))
                         {
                             case 0:
                                 this.End_Panel.GetComponent<Draw_card_Manger>().Set_re(50);
@@ -873,13 +873,13 @@ public class Game_Manger : MonoBehaviour
                     else
                     {
                         Cards_Type cards = new Cards_Type();
-                        cards.card_type = diiecard;
+                        cards.card_type = drawnCard;
                         cards.locking = false;
                         List<Cards_Type> lists = Scane_Mess.Instate.card_type_list;
                         lists.Add(cards);
                         Save.Instance.Save_Data(lists);
                         End_Panel.GetComponent<Draw_card_Manger>()
-                            .Set_Quall(Card_Manger.Instance.Get_Card_Quality(diiecard));
+                            .Set_Quall(Card_Manger.Instance.Get_Card_Quality(drawnCard));
                     }
                     // A winning draw keeps half the run gold, truncated: 101 gives 50. A losing
                     // draw, below, keeps it all.
@@ -1020,105 +1020,105 @@ public class Game_Manger : MonoBehaviour
     /// </summary>
     public Card_Ctrl GetCard_Ctrl(int num)
     {
-        Card_Ctrl diiecard = Card_Ctrl.Noon;
+        Card_Ctrl card = Card_Ctrl.Noon;
         switch (num)
         {
             case 0:
-                diiecard = Card_Ctrl.Att_Card;
+                card = Card_Ctrl.Att_Card;
                 break;
             case 1:
-                diiecard = Card_Ctrl.Att_Super;
+                card = Card_Ctrl.Att_Super;
                 break;
             case 2:
-                diiecard = Card_Ctrl.Add_Heath_Card;
+                card = Card_Ctrl.Add_Heath_Card;
                 break;
             case 3:
-                diiecard = Card_Ctrl.Add_Heath_Super;
+                card = Card_Ctrl.Add_Heath_Super;
                 break;
             case 4:
-                diiecard = Card_Ctrl.Gold_Sword;
+                card = Card_Ctrl.Gold_Sword;
                 break;
             case 5:
-                diiecard = Card_Ctrl.Iron_Axe;
+                card = Card_Ctrl.Iron_Axe;
                 break;
             case 6:
-                diiecard = Card_Ctrl.Protect;
+                card = Card_Ctrl.Protect;
                 break;
             case 7:
-                diiecard = Card_Ctrl.Speedup;
+                card = Card_Ctrl.Speedup;
                 break; 
             case 8:
-                diiecard = Card_Ctrl.Flame;
+                card = Card_Ctrl.Flame;
                 break;
             case 9:
-                diiecard = Card_Ctrl.TimeLow;
+                card = Card_Ctrl.TimeLow;
                 break;
             case 10:
-                diiecard = Card_Ctrl.Giant_tanks;
+                card = Card_Ctrl.Giant_tanks;
                 break;
             case 11:
-                diiecard = Card_Ctrl.Supplement;
+                card = Card_Ctrl.Supplement;
                 break;
             case 12:
-                diiecard = Card_Ctrl.Nojurct;
+                card = Card_Ctrl.Nojurct;
                 break;
             case 13:
-                diiecard = Card_Ctrl.Die_all;
+                card = Card_Ctrl.Die_all;
                 break;
             case 14:
-                diiecard = Card_Ctrl.Go_next;
+                card = Card_Ctrl.Go_next;
                 break;
             case 15:
-                diiecard = Card_Ctrl.cold;
+                card = Card_Ctrl.cold;
                 break;
             case 16:
-                diiecard=Card_Ctrl.Bow;
+                card=Card_Ctrl.Bow;
                 break;
             case 17:
-                diiecard=Card_Ctrl.ChuanSong;
+                card=Card_Ctrl.ChuanSong;
                 break;
             case 18:
-                diiecard=Card_Ctrl.FaZhang;
+                card=Card_Ctrl.FaZhang;
                 break;
             case 19:
-                diiecard=Card_Ctrl.Luck_sanye;
+                card=Card_Ctrl.Luck_sanye;
                 break;
             case 20:
-                diiecard=Card_Ctrl.devil;
+                card=Card_Ctrl.devil;
                 break;
             case 21:
-                diiecard=Card_Ctrl.Devil_Att;
+                card=Card_Ctrl.Devil_Att;
                 break;
             case 22:
-                diiecard=Card_Ctrl.Devil_Diyu;
+                card=Card_Ctrl.Devil_Diyu;
                 break;
             case 23:
-                diiecard=Card_Ctrl.Bow_Lianshe;
+                card=Card_Ctrl.Bow_Lianshe;
                 break;
             case 24:
-                diiecard=Card_Ctrl.Bow_CLSS;
+                card=Card_Ctrl.Bow_CLSS;
                 break;
             case 25:
-                diiecard=Card_Ctrl.BuWen_Shiji;
+                card=Card_Ctrl.BuWen_Shiji;
                 break;
             case 26:
-                diiecard=Card_Ctrl.Devil_Zhufu;
+                card=Card_Ctrl.Devil_Zhufu;
                 break;
             case 27:
-                diiecard=Card_Ctrl.Duqi;
+                card=Card_Ctrl.Duqi;
                 break;
             case 28:
-                diiecard=Card_Ctrl.XiuLi;
+                card=Card_Ctrl.XiuLi;
                 break;
             case 29:
-                diiecard=Card_Ctrl.ShiZhong;
+                card=Card_Ctrl.ShiZhong;
                 break;
             case 30:
-                diiecard=Card_Ctrl.Linghun_Xianji;
+                card=Card_Ctrl.Linghun_Xianji;
                 break;
         }
 
-        return diiecard;
+        return card;
     }
 
     /// <summary>
