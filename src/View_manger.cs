@@ -486,34 +486,34 @@ public class View_manger : MonoBehaviour
     /// Switches the attack controls between the melee button and the aim stick. The sprite on the
     /// stick comes from far_sp: index 0 for the bow, 1 for the staff.
     /// </summary>
-    public void Set_Bow(bool b,Weaspon_Far_Type weaspon=Weaspon_Far_Type.Gong)
+    public void Set_Bow(bool ranged,Weaspon_Far_Type weaspon=Weaspon_Far_Type.Gong)
     {
         Now_Far = weaspon;
         switch (weaspon)
         {
             case Weaspon_Far_Type.Gong:
                
-                Is_bow = b;
-                Att_button.gameObject.SetActive(!b);
+                Is_bow = ranged;
+                Att_button.gameObject.SetActive(!ranged);
               
-                Fazhang.gameObject.SetActive(!b);
-                Bow_Att_Joy.SetActive(b);
+                Fazhang.gameObject.SetActive(!ranged);
+                Bow_Att_Joy.SetActive(ranged);
 
 
-                Bow_obj.SetActive(b);
-                Normal_Weaspon.SetActive(!b);
+                Bow_obj.SetActive(ranged);
+                Normal_Weaspon.SetActive(!ranged);
                 Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[0];
                 break;
             case Weaspon_Far_Type.Fazhang:
 
-                Is_bow = b;
-                Att_button.gameObject.SetActive(!b);
-                Bow_Att_Joy.SetActive(b);
+                Is_bow = ranged;
+                Att_button.gameObject.SetActive(!ranged);
+                Bow_Att_Joy.SetActive(ranged);
 
 
-                Bow_obj.SetActive(!b);
-                Fazhang.gameObject.SetActive(b);
-                Normal_Weaspon.SetActive(!b);
+                Bow_obj.SetActive(!ranged);
+                Fazhang.gameObject.SetActive(ranged);
+                Normal_Weaspon.SetActive(!ranged);
                 Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[1];
                 break;
             default:
@@ -522,14 +522,14 @@ public class View_manger : MonoBehaviour
         // When the ranged mode is turned off, this block runs after the switch and overrides it.
         // That holds for every weapon type, so the melee button always comes back with the bow and
         // the staff hidden.
-        if (b == false)
+        if (ranged == false)
         {
-            Is_bow = b;
-            Att_button.gameObject.SetActive(!b);
-            Fazhang.gameObject.SetActive(b);
-            Bow_Att_Joy.SetActive(b);
-            Bow_obj.SetActive(b);
-            Normal_Weaspon.SetActive(!b);
+            Is_bow = ranged;
+            Att_button.gameObject.SetActive(!ranged);
+            Fazhang.gameObject.SetActive(ranged);
+            Bow_Att_Joy.SetActive(ranged);
+            Bow_obj.SetActive(ranged);
+            Normal_Weaspon.SetActive(!ranged);
             Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[0];
         }
 

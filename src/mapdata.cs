@@ -374,33 +374,33 @@ public class Ctrl_Creat : MonoBehaviour
     public void Creat_Enemy(int etype)
     {
         spawned++;
-        int RandomRum = 0;
+        int posIndex = 0;
         GameObject Enemy;
         if (can_pos.Count > 0)
         {
-            RandomRum = UnityEngine.Random.Range(0, can_pos.Count);
-            Enemy = PoolManger.Release(Emenys[etype], can_pos[RandomRum].position, Quaternion.identity);
+            posIndex = UnityEngine.Random.Range(0, can_pos.Count);
+            Enemy = PoolManger.Release(Emenys[etype], can_pos[posIndex].position, Quaternion.identity);
             // The type-specific reset runs first, then the shared Enemy reset. Enemies come from a
             // pool, so without these resets a reused object would keep its old state.
             Find_Defet(etype, Enemy);
             Enemy.GetComponent<Enemy>().Defet();
             map_game = new Map_Games();
             map_game.enemy = Enemy;
-            map_game.Pos = can_pos[RandomRum];
+            map_game.Pos = can_pos[posIndex];
             map_game.type = etype;
             map_list.Add(map_game);
             // Removing the point here is what keeps later spawns off it.
-            can_pos.RemoveAt(RandomRum);
+            can_pos.RemoveAt(posIndex);
         }
         else
         {
-            RandomRum = UnityEngine.Random.Range(0, Pos.Length);
-            Enemy = PoolManger.Release(Emenys[etype], Pos[RandomRum].position, Quaternion.identity);
+            posIndex = UnityEngine.Random.Range(0, Pos.Length);
+            Enemy = PoolManger.Release(Emenys[etype], Pos[posIndex].position, Quaternion.identity);
             Find_Defet(etype, Enemy);
             Enemy.GetComponent<Enemy>().Defet();
             map_game = new Map_Games();
             map_game.enemy = Enemy;
-            map_game.Pos = Pos[RandomRum];
+            map_game.Pos = Pos[posIndex];
             map_game.type = etype;
             map_list.Add(map_game);
         }
