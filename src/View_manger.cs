@@ -77,11 +77,11 @@ public class View_manger : MonoBehaviour
     public GameObject Move_Supper;
     public GameObject Lucking;
 
-    public void SetShopBuyUiActive(bool b,Sprite sp=null)
+    public void SetShopBuyUiActive(bool active,Sprite icon=null)
     {
-        ShopBuyUi.SetActive(b);
-        if(sp!=null)
-        ShopBuyUi.GetComponent<ShopBuyUI>().SetIcon(sp);
+        ShopBuyUi.SetActive(active);
+        if(icon!=null)
+        ShopBuyUi.GetComponent<ShopBuyUI>().SetIcon(icon);
     }
     public void Card_Do_Yaoji()
     {
@@ -227,11 +227,11 @@ public class View_manger : MonoBehaviour
               Take_Panel.transform.DOScale(new Vector3(0.84f, 0.2f, 0), 0.5f);
                 Hidden_UI(false);
                 Take_Panel.GetComponent<Take>().Show_Take_Y_ir_N(1);
-                string DateTime_Now = Save.Instance.load_Data_ADTime();
+                string adDay = Save.Instance.load_Data_ADTime();
                 gameObject.transform.DOScale(new Vector3(0.35f, 0.35f, 0), 0.4f);
                 // The ad panel shows only when the stored date string differs from today's short
                 // date. That limits it to once per day, in the same culture format that was saved.
-                if (DateTime_Now != System.DateTime.Now.ToShortDateString().ToString())
+                if (adDay != System.DateTime.Now.ToShortDateString())
                 {
                     Ad_Gameee.transform.DOScale(new Vector3(0.37f,  0.37f, 0), 0.4f);
                 }
@@ -486,34 +486,34 @@ public class View_manger : MonoBehaviour
     /// Switches the attack controls between the melee button and the aim stick. The sprite on the
     /// stick comes from far_sp: index 0 for the bow, 1 for the staff.
     /// </summary>
-    public void Set_Bow(bool b,Weaspon_Far_Type weaspon=Weaspon_Far_Type.Gong)
+    public void Set_Bow(bool ranged,Weaspon_Far_Type weaspon=Weaspon_Far_Type.Gong)
     {
         Now_Far = weaspon;
         switch (weaspon)
         {
             case Weaspon_Far_Type.Gong:
                
-                Is_bow = b;
-                Att_button.gameObject.SetActive(!b);
+                Is_bow = ranged;
+                Att_button.gameObject.SetActive(!ranged);
               
-                Fazhang.gameObject.SetActive(!b);
-                Bow_Att_Joy.SetActive(b);
+                Fazhang.gameObject.SetActive(!ranged);
+                Bow_Att_Joy.SetActive(ranged);
 
 
-                Bow_obj.SetActive(b);
-                Normal_Weaspon.SetActive(!b);
+                Bow_obj.SetActive(ranged);
+                Normal_Weaspon.SetActive(!ranged);
                 Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[0];
                 break;
             case Weaspon_Far_Type.Fazhang:
 
-                Is_bow = b;
-                Att_button.gameObject.SetActive(!b);
-                Bow_Att_Joy.SetActive(b);
+                Is_bow = ranged;
+                Att_button.gameObject.SetActive(!ranged);
+                Bow_Att_Joy.SetActive(ranged);
 
 
-                Bow_obj.SetActive(!b);
-                Fazhang.gameObject.SetActive(b);
-                Normal_Weaspon.SetActive(!b);
+                Bow_obj.SetActive(!ranged);
+                Fazhang.gameObject.SetActive(ranged);
+                Normal_Weaspon.SetActive(!ranged);
                 Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[1];
                 break;
             default:
@@ -522,14 +522,14 @@ public class View_manger : MonoBehaviour
         // When the ranged mode is turned off, this block runs after the switch and overrides it.
         // That holds for every weapon type, so the melee button always comes back with the bow and
         // the staff hidden.
-        if (b == false)
+        if (ranged == false)
         {
-            Is_bow = b;
-            Att_button.gameObject.SetActive(!b);
-            Fazhang.gameObject.SetActive(b);
-            Bow_Att_Joy.SetActive(b);
-            Bow_obj.SetActive(b);
-            Normal_Weaspon.SetActive(!b);
+            Is_bow = ranged;
+            Att_button.gameObject.SetActive(!ranged);
+            Fazhang.gameObject.SetActive(ranged);
+            Bow_Att_Joy.SetActive(ranged);
+            Bow_obj.SetActive(ranged);
+            Normal_Weaspon.SetActive(!ranged);
             Bow_Att_Joy.transform.GetChild(0).GetComponent<Image>().sprite = far_sp[0];
         }
 
@@ -674,9 +674,9 @@ public class View_manger : MonoBehaviour
     /// <summary>
     /// AutoUiType.Noon means "leave the type unchanged".
     /// </summary>
-    public void SetAutoUI(bool x,AutoUiType type=AutoUiType.Noon)
+    public void SetAutoUI(bool active,AutoUiType type=AutoUiType.Noon)
     {
-        AutoUi.SetActive(x);
+        AutoUi.SetActive(active);
         if(type!=AutoUiType.Noon)
       AutoUi.GetComponent<AutoUI>().SetType(type);
     }
@@ -895,9 +895,9 @@ public class View_manger : MonoBehaviour
         Mao_button.gameObject.SetActive(false);
     }
 
-    public void Set_Luck(bool b)
+    public void Set_Luck(bool active)
     {
-        Lucking.SetActive(b);
+        Lucking.SetActive(active);
     }
 
     public void showMiaoliangShow()
